@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+using APSAdministrator.Dialogs;
+using APS400nAdministrator.Core;
+using APS400nAdministrator.Dialogs;
+using Config = TF.Winform.Configuration;
+using APSAdministrator.GT.Database;
+using TF.Winform.Translations;
+
+namespace APSAdministrator.VIS {
+	public partial class MainWindow : Form, ITranslatable {
+	}
+}

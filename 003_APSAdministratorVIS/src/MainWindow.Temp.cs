@@ -1,0 +1,18 @@
+using APS400nAdministrator.Core;
+using APS400nAdministrator.Dialogs;
+using APS400nAdministrator.Utils;
+using APSAdministrator.CardDesigner;
+using APSAdministrator.Dialogs;
+using APSAdministrator.GT.Database;
+using APSAdministrator.Mailing;
+using Mailer.Core;
+using Mailer.Database;
+using System.Windows.Forms;
+using TF.Winform.Configuration;
+using TF.Winform.Translations;
+using Config = TF.Winform.Configuration;
+
+namespace APSAdministrator.VIS {
+	public partial class MainWindow : Form, ITranslatable {
+	}
+}
