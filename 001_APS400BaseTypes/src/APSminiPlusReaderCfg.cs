@@ -74,9 +74,14 @@ namespace APS400.BaseTypes
         public AuthorizationType AuthorizationType
         {
             get { return _authorizationType; }
-            // This setter does not set the changed flag, so editing this value alone does not mark
-            // the object as changed.
-            set { _authorizationType = value; }
+            set
+            {
+                if (_authorizationType != value)
+                {
+                    _authorizationType = value;
+                    Changed = true;
+                }
+            }
         }
 
         public override bool LoadCfg(XmlNode n)

@@ -43,8 +43,7 @@ namespace APS400.BaseTypes
         if (_executionTimeout != value)
         {
           _executionTimeout = value;
-          // Changing this value clears the changed flag instead of setting it.
-          Changed = false;
+          Changed = true;
         }
       }
     }

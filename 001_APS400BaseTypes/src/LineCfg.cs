@@ -41,14 +41,13 @@ namespace APS400.BaseTypes
 				if (value != _responseTimeout)
 				{
 					// Values below 750 ms are raised to 750 and do not touch the restart delay.
-					// Example: setting 2000 ms with a 20 s delay keeps 20, because 40000 is not
-					// below 20000.
+					// Example: setting 2000 ms with a 20 s delay raises the delay to 40.
 					if (value < 750)
 						_responseTimeout = 750;
 					else
 					{
 						_responseTimeout = value;
-						if (_responseTimeout * 20 < _lineRestartDelay * 1000)
+						if (_lineRestartDelay * 1000 < _responseTimeout * 20)
 							_lineRestartDelay = _responseTimeout / 50;
 					}
 					Changed = true;

@@ -138,13 +138,11 @@ namespace APS400.BaseTypes
 
 			if (n.Attributes["ConnectionString"] != null)
 			{
-				// Parsing splits on ';' and then '='. A part with an '=' inside its value, such as
-				// a password, yields more than two pieces and is skipped, so that field keeps its
-				// previous value.
+				// Parsing splits on ';' and then on the first '=', so a value may contain '='.
 				string[] strs = n.Attributes["ConnectionString"].Value.Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 				foreach (string subStr in strs)
 				{
-					string[] def = subStr.Split("=".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+					string[] def = subStr.Split("=".ToCharArray(), 2, StringSplitOptions.RemoveEmptyEntries);
 					if (def.Length == 2)
 					{
 						def[0] = def[0].Trim(" ".ToCharArray());
