@@ -81,7 +81,7 @@ namespace APS400nAdministrator.Core
 					_lastId = (max == null || max is DBNull) ? 0 : Convert.ToInt64(max);
 					return events;
 				}
-				SqlCommand cmd = new SqlCommand("select [IDArchiv], [DatumACas], [HWRidiciJednotka], [HWSitovyModul], [KodUdalosti], IsNull([ID_Osoba], 0), IsNull([Poznamka], '') from [Archiv] where [IDArchiv] > @IDArchiv order by [IDArchiv]", connection);
+				SqlCommand cmd = new SqlCommand("select [IDArchiv], [DatumACas], [HWSystem], [HWSitovyModul], [KodUdalosti], IsNull([ID_Osoba], 0), IsNull([Poznamka], '') from [Archiv] where [IDArchiv] > @IDArchiv order by [IDArchiv]", connection);
 				cmd.Parameters.AddWithValue("@IDArchiv", _lastId);
 				using (SqlDataReader reader = cmd.ExecuteReader())
 				{

@@ -17,7 +17,7 @@ namespace APSAdministrator.CardDesigner
 	///     &lt;Field X="4" Y="20" Width="50" Height="6" Size="10" Name="Family" /&gt;
 	///     &lt;Photo X="60" Y="4" Width="20" Height="26" /&gt;
 	///   &lt;/Card&gt;
-	/// Field names are those of CardData (Family, Name, Title, Workplace, Telephone, EMail, Expiration, CardId).
+	/// Field names are those of CardData (Family, Name, Title, Workplace, Telephone, EMail, Expiration, CardCode).
 	/// </summary>
 	public class DesignerCanvas
 	{
@@ -83,21 +83,20 @@ namespace APSAdministrator.CardDesigner
 		public CardData LoadCardData(int cardId)
 		{
 			CardData data = new CardData();
-			data.Fields["CardId"] = cardId.ToString();
 			using (SqlConnection connection = new SqlConnection(_connectionString))
 			{
 				connection.Open();
-				SqlCommand cmd = new SqlCommand("select IsNull([Prijmeni], ''), IsNull([Jmeno], ''), IsNull([Titul], ''), IsNull([Pracoviste], ''), IsNull([Telefon], ''), IsNull([EMail], ''), [Expirace], [Portret] from [Osoby] where [IDOsoba] = (select [ID_Osoba] from [Karty] where [IDKarta] = @IDKarta)", connection);
+				SqlCommand cmd = new SqlCommand("select IsNull(O.[Prijmeni], ''), IsNull(O.[Jmeno], ''), IsNull(O.[Titul], ''), IsNull(O.[Pracoviste], ''), IsNull(O.[Telefon], ''), IsNull(O.[EMail], ''), K.[Kod], O.[Expirace], O.[Foto] from [Karty] K inner join [Osoby] O on O.[IDOsoba] = K.[ID_Osoba] where K.[IDKarta] = @IDKarta", connection);
 				cmd.Parameters.AddWithValue("@IDKarta", cardId);
 				using (SqlDataReader reader = cmd.ExecuteReader())
 				{
 					if (!reader.Read())
 						throw new InvalidOperationException("The card " + cardId + " is not assigned to a person.");
-					string[] names = { "Family", "Name", "Title", "Workplace", "Telephone", "EMail" };
+					string[] names = { "Family", "Name", "Title", "Workplace", "Telephone", "EMail", "CardCode" };
 					for (int i = 0; i < names.Length; i++)
 						data.Fields[names[i]] = reader.GetString(i);
-					data.Fields["Expiration"] = reader.IsDBNull(6) ? string.Empty : reader.GetDateTime(6).ToShortDateString();
-					data.Portrait = reader.IsDBNull(7) ? null : (byte[])reader.GetValue(7);
+					data.Fields["Expiration"] = reader.GetDateTime(7).ToShortDateString();
+					data.Portrait = reader.IsDBNull(8) ? null : (byte[])reader.GetValue(8);
 				}
 			}
 			return data;
