@@ -46,7 +46,7 @@ namespace APSAdministrator.VIS
 			private int _columnsNo;
 			#region Public Properties
 
-			public int ColumnNo
+			public int Column
 			{
 				get { return _columnsNo; }
 			}
@@ -55,6 +55,12 @@ namespace APSAdministrator.VIS
 			{
 				get { return _order; }
 				set { _order = value; }
+			}
+
+			public bool Ascending
+			{
+				get { return _order != SortOrder.Descending; }
+				set { _order = value ? SortOrder.Ascending : SortOrder.Descending; }
 			}
 			/// <summary>
 			/// A new comparer sorts ascending until Order is changed, for example to toggle the
@@ -421,16 +427,6 @@ namespace APSAdministrator.VIS
 			Clock12Hour,
 		}
 
-		/// <summary>
-		/// The print choice selects which card template is used; each value has its own
-		/// missing-template message below.
-		/// </summary>
-		private enum PrintOptions
-		{
-			Resident,
-			Visitor,
-			ContractMember,
-		}
 
 		#endregion // Enums
 

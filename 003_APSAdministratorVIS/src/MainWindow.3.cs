@@ -431,7 +431,7 @@ namespace APSAdministrator.VIS
 
                         // vis reader
                         _microReader.CardLength = (byte)this._systemProperties.CardLength;
-                        _microReader.OnCard += new MicroreaderClient.OnCardEventHandler(_qualedorReader_OnCard);
+                        _microReader.OnCard += new MicroreaderClient.OnCardEventHandler(_alcorReader_OnCard);
                         _microReader.OnPersonalDocument += _microReader_OnPersonalDocument;
                         
                         _microReader.Connected += new EventHandler(_microReader_Connected);

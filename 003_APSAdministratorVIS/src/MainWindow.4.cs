@@ -31,12 +31,6 @@ namespace APSAdministrator.VIS
 {
     public partial class MainWindow : Form, TF.Winform.Translations.ITranslatable
     {
-        public enum ClockFormats
-        {
-            Normal,
-            CountDown
-        }
-
         private void _presenceThread_PresenceStatusChanged(object sender, PresenceStatus status, IDTrasaList paths)
         {
             if (listViewPresentVisitors.InvokeRequired || listViewPresentContractMembers.InvokeRequired)

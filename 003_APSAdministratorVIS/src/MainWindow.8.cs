@@ -422,7 +422,7 @@ namespace APSAdministrator.VIS
 
         private void buttonRemoveDocument_Click(object sender, EventArgs e)
         {
-            if (this.listViewAssignedDocuments.SelectedItems.Count > 0 && ExtendedMessageBox.Question(String.Format(this.rsReallyDeleteDocuments, this.listViewAssignedDocuments.SelectedItems.Count), this) == DialogResult.Yes) {
+            if (this.listViewAssignedDocuments.SelectedItems.Count > 0 && ExtendedMessageBox.Question(String.Format(rsReallyDeleteDocuments, this.listViewAssignedDocuments.SelectedItems.Count), this) == DialogResult.Yes) {
                 try {
                     Cursor.Current = Cursors.WaitCursor;
                     // Each pass deletes the first selected item and then removes it from the list,
@@ -476,9 +476,9 @@ namespace APSAdministrator.VIS
             }
             // The counts are recomputed from the lists after every drain. The contract-member
             // count is shown only when EHS is in use.
-            this.labelPresence.Text = String.Format("{0} ({1})", this.rsPresent, this.listViewPresentVisitors.Items.Count.ToString());
+            this.labelPresence.Text = String.Format("{0} ({1})", rsPresent, this.listViewPresentVisitors.Items.Count.ToString());
             if (this._ehsUsed) {
-                this.labelEHSPresence.Text = String.Format("{0} ({1})", this.rsPresentEHSContractMembers, this.listViewPresentContractMembers.Items.Count.ToString());
+                this.labelEHSPresence.Text = String.Format("{0} ({1})", rsPresentEHSContractMembers, this.listViewPresentContractMembers.Items.Count.ToString());
             }
             this.listViewPresentVisitors.Cursor = Cursors.Default;
         }
@@ -489,7 +489,7 @@ namespace APSAdministrator.VIS
                 // Changing status needs the server to be online. When it is not, the command stops
                 // before any dialog opens.
                 if (this.APSServerStatus != TriState.Online) {
-                    ExtendedMessageBox.Warning(this.rsCannotExecuteCommandAPSServerIsOffline, this);
+                    ExtendedMessageBox.Warning(rsCannotExecuteCommandAPSServerIsOffline, this);
                     return;
                 }
                 List<PresenceStatus> statobjs = new List<PresenceStatus>();
@@ -729,7 +729,7 @@ namespace APSAdministrator.VIS
                     this.PersonFound(person);
                 }
                 else {
-                    ExtendedMessageBox.Warning(this.rsSelectedPersonIsNotVisitor, this);
+                    ExtendedMessageBox.Warning(rsSelectedPersonIsNotVisitor, this);
                 }
             }
         }

@@ -106,7 +106,7 @@ namespace APSAdministrator.VIS {
                                 }
 
                                 switch (_clockFormat) {
-                                    case ClockFormats._24h: {
+                                    case ClockFormats.Clock24Hour: {
                                         if (labelClockAMPM.Text != string.Empty) {
                                             labelClockAMPM.Text = string.Empty;
                                         }

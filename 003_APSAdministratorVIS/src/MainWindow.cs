@@ -377,17 +377,6 @@ namespace APSAdministrator.VIS
 
         #region W Enums
 
-        /// <summary>
-        /// Display styles for the clock panel; each member's trailing comment shows a sample of how
-        /// the time is rendered.
-        /// </summary>
-        private enum ClockFormats
-        {
-            Format1, //11:18 PM
-            Format2, //11:18:15 PM
-            Format3, //07:44:15
-            Format4 //7:44 PM
-        }
 
         #endregion W Enums
 
@@ -411,11 +400,6 @@ namespace APSAdministrator.VIS
         private bool _enableResidentsPresenceSetting;
         private bool _enablePINSettingForVisitors;
         /// <summary>
-        /// The person currently being edited in the visitor panel; the resident panel keeps its own
-        /// separate reference in _currentResident.
-        /// </summary>
-        private IDPerson _currentPerson;
-        /// <summary>
         /// These three fields remember the choices made in the last change-status action so they
         /// can be offered again the next time.
         /// </summary>
@@ -436,13 +420,11 @@ namespace APSAdministrator.VIS
         /// back to null when loading fails, so the next read tries again.
         /// </summary>
         private XmlDocument _localConfigurationXmlDocument = null;
-        private IDPerson _currentResident;
         /// <summary>
         /// Connection state of the APS server as shown by labelAPSServerStatus. It is initialised
         /// here so it is never null, even before the first status update arrives.
         /// </summary>
         private TriState APSServerStatus = new TriState();
-        private APS400nAdministrator.Core.PersonalDocument _currentDocument;
         private IDSystemProperties _systemProperties;
         /// <summary>
         /// These four groups share one layout: a Use flag followed by SID, RID and Key values. The
@@ -467,9 +449,9 @@ namespace APSAdministrator.VIS
         private IDAttendantWorkplace _attendantWorkplace;
         private PresenceThread _presenceThread;
         /// <summary>
-        /// Format1 is used until some other code assigns a different clock format.
+        /// Clock12Hour is used until some other code assigns a different clock format.
         /// </summary>
-        private ClockFormats _clockFormat = ClockFormats.Format1;
+        private ClockFormats _clockFormat = ClockFormats.Clock12Hour;
         /// <summary>
         /// Starts at zero; it is an int counter used by the clock code, not a flag.
         /// </summary>
