@@ -32,6 +32,8 @@ namespace MicroreaderServer
 			}
 
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			// a restarted stand-in can take the port again while the old connections linger
+			listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 			listener.Start();
 			Console.WriteLine("Microreader stand-in listening on 127.0.0.1:" + port);
 			new Thread(() => Accept(listener)) { IsBackground = true }.Start();

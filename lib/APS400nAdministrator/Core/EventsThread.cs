@@ -81,7 +81,7 @@ namespace APS400nAdministrator.Core
 					_lastId = (max == null || max is DBNull) ? 0 : Convert.ToInt64(max);
 					return events;
 				}
-				SqlCommand cmd = new SqlCommand("select [IDArchiv], [DatumACas], [HWSystem], [HWSitovyModul], [KodUdalosti], IsNull([ID_Osoba], 0), IsNull([Poznamka], '') from [Archiv] where [IDArchiv] > @IDArchiv order by [IDArchiv]", connection);
+				SqlCommand cmd = new SqlCommand("select A.[IDArchiv], A.[DatumACas], A.[HWSystem], A.[HWSitovyModul], A.[KodUdalosti], IsNull(A.[ID_Osoba], 0), IsNull(O.[Prijmeni], ''), IsNull(O.[Jmeno], '') from [Archiv] A left join [Osoby] O on O.[IDOsoba] = A.[ID_Osoba] where A.[IDArchiv] > @IDArchiv order by A.[IDArchiv]", connection);
 				cmd.Parameters.AddWithValue("@IDArchiv", _lastId);
 				using (SqlDataReader reader = cmd.ExecuteReader())
 				{
@@ -89,7 +89,7 @@ namespace APS400nAdministrator.Core
 					{
 						long id = reader.GetInt64(0);
 						events.Add(new ArchiveEvent(id, reader.GetDateTime(1), Convert.ToInt32(reader.GetValue(2)), Convert.ToInt32(reader.GetValue(3)),
-							Convert.ToInt32(reader.GetValue(4)), Convert.ToInt32(reader.GetValue(5)), reader.GetString(6)));
+							Convert.ToInt32(reader.GetValue(4)), Convert.ToInt32(reader.GetValue(5)), (reader.GetString(6) + " " + reader.GetString(7)).Trim()));
 						_lastId = id;
 					}
 				}
