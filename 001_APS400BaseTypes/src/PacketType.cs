@@ -16,6 +16,14 @@ namespace APS400.BaseTypes
 		/// <summary>
 		/// Advanced7/7 packet type used for communication with CRT-571 card issuing machine. 
 		/// </summary>
-		CRT571 = 4
+		CRT571 = 4,
+		/// <summary>
+		/// Names used by 002 that no line configuration produces (LineCfg maps unknown numbers to
+		/// Advanced8Bits).
+		/// </summary>
+		_9bits = 5,
+		UnknownOrUnspecified = 6,
+		Dialog = 7,
+		ACS = 8
 	}
 }

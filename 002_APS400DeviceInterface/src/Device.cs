@@ -115,16 +115,16 @@ namespace APS400.DeviceInterface
             switch (packetType)
             {
                 // Net and ACS share the same packet layout.
-                case BaseTypes.PacketType.Net:
+                case BaseTypes.PacketType.Standard8Bits:
                 case BaseTypes.PacketType.ACS:
                     p = new PacketAnet(this, _hwAddress, 0x01, new byte[] { 0x01, 0x02 });
                     break;
 
-                case BaseTypes.PacketType.Simple:
+                case BaseTypes.PacketType.Advanced8Bits:
                     p = new PacketAsimp(this, _hwAddress, 0x01, new byte[] { 0x01, 0x02 });
                     break;
 
-                case BaseTypes.PacketType.JA121:
+                case BaseTypes.PacketType.Text_JA121T:
                     p = new PacketTextJA121(this, _hwAddress, PacketTextJA121.RequestTypes.STATE, null, null);
                     break;
 
@@ -141,6 +141,13 @@ namespace APS400.DeviceInterface
         public APSAdministrator.DeviceStatus.DeviceStatus Status
         {
             get { return d; }
+            protected set { d = value; }
+        }
+        //--------------------------------------
+        public virtual APSAdministrator.DeviceStatus.DeviceStatus GetDeviceStatus()
+        {
+            _logFile.Add(new APS400LogItem(EventLevel.Error, this, "Abstract method call (GetDeviceStatus)"));
+            return APSAdministrator.DeviceStatus.DeviceStatus.Disconnected;
         }
         //--------------------------------------
         public virtual bool DataQueueEmpty
@@ -248,7 +255,7 @@ namespace APS400.DeviceInterface
         //--------------------------------------
         public event UpdateDatabaseControlCommandStatusEventHandler OnUpdateDatabaseControlCommandStatus;
         //--------------------------------------
-        public void UpdateDatabaseControlCommandStatus(long commandID, int status, int? param3)
+        public void UpdateDatabaseControlCommandStatus(long commandID, int status, int? param3 = null)
         {
             if (OnUpdateDatabaseControlCommandStatus != null) OnUpdateDatabaseControlCommandStatus(this, commandID, status, param3);
         }

@@ -63,7 +63,7 @@ namespace APS400.DeviceInterface
         private byte[] _groupCountersHi = new byte[128];
         private byte[] _userCountersLo = new byte[128];
         private byte[] _userCountersHi = new byte[128];
-        private AuthorizationType _authType = AuthorizationType.STANDALONE;
+        private AuthorizationType _authType = AuthorizationType.Standalone;
         private int _commLostCounter;
 
 
@@ -540,11 +540,11 @@ namespace APS400.DeviceInterface
                 {
                     if (String.Compare(cfg.Attributes["AuthType"].Value, "Online", true) == 0)
                     {
-                        _authType = AuthorizationType.ONLINE;
+                        _authType = AuthorizationType.Online;
                     }
                     else
                     {
-                        _authType = AuthorizationType.STANDALONE;
+                        _authType = AuthorizationType.Standalone;
                     }
                 }
 
@@ -622,7 +622,7 @@ namespace APS400.DeviceInterface
 
                 // Online authorization needs prompt polling, so slowing the bus is turned off in
                 // that mode.
-                if (_enableAutoDelayChange && _authType == AuthorizationType.ONLINE)
+                if (_enableAutoDelayChange && _authType == AuthorizationType.Online)
                 {
                     _enableAutoDelayChange = false;
                     _logFile.Add(new APS400LogItem(EventLevel.Warning, this, String.Format(
@@ -740,11 +740,11 @@ namespace APS400.DeviceInterface
                             new byte[] { (byte)_lastAuthRequest.ReaderAddress, 3 });
                         switch(packetType)
                         {
-                            case PacketType.Anet:
-                            case PacketType.AnetLegacy:
+                            case PacketType.Standard8Bits:
+                            case PacketType.Standard9Bits:
                                 packet = new PacketAnet(this, _hwAddress, outputPacket.TxType, outputPacket.TxData);
                                 break;
-                            case PacketType.Asimp:
+                            case PacketType.Advanced8Bits:
                                 packet = new PacketAsimp(this, _hwAddress, outputPacket.TxType, outputPacket.TxData);
                                 break;
                         }
@@ -1029,11 +1029,11 @@ namespace APS400.DeviceInterface
             {
                 switch(packetType)
                 {
-                    case PacketType.Anet:
-                    case PacketType.AnetLegacy:
+                    case PacketType.Standard8Bits:
+                    case PacketType.Standard9Bits:
                         packet = new PacketAnet(this, _hwAddress, data.TxType, data.TxData);
                         break;
-                    case PacketType.Asimp:
+                    case PacketType.Advanced8Bits:
                         packet = new PacketAsimp(this, _hwAddress, data.TxType, data.TxData);
                         break;
                 }
@@ -1769,7 +1769,7 @@ namespace APS400.DeviceInterface
                                     LicenceOPN == 1, LicenceREC == 1, LicenceNDW == 1, LicenceGS == 1,
                                     LicenseGT == 1, LicenseDV == 1, LicensePM == 1, LicenseCR == 1)));
 
-                                if (LicenceONLINE != 1 && _authType == AuthorizationType.ONLINE)
+                                if (LicenceONLINE != 1 && _authType == AuthorizationType.Online)
                                 {
                                     _logFile.Add(new APS400LogItem(EventLevel.UnexpectedError, this,
                                         String.Format(
@@ -1800,7 +1800,7 @@ namespace APS400.DeviceInterface
                                     LicenceOPN == 1, LicenceREC == 1, LicenceNDW == 1, LicenceGS == 1,
                                     LicenseGT == 1, LicenseDV == 1, LicensePM == 1, LicenseCR == 1)));
 
-                                    if (LicenceONLINE != 1 && _authType == AuthorizationType.ONLINE)
+                                    if (LicenceONLINE != 1 && _authType == AuthorizationType.Online)
                                     {
                                         _logFile.Add(new APS400LogItem(EventLevel.UnexpectedError, this,
                                             String.Format(

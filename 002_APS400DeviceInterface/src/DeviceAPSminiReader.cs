@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using APS400.BaseTypes;
-using APS400.Configuration;
 using APS400.LogFile;
 using APSAdministrator.DeviceStatus;
 using APS400.DeviceInterface;
@@ -198,12 +197,12 @@ namespace APS400.DeviceInterface
                 switch (packetType)
                 {
                     // balancovan / nevybran pedpis jsou obslueny stejn
-                    case PacketType.Anet:
+                    case PacketType.Standard8Bits:
                     case PacketType.UnknownOrUnspecified:
                         packet = new PacketAnet(this, _hwAddress, cmdPacket.TxType, cmdPacket.TxData);
                         break;
                     // nett paket s postupnm pedpisem
-                    case PacketType.Asimp:
+                    case PacketType.Advanced8Bits:
                         packet = new PacketAsimp(this, _hwAddress, cmdPacket.TxType, cmdPacket.TxData);
                         break;
                 }

@@ -113,7 +113,7 @@ namespace APS400.DeviceInterface
             _device = device;
         }
 
-        public Event(Device device, byte sytemID, byte deviceID, byte eventID, byte[] cardCode, DateTime eventDateTime, byte keyCode)
+        public Event(Device device, byte sytemID, byte deviceID, byte eventID, byte[] cardCode, DateTime eventDateTime, byte keyCode = 0)
         {
             _device = device;
             this.SystemID = sytemID;

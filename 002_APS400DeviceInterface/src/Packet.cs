@@ -126,13 +126,13 @@ namespace APS400.DeviceInterface
                 case PacketType._9bits:
                     description = "8 data bits";
                     break;
-                case PacketType.Binary:
+                case PacketType.Standard9Bits:
                     description = "9 data bits";
                     break;
-                case PacketType.Asimp:
+                case PacketType.Advanced8Bits:
                     description = "8 data bits - advanced";
                     break;
-                case PacketType.Text:
+                case PacketType.Text_JA121T:
                     description = "Text (JA-121T)";
                     break;
             }

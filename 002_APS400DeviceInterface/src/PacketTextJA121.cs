@@ -38,6 +38,12 @@ namespace APS400.DeviceInterface
             HCONFIRM,
             HPGSTATE,
 
+            SWA,
+            TEST,
+            TESTOFF,
+            PRFDISBL,
+            STATESET,
+
             /// <summary>
             /// NONE is pinned to 0xff so that the byte cast into _txType stays distinct from the
             /// real commands, which are numbered from 0.

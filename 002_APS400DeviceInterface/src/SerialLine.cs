@@ -97,14 +97,15 @@ namespace APS400.DeviceInterface
                     case PacketType._9bits:
                         _port.Parity = Parity.None;
                         break;
-                    case PacketType.Asimp:
+                    case PacketType.Advanced8Bits:
                         _port.Parity = Parity.Even;
                         break;
-                    case PacketType.Text:
-                    case PacketType.Anet:
+                    case PacketType.Text_JA121T:
+                    case PacketType.Standard8Bits:
+                    case PacketType.CRT571:
                         _port.Parity = Parity.None;
                         break;
-                    case PacketType.Binary:
+                    case PacketType.Standard9Bits:
                         break;
 
                     default:
@@ -249,10 +250,10 @@ namespace APS400.DeviceInterface
                             _port.DiscardOutBuffer();
                             switch (_packetType)
                             {
-                                case PacketType.Anet:
+                                case PacketType.Standard8Bits:
                                     _port.Write(tmpTxBytes, 0, tmpTxBytes.Length);
                                     break;
-                                case PacketType.Asimp:
+                                case PacketType.Advanced8Bits:
                                     _port.Write(tmpTxBytes, 0, tmpTxBytes.Length);
                                     break;
                                 case PacketType._9bits:
@@ -262,7 +263,7 @@ namespace APS400.DeviceInterface
                                     }
                                     _port.Write(tmpTxBytes, 0, tmpTxBytes.Length);
                                     break;
-                                case PacketType.Binary:
+                                case PacketType.Standard9Bits:
                                     // In 9-bit mode, the first byte is sent with the parity bit
                                     // set to mark it as the address byte, and the rest with the
                                     // bit cleared. The 2 ms sleep lets the first byte leave before
@@ -273,7 +274,8 @@ namespace APS400.DeviceInterface
                                     _port.Parity = Parity.Space;
                                     _port.Write(tmpTxBytes, 1, tmpTxBytes.Length - 1);
                                     break;
-                                case PacketType.Text:
+                                case PacketType.Text_JA121T:
+                                case PacketType.CRT571:
                                     _port.Write(tmpTxBytes, 0, tmpTxBytes.Length);
                                     break;
                             }

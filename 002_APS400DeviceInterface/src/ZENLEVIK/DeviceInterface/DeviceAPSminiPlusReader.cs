@@ -3,13 +3,14 @@ using System.Collections.Generic;
 
 using System.Xml;
 
-using ZENLEVIK.DeviceInterface;
+using APS400.DeviceInterface;
 
-using ZENLEVIK.LogFile;
-using ZENLEVIK.BaseTypes;
+using APS400.LogFile;
+using APS400.BaseTypes;
+using APSAdministrator.DeviceStatus;
 using System.Diagnostics;
 
-namespace ZENLEVIK.DeviceInterface
+namespace APS400.DeviceInterface
 {
     public class DeviceAPSminiPlusReader : Device
     {
@@ -842,7 +843,7 @@ namespace ZENLEVIK.DeviceInterface
         public DeviceAPSminiPlusReader(APS400LogFile logFile)
             : base(logFile)
         {
-            _deviceStatus = new APSAdministrator.DeviceStatus.DeviceNetworkReaderStatus();
+            d = new APSAdministrator.DeviceStatus.DeviceNetworkReaderStatus();
         }
 
         #endregion
@@ -1103,11 +1104,11 @@ namespace ZENLEVIK.DeviceInterface
                 // would then throw.
                 switch (packetType)
                 {
-                    case PacketType.APSnet:
+                    case PacketType.Standard8Bits:
                     case PacketType.Dialog:
                         newPacket = new PacketAnet(this, packet.Address, packet.TxType, packet.TxData);
                         break;
-                    case PacketType.System3000:
+                    case PacketType.Advanced8Bits:
                         newPacket = new PacketAsimp(this, packet.Address, packet.TxType, packet.TxData);
                         break;
                 }
@@ -1226,7 +1227,7 @@ namespace ZENLEVIK.DeviceInterface
                             for (int i = 0; i < uid.Length; i++) uid[i] = packet.RxData[12 - i];
                             byte seconds = packet.RxData[13];
                             Event e = new Event(this, _systemID, _hwAddress
-                                , eventId, uid, ZENLEVIK.DeviceInterface.Event.DateTimeFromAPSminiPlusEventBytes(packet.RxData, 1), seconds);
+                                , eventId, uid, APS400.DeviceInterface.Event.DateTimeFromAPSminiPlusEventBytes(packet.RxData, 1), seconds);
                             Event(e);
 
                             //add user data upload finished event
@@ -1333,7 +1334,7 @@ namespace ZENLEVIK.DeviceInterface
                         if (statusChanged)
                         {
                             Debug.WriteLine(string.Format("{0} status changed {1}", _hwAddress, 0));
-                            ((APSAdministrator.DeviceStatus.DeviceNetworkReaderStatus)_deviceStatus)
+                            ((APSAdministrator.DeviceStatus.DeviceNetworkReaderStatus)d)
                                 .FromAPSminiPlusStatusBytes(packet.RxData[0], packet.RxData[9]);
                             DeviceStatusChanged();
 
