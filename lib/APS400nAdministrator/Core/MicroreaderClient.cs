@@ -30,9 +30,8 @@ namespace APS400nAdministrator.Core
 		const int ConnectTimeout = 3000;
 
 		readonly object _lock = new object();
-		Thread _thread;
+		volatile Thread _thread;
 		TcpClient _client;
-		volatile bool _stop;
 		bool? _connected;
 
 		public string ServerAddress { get; set; } = string.Empty;
@@ -54,7 +53,6 @@ namespace APS400nAdministrator.Core
 			{
 				if (!Enabled || _thread != null)
 					return;
-				_stop = false;
 				_connected = null;
 				_thread = new Thread(Monitor) { IsBackground = true, Name = "MicroreaderClient" };
 				_thread.Start();
@@ -69,7 +67,6 @@ namespace APS400nAdministrator.Core
 			{
 				thread = _thread;
 				_thread = null;
-				_stop = true;
 				if (_client != null)
 					_client.Close();
 			}
@@ -78,16 +75,22 @@ namespace APS400nAdministrator.Core
 			_connected = null;
 		}
 
+		/// <summary>False once Close (or a later Open) has replaced the thread running the monitor.</summary>
+		bool Running
+		{
+			get { return _thread == Thread.CurrentThread; }
+		}
+
 		void Monitor()
 		{
-			while (!_stop)
+			while (Running)
 			{
 				TcpClient client = new TcpClient();
 				try
 				{
 					lock (_lock)
 					{
-						if (_stop)
+						if (!Running)
 							break;
 						_client = client;
 					}
@@ -100,7 +103,7 @@ namespace APS400nAdministrator.Core
 					using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8))
 					{
 						string line;
-						while (!_stop && (line = reader.ReadLine()) != null)
+						while (Running && (line = reader.ReadLine()) != null)
 							ProcessLine(line);
 					}
 				}
@@ -112,10 +115,10 @@ namespace APS400nAdministrator.Core
 				{
 					client.Close();
 				}
-				if (_stop)
+				if (!Running)
 					break;
 				SetConnected(false);
-				for (int i = 0; i < ReconnectDelay / 50 && !_stop; i++)
+				for (int i = 0; i < ReconnectDelay / 50 && Running; i++)
 					Thread.Sleep(50);
 			}
 		}

@@ -102,32 +102,52 @@ namespace APSAdministrator.CardDesigner
 			return data;
 		}
 
-		/// <summary>Draws the template filled with the data; the graphics' origin is the card's top left corner.</summary>
+		/// <summary>
+		/// Draws the template filled with the data at the graphics' origin, in its device pixels
+		/// (millimetres and points are converted with its resolution here, because Mono's
+		/// libgdiplus places text without the page unit).
+		/// </summary>
 		public void Draw(Graphics graphics, CardData data)
 		{
-			graphics.PageUnit = GraphicsUnit.Millimeter;
+			graphics.PageUnit = GraphicsUnit.Pixel;
+			float mmX = graphics.DpiX / 25.4f, mmY = graphics.DpiY / 25.4f;
 			foreach (CardItem item in Items)
 			{
+				RectangleF bounds = new RectangleF(item.Bounds.X * mmX, item.Bounds.Y * mmY, item.Bounds.Width * mmX, item.Bounds.Height * mmY);
 				if (item.Type == CardItemType.Photo)
 				{
 					if (data.Portrait != null && data.Portrait.Length > 0)
 						using (Image image = Image.FromStream(new MemoryStream(data.Portrait)))
-							graphics.DrawImage(image, item.Bounds);
+							graphics.DrawImage(image, bounds);
 					continue;
 				}
 				string text = item.Text;
 				if (item.Type == CardItemType.Field && !data.Fields.TryGetValue(item.Field, out text))
 					text = string.Empty;
-				using (Font font = new Font(item.FontName, item.FontSize, item.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Point))
+				using (Font font = new Font(item.FontName, item.FontSize * graphics.DpiY / 72f, item.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Pixel))
 				using (Brush brush = new SolidBrush(item.Color))
-					graphics.DrawString(text, font, brush, item.Bounds);
+					graphics.DrawString(text, font, brush, bounds);
 			}
 		}
 
-		/// <summary>Draws the card of the given id (PrintPage of the card printer).</summary>
+		/// <summary>
+		/// Draws the card of the given id (PrintPage of the card printer): the card is drawn into
+		/// a 300 dpi image, which is placed at the graphics' origin in its real size.
+		/// </summary>
 		public void Print(Graphics graphics, int cardId)
 		{
-			Draw(graphics, LoadCardData(cardId));
+			CardData data = LoadCardData(cardId);
+			using (Bitmap card = new Bitmap((int)Math.Ceiling(CardSize.Width * 300 / 25.4f), (int)Math.Ceiling(CardSize.Height * 300 / 25.4f)))
+			{
+				card.SetResolution(300, 300);
+				using (Graphics g = Graphics.FromImage(card))
+				{
+					g.Clear(Color.White);
+					Draw(g, data);
+				}
+				graphics.PageUnit = GraphicsUnit.Millimeter;
+				graphics.DrawImage(card, new RectangleF(0, 0, CardSize.Width, CardSize.Height));
+			}
 		}
 	}
 }
