@@ -338,7 +338,10 @@ namespace TF.Winform.Translations
 			if (_activeLanguage == null)
 				ActiveLanguage = LanguageDefinitionCollection[0];
 			using (Dialogs.TranslationDlg dlg = new Dialogs.TranslationDlg(sender))
-				dlg.ShowDialog(sender as IWin32Window);
+			{
+				Form owner = sender as Form;
+				dlg.ShowDialog(owner != null && owner.Visible ? owner : null);
+			}
 		}
 
 		/// <summary>Reloads sender's texts in the active language: its own LoadStrings when it is ITranslatable.</summary>
