@@ -97,13 +97,15 @@ CREATE TABLE Pritomnost (
 GO
 
 -- Cards. Kod is the card code in 16 hex digits. Priznaky bits: 0x01 deleted,
--- 0x02 visitor (spare) card, 0x04 one-shot, 0x08 APS Key card.
+-- 0x02 visitor (spare) card, 0x04 one-shot, 0x08 APS Key card. APSKeyData: the key data last
+-- written to an APS Key card.
 CREATE TABLE Karty (
 	IDKarta int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	Kod nvarchar(16) NOT NULL,
 	Text nvarchar(100) NULL,
 	ID_Osoba int NULL,
-	Priznaky int NOT NULL DEFAULT 0
+	Priznaky int NOT NULL DEFAULT 0,
+	APSKeyData varbinary(max) NULL
 )
 GO
 
