@@ -37,6 +37,8 @@ namespace TF.Winform.Translations
 		/// <summary>The language of the texts written in the code.</summary>
 		public static readonly LanguageDefinition DefaultLanguage = new LanguageDefinition("cs", "Čeština");
 
+		static readonly LanguageDefinition English = new LanguageDefinition("en", "English");
+
 		/// <summary>Folder of the translation files; setting it reloads the language list and the active language.</summary>
 		public string Folder
 		{
@@ -56,7 +58,7 @@ namespace TF.Winform.Translations
 			{
 				if (_languages == null)
 				{
-					List<LanguageDefinition> list = new List<LanguageDefinition> { DefaultLanguage, new LanguageDefinition("en", "English") };
+					List<LanguageDefinition> list = new List<LanguageDefinition> { DefaultLanguage, English };
 					if (Directory.Exists(_folder))
 					{
 						List<string> files = new List<string>(Directory.GetFiles(_folder, "*.txt"));
@@ -65,7 +67,7 @@ namespace TF.Winform.Translations
 						{
 							string code = Path.GetFileNameWithoutExtension(file);
 							if (!list.Exists(l => string.Equals(l.Code, code, StringComparison.OrdinalIgnoreCase)))
-								list.Add(new LanguageDefinition(code, code));
+								list.Add(_activeLanguage != null && _activeLanguage.Code == code ? _activeLanguage : new LanguageDefinition(code, code));
 						}
 					}
 					_languages = list.ToArray();
