@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using APS.Tests.Support;
+using APS400nAdministrator.Core;
+using APS400nAdministrator.Database;
+using TF.Llt;
+using Xunit;
+
+namespace APS.Tests.Database
+{
+	public class IDDatabaseTests : IClassFixture<SqlServerFixture>
+	{
+		readonly SqlServerFixture _sql;
+		readonly IDDatabase _db;
+
+		public IDDatabaseTests(SqlServerFixture sql)
+		{
+			_sql = sql;
+			_db = new IDDatabase("", false);
+			_db.ConnectionString = sql.ConnectionString;
+			_db.Open();
+		}
+
+		int Exec(string sql)
+		{
+			using (SqlConnection cn = new SqlConnection(_sql.ConnectionString))
+			{
+				cn.Open();
+				return new SqlCommand(sql, cn).ExecuteNonQuery();
+			}
+		}
+
+		IDPerson NewVisitor(string family)
+		{
+			IDPerson p = new IDPerson(_db.LoadIDStromItem(_db.ReadPromennaValue("Navstevy_Slozka")))
+			{
+				Family = family, Name = "Jiří", Workplace = family + " s.r.o.", EMail = family.ToLower() + "@firma.cz", Telephone = "+420 601 " + family.Length, CardExp = DateTime.Today.AddDays(1)
+			};
+			_db.SaveIDPerson(p);
+			return p;
+		}
+
+		[Fact]
+		public void SeededOperatorLogsInAndWrongPasswordIsRefused()
+		{
+			IDPerson op = _db.Login("admin", "admin");
+			Assert.NotNull(op);
+			Assert.True(op.IsVisOperator() && op.IsAdministrator() && op.IsSpareCardsIssuer);
+			Assert.Null(_db.Login("admin", "Admin"));
+			_db.LoggedInUser = op;
+			_db.MarkLogin();
+			_db.MarkLogout();
+		}
+
+		[Fact]
+		public void VisitorIsIssuedAndFoundByEachSearchFragment()
+		{
+			IDPerson p = NewVisitor("Dvořák");
+			Assert.True(p.Id > 0);
+			IDCard card = new IDCard() { Code = new IDCardCode(0xA1B2C3D4UL), Visitors = true, OneShot = false, Text = "V1" };
+			_db.SaveIDCard(card);
+			card.IDPerson = p.Id;
+			_db.SaveIDCard(card);
+			_db.SavePresence(p.Id, 1);
+			_db.SaveNavstevaIntoArchiv(p.Id, card.Id, card.Code, 3, 1, 0, "1 - Trasa - pozn.");
+			_db.Save(new PersonalDocument() { IdPerson = p.Id, Number = "123456789", MRZPersonalDocumentType = 'I', MRZPersonalDocumentIssuingState = "CZE" });
+
+			Assert.Equal(1, _db.GetPresentPersonAreaIdNoRightsSolving(p.Id));
+			Assert.Equal(p.Id, _db.FindCardCode("00000000A1B2C3D4").IDPerson);
+			var fragments = new[]
+			{
+				Tuple.Create("((O.[Prijmeni] like @HodnotaBezDiakritiky)  or (O.[Prijmeni] like @Hodnota))", "Dvořák%", "Dvořák".RemoveDiacritics() + "%"),
+				Tuple.Create("((O.[Pracoviste] like @HodnotaBezDiakritiky)  or (O.[Pracoviste] like @Hodnota))", "dvořák s%", "dvorak s%"),
+				Tuple.Create("(O.[EMail] like @Hodnota)", "%ák@firma%", (string)null),
+				Tuple.Create("(O.[Telefon] like @Hodnota)", "%601 6%", (string)null),
+				Tuple.Create("(D.[Cislo] like @Hodnota)", "%345%", (string)null),
+			};
+			foreach (var f in fragments)
+			{
+				List<SqlParameter> ps = new List<SqlParameter>() { new SqlParameter("@Hodnota", f.Item2) };
+				if (f.Item3 != null)
+					ps.Add(new SqlParameter("@HodnotaBezDiakritiky", f.Item3));
+				Dictionary<IDPerson, string> found = _db.FindVisitor(f.Item1, ps);
+				KeyValuePair<IDPerson, string> hit = Assert.Single(found, kv => kv.Key.Id == p.Id);
+				Assert.Equal("Dvořák", hit.Key.Family);
+				Assert.Equal("123456789", hit.Value);
+			}
+		}
+
+		[Fact]
+		public void FindVisitorSkipsResidentsAndDeletedVisitors()
+		{
+			IDPerson deleted = NewVisitor("Smazaný");
+			deleted.Deleted = true;
+			_db.SaveIDPerson(deleted);
+			IDPerson resident = new IDPerson(_db.LoadIDStromItem(1)) { Family = "Smazanýrezident" };
+			_db.SaveIDPerson(resident);
+			Assert.Empty(_db.FindVisitor("(O.[Prijmeni] like @Hodnota)", new List<SqlParameter>() { new SqlParameter("@Hodnota", "Smazan%") }));
+			Assert.Equal(new List<int>() { resident.Id }, _db.FindIdPersonList("Smazan", "", "", "", "", "", "", "", "", "", "", ' ', false));
+		}
+
+		[Fact]
+		public void SpareCardIsAssignedAndReleasedThroughTheServerQueue()
+		{
+			IDPerson resident = new IDPerson(_db.LoadIDStromItem(1)) { Family = "Novák" };
+			_db.SaveIDPerson(resident);
+			IDCard spare = new IDCard() { Code = new IDCardCode(0x5555UL), Visitors = true, Text = "N1" };
+			_db.SaveIDCard(spare);
+			Assert.Contains(_db.LoadUnassignedCardsWithFlag(IDCard.enStatusFlags.SparePass), c => c.Id == spare.Id);
+
+			spare.IDPerson = resident.Id;
+			_db.SaveIDCard(spare);
+			Assert.DoesNotContain(_db.LoadUnassignedCardsWithFlag(2), c => c.Id == spare.Id);
+			Assert.Equal(resident.Id, _db.GetAssignedSpareCards()[spare.Id]);
+
+			decimal key = _db.ReleaseCard(spare.Id);
+			Assert.Equal(0, _db.GetCommandStatus(key));
+			// The APS server's part: it frees the card and marks the command done.
+			Exec("update Karty set ID_Osoba = NULL where IDKarta = " + spare.Id + "; update Prikazy set Stav = 1 where IDPrikaz = " + key);
+			Assert.True(_db.GetCommandStatus(key) > 0);
+			Assert.False(_db.GetAssignedSpareCards().ContainsKey(spare.Id));
+		}
+
+		[Fact]
+		public void VariablesAreReadAndSavedWithoutRegardToCase()
+		{
+			Assert.Equal(85, _db.ReadPromennaValue("Verze"));
+			Assert.Equal(-1, _db.ReadPromennaValue("Navstevy_OblastPR", -1));
+			Assert.Throws<KeyNotFoundException>(() => _db.ReadPromennaValue("Navstevy_Nic"));
+
+			_db.SavePromennaValue("Navstevy_PR_Key", 7);
+			Assert.Equal(7, _db.ReadPromennaValue("Navstevy_PR_KEY", 0));
+			_db.SavePromennaValue("NAVSTEVY_PR_KEY", 8);
+			Assert.Equal(8, _db.ReadPromennaValue("Navstevy_PR_Key"));
+		}
+
+		[Fact]
+		public void LltResultChecksVersionsAndRefusesTheLicence()
+		{
+			LltResult r = _db.GetAPSLltResult(16, 54);
+			Assert.True(r.DBVersionSufficient);
+			Assert.False(r.APSServerVersionSufficient);
+			Assert.False(r.LicensesSufficient);
+
+			Exec("update APSServer set Verze = 85, Odezva = getdate()");
+			Assert.True(_db.GetAPSLltResult(16, 54).APSServerVersionSufficient);
+			r = _db.GetAPSLltResult(32, 86);
+			Assert.False(r.DBVersionSufficient);
+			Assert.False(r.APSServerVersionSufficient);
+			Assert.False(r.LicensesSufficient);
+		}
+
+		[Fact]
+		public void MissingRowsGiveNull()
+		{
+			Assert.Null(_db.GetIDPerson(999999));
+			Assert.Null(_db.LoadIDStromItem(999999));
+			Assert.Null(_db.FindCardCode("FFFFFFFFFFFFFFFF"));
+			Assert.Null(_db.LoadIDAttendanceWorkplace(999999, false));
+			Assert.Null(_db.GetArchiveEvent(999999L));
+			Assert.False(_db.LoadIDPerson(new IDPerson() { Id = 999999 }));
+		}
+
+		[Fact]
+		public void LeavingClearsPresence()
+		{
+			IDPerson p = NewVisitor("Odchod");
+			_db.SavePresence(p.Id, 2);
+			_db.SavePresence(p.Id, -1);
+			Assert.Equal(0, _db.GetPresentPersonAreaIdNoRightsSolving(p.Id));
+		}
+
+		[Fact]
+		public void RouteGroupsAndExitRulesRoundTrip()
+		{
+			IDTrasa t = new IDTrasa() { Name = "Sklad", Order = 2 };
+			t.Groups.Add(new IDTrasaSkupina(4));
+			t.Groups.Add(new IDTrasaSkupina(5));
+			_db.SaveIDTrasa(t);
+			Assert.Equal(new[] { 4, 5 }, _db.LoadIDTrasaList(false).ContainsTrasaId(t.Id).Groups.Select(g => g.IDSkupina));
+			_db.DeleteIDTrasa(t);
+			Assert.Null(_db.LoadIDTrasaList(false).ContainsTrasaId(t.Id));
+			Assert.NotNull(_db.LoadIDTrasaList(true).ContainsTrasaId(t.Id));
+
+			EventRuleArg rule = new EventRuleArg(1, 2, -1);
+			_db.SaveVISExitEventRule(rule);
+			_db.SaveVISExitEventRule(rule);
+			EventRuleArg loaded = Assert.Single(_db.LoadVISExitEventRules());
+			Assert.Equal(0, loaded.CompareTo(rule));
+			Assert.False(loaded.Changed);
+			_db.DeleteVISExitEventRuleArg(loaded);
+			Assert.Empty(_db.LoadVISExitEventRules());
+		}
+	}
+}
