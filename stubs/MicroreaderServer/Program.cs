@@ -64,7 +64,6 @@ namespace MicroreaderServer
 			{
 				TcpClient client = listener.AcceptTcpClient();
 				StreamWriter writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
-				Console.WriteLine("client connected " + client.Client.RemoteEndPoint);
 				lock (_clients)
 				{
 					try
@@ -72,6 +71,7 @@ namespace MicroreaderServer
 						foreach (string line in _initial)
 							writer.WriteLine(line);
 						_clients.Add(writer);
+						Console.WriteLine("client connected " + client.Client.RemoteEndPoint);
 					}
 					catch (IOException)
 					{
