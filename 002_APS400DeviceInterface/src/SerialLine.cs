@@ -18,6 +18,9 @@ namespace APS400.DeviceInterface
         private Thread _thread;
         private int _baudRate = 9600;
         private string _portName = @"COM1";
+        // Mono's SerialPort has no ReceivedBytesThreshold, DiscardNull and ParityReplace (they throw)
+        // and never raises DataReceived, so under Mono the loop reads the port itself.
+        private static readonly bool _mono = Type.GetType("Mono.Runtime") != null;
 
         // Properties
         /// <summary>
@@ -88,9 +91,12 @@ namespace APS400.DeviceInterface
                 _port.Handshake = Handshake.None;
                 // DataReceived is raised for every single byte, so packets re-parse often and must
                 // cope with partial frames.
-                _port.ReceivedBytesThreshold = 1;
-                _port.DiscardNull = false;
-                _port.ParityReplace = 0;
+                if (!_mono)
+                {
+                    _port.ReceivedBytesThreshold = 1;
+                    _port.DiscardNull = false;
+                    _port.ParityReplace = 0;
+                }
 
                 switch (_packetType)
                 {
@@ -230,6 +236,8 @@ namespace APS400.DeviceInterface
                     _stopped = true;
                     return;
                 }
+                if (_mono && _port != null && _port.IsOpen && _port.BytesToRead > 0)
+                    _port_DataReceived(_port, null);
                 if (_canSend)
                 {
                     try
