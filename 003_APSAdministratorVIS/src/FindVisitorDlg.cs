@@ -7,7 +7,6 @@ using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
 using TF.Winform.Configuration;
 using TF.Winform.Translations;
-using TF.Winform.Utils;
 
 namespace APSAdministrator.VIS
 {

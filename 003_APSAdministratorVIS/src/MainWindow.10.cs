@@ -14,9 +14,6 @@ using APS400nAdministrator.Database;
 using APSAdministrator.Dialogs;
 using TF.Winform.Configuration;
 using TF.Winform.Translations;
-using TF.Winform.Utils;
-using MyTable = tf.tur.MyTable;
-using MyColumn = tf.tur.MyColumn;
 using Turing=tf.tur.Turing;
 
 namespace APSAdministrator.VIS

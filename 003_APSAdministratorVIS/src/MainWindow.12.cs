@@ -8,12 +8,12 @@ using System.Timers;
 using System.Windows.Forms;
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
-using APS400nAdministrator.Galahad;
 using APS400nAdministrator.Utils;
 using APSAdministrator.Controls;
 using APSAdministrator.Dialogs;
 using APSAdministrator.GT.Database;
 using TF.Winform.Translations;
+using TranslationManager = TF.Winform.Translations.TranslationManager;
 
 namespace APSAdministrator.VIS
 {

@@ -7,22 +7,15 @@ using System.Windows.Forms;
 using APS400nAdministrator;
 using System.Threading;
 using APS400nAdministrator.Database;
-using APS400nAdministrator.PersonalData;
 using APSAdministrator.CardDesigner;
-using RadicalLoopStudio;
-using APS400nAdministrator.Database.Plugins;
 using APSAdministrator.Controls;
 using APS400nAdministrator.Dialogs;
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Utils;
 using APSAdministrator.GT.Database;
-using PPAdr;
 using CodersLab.Windows.Controls;
-using TF.Winform.Utils;
 using System.Linq.Expressions;
 using System.Drawing.Drawing2D;
-using Mailer.Core;
-using APSAdministrator.VIS.Managers;
 using TF.Winform.Translations;
 
 namespace APSAdministrator.VIS

@@ -6,8 +6,6 @@ using System.Security.Principal;
 
 using TF.Winform.Translations;
 using TF.Winform.Configuration;
-using TF.TCP;
-using TF.Winform.Contols;
 using TF.PersonalDocuments;
 using CodersLab.Windows.Controls;
 using APS400nAdministrator.Database;
@@ -18,9 +16,6 @@ using APSAdministrator.Controls;
 using APSAdministrator.CardDesigner;
 using APSAdministrator.Dialogs;
 using APSAdministrator.Mailing;
-using APSAdministrator.Mailing.Database;
-using Tf.Llt;
-using APS400nDochazka.Core;
 
 using TranslatableAttribute = TF.Winform.Translations.TranslatableAttribute;
 
@@ -420,12 +415,6 @@ namespace APSAdministrator.VIS
 		#endregion
 
 		#region Enums
-
-		public enum ClockFormats
-		{
-			Clock24Hour,
-			Clock12Hour,
-		}
 
 
 		#endregion // Enums

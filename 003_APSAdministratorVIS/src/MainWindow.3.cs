@@ -10,6 +10,7 @@ using APS400nAdministrator.Dialogs;
 using APS400nAdministrator.Utils;
 using TF.Winform.Configuration;
 using TF.Winform.Translations;
+using LanguageDefinition = APS400nAdministrator.Utils.LanguageDefinition;
 
 using DiaText = TF.Winform.Translations.DiaText;
 

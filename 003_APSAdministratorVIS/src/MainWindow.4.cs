@@ -13,19 +13,12 @@ using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
 using APS400nAdministrator.Dialogs;
 using APS400nAdministrator.Utils;
-using APS400nAdministrator.Core.Logging;
-using APS400nDochazka.Core;
-using APS400nDochazka.Core.ImportSystem;
 using TF.Llt;
-using TF.Llt.Tur;
-using TF.Llt.Tur.Confirmation;
-using TF.Llt.Tur.Visitors;
-using TF.Llt.Tur.Workflows;
 using TF.PersonalDocuments;
 using TF.Winform.Configuration;
 using TF.Winform.Translations;
-using TF.Winform.Utils.Extensions;
-using TF.XmlLoadSave;
+using TranslationManager = TF.Winform.Translations.TranslationManager;
+using PersonalDocument = APS400nAdministrator.Core.PersonalDocument;
 
 namespace APSAdministrator.VIS
 {

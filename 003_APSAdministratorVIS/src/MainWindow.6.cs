@@ -12,8 +12,7 @@ using APS400nAdministrator.Utils;
 using TF.Llt;
 using TF.Winform.Configuration;
 using TF.Winform.Translations;
-using TF.Winform.Utils;
-using APS400nDochazka.Core;
+using DiaText = TF.Winform.Translations.DiaText;
 using APSAdministrator.CardDesigner;
 
 namespace APSAdministrator.VIS

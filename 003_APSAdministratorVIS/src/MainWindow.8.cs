@@ -21,7 +21,9 @@ using TF.Llt;
 using TF.PersonalDocuments;
 using TF.Winform.Configuration;
 using TF.Winform.Translations;
-using TF.XmlLoadSave;
+using DiaText = TF.Winform.Translations.DiaText;
+using TranslationManager = TF.Winform.Translations.TranslationManager;
+using PersonalDocument = APS400nAdministrator.Core.PersonalDocument;
 using tf.tur;
 
 namespace APSAdministrator.VIS

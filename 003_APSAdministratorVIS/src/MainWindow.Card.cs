@@ -6,11 +6,10 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using APSAdministrator.Dialogs;
-using APS400DeviceInterface;
+using APS400.DeviceInterface;
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
 using APS400nAdministrator.Utils;
-using APS400nDochazka.Core;
 using CDI = APS400nAdministrator.Core.CardDesignerInterface;
 using TF.Winform.Translations;
 

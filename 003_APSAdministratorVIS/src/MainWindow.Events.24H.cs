@@ -9,13 +9,10 @@ using Config = TF.Winform.Configuration;
 using APS400nAdministrator.Dialogs;
 using CodersLab.Windows.Controls;
 using APSAdministrator.Dialogs;
-using Messaging;
-using Mailer.Core;
 using System.Net.Mail;
 using APSAdministrator.Mailing;
-using Mailer.Database;
 using APS400nAdministrator.Database;
-using APS400DeviceInterface;
+using APS400.DeviceInterface;
 
 namespace APSAdministrator.VIS {
 	public partial class MainWindow : Form {

@@ -5,11 +5,10 @@ using APS400nAdministrator.Core;
 using APS400nAdministrator.Dialogs;
 using APS400nAdministrator.Utils;
 using Config = TF.Winform.Configuration;
-using Microreader.Driver;
 using TF.Winform.Translations;
 using APSAdministrator.Dialogs;
 using APSAdministrator.CardDesigner;
-using APS400DeviceInterface;
+using APS400.DeviceInterface;
 
 namespace APSAdministrator.VIS {
 	public partial class MainWindow : Form, ITranslatable {

@@ -1,7 +1,5 @@
 using APSAdministrator.Mailing;
 using CodersLab.Windows.Controls;
-using Mailer.Core;
-using Mailer.Database;
 using System;
 using System.Windows.Forms;
 

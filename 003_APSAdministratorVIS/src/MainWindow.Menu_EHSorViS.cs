@@ -8,8 +8,6 @@ using APS400nAdministrator.Database;
 using APS400nAdministrator.Core;
 using APSAdministrator.Dialogs;
 using APSAdministrator.Mailing;
-using Mailer.Core;
-using Mailer.Database;
 using TF.Winform.Translations;
 
 namespace APSAdministrator.VIS {

@@ -1,6 +1,4 @@
 using CodersLab.Windows.Controls;
-using rpiAPI.Gpio;
-using rpiAPI.Gpio.Interop;
 using APS400nAdministrator.Database;
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Dialogs;

@@ -8,11 +8,10 @@ using CDI = APS400nAdministrator.Core.CardDesignerInterface;
 using TF.Winform.Configuration;
 using Config = TF.Winform.Configuration;
 using CodersLab.Windows.Controls;
-using Microreader.Driver;
 using APSAdministrator.CardDesigner;
 using TF.Winform.Translations;
 using APSAdministrator.GT.Database;
-using APS400DeviceInterface;
+using APS400.DeviceInterface;
 using APSAdministrator.Mailing;
 using APS400nAdministrator.Database;
 

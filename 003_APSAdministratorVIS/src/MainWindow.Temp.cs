@@ -5,8 +5,6 @@ using APSAdministrator.CardDesigner;
 using APSAdministrator.Dialogs;
 using APSAdministrator.GT.Database;
 using APSAdministrator.Mailing;
-using Mailer.Core;
-using Mailer.Database;
 using System.Windows.Forms;
 using TF.Winform.Configuration;
 using TF.Winform.Translations;

@@ -6,30 +6,19 @@ using System.Linq;
 
 using TF.Winform.Translations;
 using TF.Winform.Translations.Dialogs;
-using TF.Winform.Utils;
 using TF.Llt;
 using TF.Winform.Configuration;
 
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
 using APS400nAdministrator.Utils;
-using APAQ.VIS;
-using APAQ.VIS.PersonalDocuments;
 using TF.PersonalDocuments;
 using APSAdministrator.Controls;
-using Tf.Tur;
-using TF.Common.Api.Logging;
-using APAQDataAccess = APAQ.VIS.DataAccess;
 using APS400.DeviceInterface;
 using APSAdministrator.Mailing;
-using Mailer.Core;
 using APSAdministrator.Dialogs;
-using APSAdministrator.Dialogs.Licensing;
 using System.ComponentModel;
-using TF.API.Client.Licensing;
 using System.Timers;
-using APSAdministrator.VIS.Belrevia;
-using APSAdministrator.VIS.EHS;
 using APSAdministrator.CardDesigner;
 
 namespace APSAdministrator.VIS
