@@ -206,7 +206,7 @@ namespace APSAdministrator.VIS
 						    throw new Exception("Database upgrade required (min. version = 13).");
 						_database.SaveIDPersonIDGroupRelation(CurrentPerson, acg);
 						_database.SaveNavstevaIntoArchiv(CurrentPerson.Id, card2.Id, card2.Code, acg.HWController,
-							1, 0, textBoxNote.Text);
+							1, 0, textBoxEHSNote.Text);
 					}
 					// On version 13 and above, access is recomputed after each group, including
 					// groups that were not found.
@@ -303,7 +303,7 @@ namespace APSAdministrator.VIS
 			}
 
 			comboBoxEHSCard.Items.Clear();
-			textBoxNote.Clear();
+			textBoxEHSNote.Clear();
 			comboBoxEHSCard.Text = string.Empty;
 
 			// Refresh lists and argument the selected row

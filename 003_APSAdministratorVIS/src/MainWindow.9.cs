@@ -490,7 +490,7 @@ namespace APSAdministrator.VIS {
                             }
                         }
                         if (_database.Version >= 19 && _prArID > -1) {
-                            _database.SavePresence(CurrentPerson.Id, _prArID);
+                            _database.SavePresence(CurrentResident.Id, _prArID);
                         }
                         // Setting the next spare-cards query time to now requests an immediate
                         // refresh of the spare-card list.
