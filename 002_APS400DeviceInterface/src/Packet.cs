@@ -121,7 +121,7 @@ namespace APS400.DeviceInterface
 
             switch (type)
             {
-                // The labels are crossed over: _9bits reports "8 data bits" and Binary reports "9
+                // The labels are crossed over: _9bits reports "8 data bits" and Standard9Bits reports "9
                 // data bits", matching how SerialLine drives the port for each.
                 case PacketType._9bits:
                     description = "8 data bits";
