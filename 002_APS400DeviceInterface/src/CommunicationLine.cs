@@ -256,12 +256,14 @@ namespace APS400.DeviceInterface
 			if (_restarting || Status == CommunicationLineStatus.Closing)
 				return;
 			_restarting = true;
+			// The line is closed and opened again once the delay has passed; meanwhile it stays as it
+			// is, so the Open that reported a fault has long returned.
 			_restartThread = new Thread(() =>
 			{
-				Close();
 				Thread.Sleep(_lineRestartDelay);
 				if (_restarting)
 				{
+					Close();
 					_restarting = false;
 					Open();
 				}

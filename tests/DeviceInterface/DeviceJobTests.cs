@@ -159,7 +159,7 @@ namespace APS.Tests.DeviceInterface
 
 		class TestLine : CommunicationLine
 		{
-			public TestLine(APS400LogFile log) : base(1, log) { }
+			public TestLine(APS400LogFile log) : base(1, log) { _lineRestartDelay = TimeSpan.Zero; }
 			public void Add(Device d) { _devices.Add(d); }
 			public Packet Next() { return GetPacket(PacketType.Standard8Bits); }
 			public void TimedOut(Packet p) { _OnTimeout(this, p); }
