@@ -48,6 +48,10 @@ namespace APS.Stubs.SqlServer
 			Db.CreateFunction("t_left", (object s, long n) => s == null ? null : Left(Convert.ToString(s, CultureInfo.InvariantCulture), n), true);
 			Db.CreateFunction("t_right", (object s, long n) => { if (s == null) return null; string x = Convert.ToString(s, CultureInfo.InvariantCulture); return n >= x.Length ? x : x.Substring(x.Length - (int)n); }, true);
 			Db.CreateFunction("t_dateonly", (object d) => d == null ? null : TSql.FormatDate(TSql.ParseDate(d).Date), true);
+			// Text compares as in a case-insensitive SQL Server collation: any letter case, trailing spaces ignored.
+			Db.CreateCollation("CI", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), CultureInfo.InvariantCulture, CompareOptions.IgnoreCase));
+			Db.CreateFunction("like", (string pattern, object value) => Like(pattern, value, null), true);
+			Db.CreateFunction("like", (string pattern, object value, string escape) => Like(pattern, value, escape), true);
 			Exec("CREATE TABLE IF NOT EXISTS _coltypes (tbl TEXT, col TEXT, type TEXT, ord INTEGER)");
 			Exec("CREATE TABLE IF NOT EXISTS _procs (name TEXT PRIMARY KEY COLLATE NOCASE, body TEXT)");
 			using (SqliteCommand c = Db.CreateCommand())
@@ -59,6 +63,39 @@ namespace APS.Stubs.SqlServer
 				using (SqliteDataReader r = c.ExecuteReader())
 					while (r.Read()) { Proc p = TSql.ParseProc(r.GetString(0)); _procs[p.Name] = p; }
 			}
+		}
+
+		static readonly Dictionary<string, System.Text.RegularExpressions.Regex> _likes = new Dictionary<string, System.Text.RegularExpressions.Regex>();
+
+		/// T-SQL LIKE: % _ [abc] [^a-z], case-insensitive.
+		static bool? Like(string pattern, object value, string escape)
+		{
+			if (pattern == null || value == null) return null;
+			string key = pattern + "\0" + escape;
+			System.Text.RegularExpressions.Regex re;
+			lock (_likes)
+				if (!_likes.TryGetValue(key, out re))
+				{
+					StringBuilder sb = new StringBuilder("^");
+					for (int i = 0; i < pattern.Length; i++)
+					{
+						char c = pattern[i];
+						if (escape != null && escape.Length > 0 && c == escape[0] && i + 1 < pattern.Length) sb.Append(System.Text.RegularExpressions.Regex.Escape(pattern[++i].ToString()));
+						else if (c == '%') sb.Append(".*");
+						else if (c == '_') sb.Append('.');
+						else if (c == '[' && pattern.IndexOf(']', i + 1) > i + 1)
+						{
+							int e = pattern.IndexOf(']', i + 1);
+							string set = pattern.Substring(i + 1, e - i - 1);
+							sb.Append('[').Append(set.StartsWith("^") ? "^" + set.Substring(1).Replace("\\", "\\\\") : set.Replace("\\", "\\\\")).Append(']');
+							i = e;
+						}
+						else sb.Append(System.Text.RegularExpressions.Regex.Escape(c.ToString()));
+					}
+					re = new System.Text.RegularExpressions.Regex(sb.Append("$").ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
+					_likes[key] = re;
+				}
+			return re.IsMatch(Convert.ToString(value, CultureInfo.InvariantCulture));
 		}
 
 		static string Left(string s, long n) => n >= s.Length ? s : s.Substring(0, (int)Math.Max(0, n));
@@ -136,9 +173,11 @@ namespace APS.Stubs.SqlServer
 				sc.Vars[pp.Name] = new Var(pp.T, Coerce(v, pp.T));
 			}
 			int status = 0;
+			bool noCount = s.NoCount;
 			try { Run(s, p.Body, sc); }
 			catch (ReturnEx r) { status = r.Status; }
 			catch (SqlError e) { if (e.Proc == null) e.Proc = p.Name; throw; }
+			finally { s.NoCount = noCount; }
 			if (outputs != null)
 				foreach (ProcParam pp in p.Params)
 					if (pp.Output) outputs[pp.Name] = sc.Vars[pp.Name].V;
@@ -394,8 +433,10 @@ namespace APS.Stubs.SqlServer
 				if (a < 0) throw new SqlError(8178, 16, 1, "The parameterized query '(" + all[1] + ")' expects the parameter '" + decl[i].Name + "', which was not supplied.");
 				sc.Vars[decl[i].Name] = new Var(decl[i].T, Coerce(values[a].value, decl[i].T));
 			}
+			bool noCount = s.NoCount;
 			try { RunBatch(s, stmt, sc); }
 			catch (ReturnEx) { }
+			finally { s.NoCount = noCount; }
 			if (outputs != null)
 				foreach (ProcParam p in decl)
 					if (p.Output) outputs[p.Name] = sc.Vars[p.Name].V;
@@ -702,6 +743,7 @@ namespace APS.Stubs.SqlServer
 							{
 								sb.Append(u.ToLowerInvariant()).Append("('").Append(t[i + 2].S.ToLowerInvariant()).Append("'");
 								i += 2;
+								depth++;
 								continue;
 							}
 							if (u == "CONVERT")
@@ -963,7 +1005,7 @@ namespace APS.Stubs.SqlServer
 			else
 			{
 				sb.Append(ty.Name).Append(' ');
-				if (ty.IsString) sb.Append("COLLATE NOCASE ");
+				if (ty.IsString) sb.Append("COLLATE CI ");
 			}
 			sb.Append(Rewrite(s, rest, sc, new HashSet<string>()));
 			if (register) Register(table, item[0].S, ty, true);
