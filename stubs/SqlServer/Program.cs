@@ -1,7 +1,7 @@
 // Stand-in for Microsoft SQL Server for this project's tests and tries. Speaks TDS 7.4 on 127.0.0.1
 // without encryption and keeps the data in a SQLite file; a new file is created from the T-SQL
 // schema scripts (every *.sql of the schema folder in name order, batches split on GO lines).
-//   dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port 1433 --db aps.db [--schema DIR]
+//   dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port 1433 --db aps.db [--schema DIR] [--parent PID]
 using System;
 using System.IO;
 using System.Net;
@@ -12,6 +12,21 @@ namespace APS.Stubs.SqlServer
 {
 	static class Program
 	{
+		/// Ends this server when the process that started it (a test run) is gone.
+		static void WatchParent(int pid)
+		{
+			new Thread(() =>
+			{
+				while (true)
+				{
+					Thread.Sleep(1000);
+					try { if (!System.Diagnostics.Process.GetProcessById(pid).HasExited) continue; }
+					catch (ArgumentException) { }
+					Environment.Exit(0);
+				}
+			}) { IsBackground = true }.Start();
+		}
+
 		static int Main(string[] args)
 		{
 			int port = 1433;
@@ -21,6 +36,7 @@ namespace APS.Stubs.SqlServer
 				if (args[i] == "--port") port = int.Parse(args[i + 1]);
 				else if (args[i] == "--db") db = args[i + 1];
 				else if (args[i] == "--schema") schema = args[i + 1];
+				else if (args[i] == "--parent") WatchParent(int.Parse(args[i + 1]));
 			}
 			if (schema == null)
 			{

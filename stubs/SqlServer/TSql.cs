@@ -244,7 +244,7 @@ namespace APS.Stubs.SqlServer
 					if (caseDepth > 0 || !StmtStart.Contains(k.S)) continue;
 					string prev = j > 0 ? t[j - 1].U : "";
 					if (k.Is("SELECT") && (prev == "UNION" || prev == "ALL" || prev == "EXCEPT" || prev == "INTERSECT")) continue;
-					if (k.Is("SELECT") && first == "INSERT" && !partSeen) { partSeen = true; continue; }
+					if (k.Is("SELECT") && first == "INSERT" && !partSeen && !t.Skip(s).Take(j - s).Any(x => x.Is("VALUES"))) { partSeen = true; continue; }
 					if (k.Is("SET") && first == "UPDATE" && !partSeen) { partSeen = true; continue; }
 					if ((k.Is("DROP") || k.Is("ALTER")) && first == "ALTER") continue;
 					if (first == "BEGIN" || first == "COMMIT" || first == "ROLLBACK") { if (k.Is("TRAN") || k.Is("TRANSACTION")) continue; }

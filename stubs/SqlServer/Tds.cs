@@ -286,6 +286,7 @@ namespace APS.Stubs.SqlServer
 		MemoryStream _buf = new MemoryStream();
 		BinaryWriter _o;
 		bool _error;
+		readonly List<(object stmt, object decl)> _prepared = new List<(object, object)>();
 
 		public TdsSession(Socket sock, Engine e, int spid)
 		{
@@ -465,7 +466,7 @@ namespace APS.Stubs.SqlServer
 				if (nameLen == 0xFFFF)
 				{
 					int id = r.UShort();
-					name = id == 10 ? "sp_executesql" : "#" + id;
+					name = id == 10 ? "sp_executesql" : id == 11 ? "sp_prepare" : id == 12 ? "sp_execute" : id == 13 ? "sp_prepexec" : id == 15 ? "sp_unprepare" : "#" + id;
 				}
 				else name = r.Unicode(nameLen);
 				r.UShort();
@@ -491,13 +492,33 @@ namespace APS.Stubs.SqlServer
 			Dictionary<string, SqlType> types = new Dictionary<string, SqlType>(StringComparer.OrdinalIgnoreCase);
 			try
 			{
-				if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+				string n = name.ToLowerInvariant();
+				if (n == "sp_executesql" || n == "sp_prepexec" || n == "sp_prepare" || n == "sp_execute")
 				{
+					// sp_prepare/sp_prepexec (@handle OUTPUT, @params, @stmt, values...) keep the statement for sp_execute (@handle, values...).
 					List<object> all = ps.Select(p => p.value).ToList();
-					if (all.Count > 1)
-						foreach (ProcParam p in TSql.ParseParams(TSql.Lex(Convert.ToString(all[1], CultureInfo.InvariantCulture) ?? ""))) types[p.Name] = p.T;
-					_e.ExecuteSql(_s, all, ps.Skip(2).Select(p => (p.name, p.value)).ToList(), new Scope { InProc = true }, outputs);
+					int skip = 2;
+					if (n == "sp_prepexec" || n == "sp_prepare")
+					{
+						_prepared.Add((all[2], all[1]));
+						outputs["#0"] = (long)_prepared.Count;
+						if (n == "sp_prepare") all = null;
+						else { all = new List<object> { all[2], all[1] }; skip = 3; }
+					}
+					else if (n == "sp_execute")
+					{
+						var pr = _prepared[Convert.ToInt32(all[0]) - 1];
+						all = new List<object> { pr.stmt, pr.decl };
+						skip = 1;
+					}
+					if (all != null)
+					{
+						if (all.Count > 1)
+							foreach (ProcParam p in TSql.ParseParams(TSql.Lex(Convert.ToString(all[1], CultureInfo.InvariantCulture) ?? ""))) types[p.Name] = p.T;
+						_e.ExecuteSql(_s, all, ps.Skip(skip).Select(p => (p.name, p.value)).ToList(), new Scope { InProc = true }, outputs);
+					}
 				}
+				else if (n == "sp_unprepare") { }
 				else
 				{
 					Proc p = _e.FindProc(name);
@@ -512,13 +533,14 @@ namespace APS.Stubs.SqlServer
 			_o.Write(status);
 			for (int i = 0; i < ps.Count; i++)
 			{
-				if (!ps[i].output || ps[i].name == null) continue;
-				outputs.TryGetValue(ps[i].name, out object v);
-				SqlType t = types.TryGetValue(ps[i].name, out SqlType dt) && dt != null ? dt : ps[i].type ?? SqlType.NVarChar;
+				if (!ps[i].output) continue;
+				string key = ps[i].name ?? "#" + i;
+				outputs.TryGetValue(ps[i].name == null || !outputs.ContainsKey(ps[i].name) ? "#" + i : ps[i].name, out object v);
+				SqlType t = types.TryGetValue(key, out SqlType dt) && dt != null ? dt : ps[i].type ?? SqlType.NVarChar;
 				Wire w = Wire.For(t, new[] { v });
 				_o.Write((byte)0xAC);
 				_o.Write((ushort)i);
-				BVarChar(ps[i].name);
+				BVarChar(ps[i].name ?? "");
 				_o.Write((byte)1);
 				_o.Write(0);
 				_o.Write((ushort)1);

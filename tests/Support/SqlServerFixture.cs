@@ -27,7 +27,7 @@ namespace APS.Tests.Support
 			ConnectionString = "Data Source=127.0.0.1," + Port + ";Initial Catalog=APS;User ID=sa;Password=sa;Pooling=false";
 			string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "Debug", "net10.0", "SqlServer.dll");
 			string schema = Path.Combine(root, "003_APSAdministratorVIS", "Database");
-			ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + Port + " --db \"" + DatabaseFile + "\" --schema \"" + schema + "\"");
+			ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + Port + " --db \"" + DatabaseFile + "\" --schema \"" + schema + "\" --parent " + Process.GetCurrentProcess().Id);
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;
 			psi.RedirectStandardError = true;
