@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TF.Winform.Translations;
 
 namespace APS400nAdministrator.Core
 {
@@ -117,18 +118,36 @@ namespace APS400nAdministrator.Core
 			return APSKeyCardActualStatus.UnknownActual;
 		}
 
+		// Texts of the card statuses (translatable: "Card statuses" in the program's menu).
+		[Translatable] static string rsStatusOk = "OK";
+		[Translatable] static string rsStatusSectorsMissing = "Chybí sektory";
+		[Translatable] static string rsStatusInvalidPlainText = "Neplatná data";
+		[Translatable] static string rsStatusPersonal = "Osobní";
+		[Translatable] static string rsStatusResident = "Rezident";
+		[Translatable] static string rsStatusVisitor = "Návštěva";
+		[Translatable] static string rsStatusSpecial = "Speciální";
+		[Translatable] static string rsStatusUnknownActual = "Neznámá";
+		[Translatable] static string rsDescriptionOk = "Karta obsahuje aktuální data.";
+		[Translatable] static string rsDescriptionSectorsMissing = "Na kartě chybí data některých řídicích jednotek.";
+		[Translatable] static string rsDescriptionInvalidPlainText = "Karta neobsahuje platná data APS Key.";
+		[Translatable] static string rsDescriptionPersonal = "Karta obsahuje starší data této osoby.";
+		[Translatable] static string rsDescriptionResident = "Karta obsahuje data rezidenta.";
+		[Translatable] static string rsDescriptionVisitor = "Karta obsahuje data návštěvy.";
+		[Translatable] static string rsDescriptionSpecial = "Karta obsahuje speciální data.";
+		[Translatable] static string rsDescriptionUnknownActual = "Karta obsahuje data neznámého typu.";
+
 		public static string GetDefaultAPSKeyCardStatusText(APSKeyCardActualStatus status)
 		{
 			switch (status)
 			{
-				case APSKeyCardActualStatus.Ok: return "OK";
-				case APSKeyCardActualStatus.SectorsMissing: return "Chybí sektory";
-				case APSKeyCardActualStatus.InvalidPlainText: return "Neplatná data";
-				case APSKeyCardActualStatus.Personal: return "Osobní";
-				case APSKeyCardActualStatus.Resident: return "Rezident";
-				case APSKeyCardActualStatus.Visitor: return "Návštěva";
-				case APSKeyCardActualStatus.Special: return "Speciální";
-				default: return "Neznámá";
+				case APSKeyCardActualStatus.Ok: return rsStatusOk;
+				case APSKeyCardActualStatus.SectorsMissing: return rsStatusSectorsMissing;
+				case APSKeyCardActualStatus.InvalidPlainText: return rsStatusInvalidPlainText;
+				case APSKeyCardActualStatus.Personal: return rsStatusPersonal;
+				case APSKeyCardActualStatus.Resident: return rsStatusResident;
+				case APSKeyCardActualStatus.Visitor: return rsStatusVisitor;
+				case APSKeyCardActualStatus.Special: return rsStatusSpecial;
+				default: return rsStatusUnknownActual;
 			}
 		}
 
@@ -136,14 +155,14 @@ namespace APS400nAdministrator.Core
 		{
 			switch (status)
 			{
-				case APSKeyCardActualStatus.Ok: return "Karta obsahuje aktuální data.";
-				case APSKeyCardActualStatus.SectorsMissing: return "Na kartě chybí data některých řídicích jednotek.";
-				case APSKeyCardActualStatus.InvalidPlainText: return "Karta neobsahuje platná data APS Key.";
-				case APSKeyCardActualStatus.Personal: return "Karta obsahuje starší data této osoby.";
-				case APSKeyCardActualStatus.Resident: return "Karta obsahuje data rezidenta.";
-				case APSKeyCardActualStatus.Visitor: return "Karta obsahuje data návštěvy.";
-				case APSKeyCardActualStatus.Special: return "Karta obsahuje speciální data.";
-				default: return "Karta obsahuje data neznámého typu.";
+				case APSKeyCardActualStatus.Ok: return rsDescriptionOk;
+				case APSKeyCardActualStatus.SectorsMissing: return rsDescriptionSectorsMissing;
+				case APSKeyCardActualStatus.InvalidPlainText: return rsDescriptionInvalidPlainText;
+				case APSKeyCardActualStatus.Personal: return rsDescriptionPersonal;
+				case APSKeyCardActualStatus.Resident: return rsDescriptionResident;
+				case APSKeyCardActualStatus.Visitor: return rsDescriptionVisitor;
+				case APSKeyCardActualStatus.Special: return rsDescriptionSpecial;
+				default: return rsDescriptionUnknownActual;
 			}
 		}
 
