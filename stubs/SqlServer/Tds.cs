@@ -309,6 +309,7 @@ namespace APS.Stubs.SqlServer
 			}
 			catch (IOException) { }
 			catch (SocketException) { }
+			catch (Exception e) { Console.Error.WriteLine("SqlServer stand-in: connection closed: " + e); }
 			finally
 			{
 				lock (_e.Lock) { if (_s.TranCount > 0) _e.Tran(_s, "ROLLBACK"); }
@@ -380,9 +381,17 @@ namespace APS.Stubs.SqlServer
 					_error = false;
 					lock (_e.Lock)
 					{
-						if (type == 0x01) Batch(r.Unicode((msg.Length - r.Pos) / 2));
-						else if (type == 0x03) Rpc(r);
-						else Transaction(r);
+						try
+						{
+							if (type == 0x01) Batch(r.Unicode((msg.Length - r.Pos) / 2));
+							else if (type == 0x03) Rpc(r);
+							else Transaction(r);
+						}
+						catch (Exception e)
+						{
+							Message(e as SqlError ?? Internal(e), true);
+							DoneToken(0xFD, 0x02, 0, 0);
+						}
 					}
 					Send();
 					break;
@@ -454,6 +463,7 @@ namespace APS.Stubs.SqlServer
 			catch (SqlError e) { Message(e, true); }
 			catch (ReturnEx) { }
 			catch (BreakEx) { }
+			catch (Exception e) { Message(Internal(e), true); }
 			DoneToken(0xFD, _error ? 0x02 : 0, 0, 0);
 		}
 
@@ -529,6 +539,7 @@ namespace APS.Stubs.SqlServer
 			}
 			catch (SqlError e) { Message(e, true); status = -6; }
 			catch (BreakEx) { }
+			catch (Exception e) { Message(Internal(e), true); status = -6; }
 			_o.Write((byte)0x79);
 			_o.Write(status);
 			for (int i = 0; i < ps.Count; i++)
@@ -548,6 +559,13 @@ namespace APS.Stubs.SqlServer
 				w.Value(_o, v);
 			}
 			DoneToken(0xFE, _error ? 0x02 : 0, 0, 0);
+		}
+
+		/// A fault of the stand-in itself (T-SQL it does not understand) goes to the client as an error too.
+		static SqlError Internal(Exception e)
+		{
+			Console.Error.WriteLine("SqlServer stand-in: " + e);
+			return new SqlError(50000, 16, 1, "SQL Server stand-in: " + e.GetType().Name + ": " + e.Message);
 		}
 
 		void Transaction(TdsReader r)
