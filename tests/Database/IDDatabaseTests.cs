@@ -193,5 +193,43 @@ namespace APS.Tests.Database
 			_db.DeleteVISExitEventRuleArg(loaded);
 			Assert.Empty(_db.LoadVISExitEventRules());
 		}
+			[Fact]
+		public void SpareCardsOfEhsContractorsAreLeftOut()
+		{
+			Exec("insert into Strom (ID_Rodic, Nazev, APSKeyCardGroup) values (1, N'EHS', 0)");
+			IDFolderCollection folders = _db.LoadIDStromCollection();
+			int root = folders.Single(f => f.Name == "EHS").Id;
+			Exec("insert into Strom (ID_Rodic, Nazev, APSKeyCardGroup) values (" + root + ", N'Firma', 0)");
+			folders = _db.LoadIDStromCollection();
+			IDPerson contractor = new IDPerson(folders.Single(f => f.Name == "Firma")) { Family = "Dodavatel" };
+			_db.SaveIDPerson(contractor);
+			IDCard card = new IDCard() { Code = new IDCardCode(0x7777UL), Visitors = true, IDPerson = contractor.Id };
+			_db.SaveIDCard(card);
+
+			Assert.True(_db.GetAssignedSpareCards().ContainsKey(card.Id));
+			Assert.False(_db.GetAssignedSpareCards(folders, root).ContainsKey(card.Id));
+		}
+	}
+
+	public class APSKeyCardTests
+	{
+		[Fact]
+		public void StatusFollowsTheDataOnTheCard()
+		{
+			IDPerson person = new IDPerson() { Id = 7, CardExp = new DateTime(2030, 1, 2) };
+			IDControllerCollection controllers = new IDControllerCollection() { new IDController() { HWAddress = 1, Flags = 2 }, new IDController() { HWAddress = 2, Flags = 2 } };
+			IDCard card = new IDCard();
+			byte[] planned = card.GetAPSKeyCardData(true, person, null, controllers, 3).PlainData;
+
+			Assert.Equal(IDCard.APSKeyCardActualStatus.InvalidPlainText, card.GetAPSKeyCardActualStatus(1, 2, 3, 4, planned, person));
+			card.APSKeyData = planned;
+			Assert.Equal(IDCard.APSKeyCardActualStatus.Ok, card.GetAPSKeyCardActualStatus(1, 2, 3, 4, planned, person));
+			card.APSKeyData = planned.Take(planned.Length - 1).ToArray();
+			Assert.Equal(IDCard.APSKeyCardActualStatus.SectorsMissing, card.GetAPSKeyCardActualStatus(1, 2, 3, 4, planned, person));
+			card.APSKeyData = card.GetAPSKeyCardData(true, new IDPerson() { Id = 8 }, null, controllers, 3).PlainData;
+			Assert.Equal(IDCard.APSKeyCardActualStatus.Visitor, card.GetAPSKeyCardActualStatus(1, 2, 3, 4, planned, person));
+			card.APSKeyData = card.GetAPSKeyCardData(false, person, null, controllers, 3).PlainData;
+			Assert.Equal(IDCard.APSKeyCardActualStatus.Personal, card.GetAPSKeyCardActualStatus(1, 2, 3, 4, planned, person));
+		}
 	}
 }
