@@ -66,6 +66,16 @@ namespace APSAdministrator.Dialogs
 			return control;
 		}
 
+		/// <summary>Adds a list with these columns over the whole width; a double click is OK.</summary>
+		protected ListView AddList(bool multiSelect, params string[] columns)
+		{
+			ListView list = AddWide(new ListView { Name = "listView", View = View.Details, FullRowSelect = true, HideSelection = false, MultiSelect = multiSelect }, true);
+			foreach (string c in columns)
+				list.Columns.Add(c, -2);
+			list.DoubleClick += (s, e) => buttonOK.PerformClick();
+			return list;
+		}
+
 		/// <summary>Checks the input before OK closes the dialog; false keeps it open.</summary>
 		protected virtual bool ValidateInput()
 		{
