@@ -295,7 +295,7 @@ namespace TF.Winform.Translations
 
 		static string GetText(object part)
 		{
-			if (part is TextBoxBase || part is ListControl || part is UpDownBase || part is DateTimePicker)
+			if (part is TextBoxBase || part is ListControl || part is UpDownBase || part is DateTimePicker || part is ToolStripControlHost)
 				return null;
 			if (part is Control) return ((Control)part).Text;
 			if (part is ToolStripItem) return ((ToolStripItem)part).Text;
