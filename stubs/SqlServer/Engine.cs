@@ -47,6 +47,8 @@ namespace APS.Stubs.SqlServer
 			Db.CreateFunction("charindex", (object a, object b) => a == null || b == null ? (long?)null : Convert.ToString(b, CultureInfo.InvariantCulture).IndexOf(Convert.ToString(a, CultureInfo.InvariantCulture), StringComparison.OrdinalIgnoreCase) + 1, true);
 			Db.CreateFunction("t_left", (object s, long n) => s == null ? null : Left(Convert.ToString(s, CultureInfo.InvariantCulture), n), true);
 			Db.CreateFunction("t_right", (object s, long n) => { if (s == null) return null; string x = Convert.ToString(s, CultureInfo.InvariantCulture); return n >= x.Length ? x : x.Substring(x.Length - (int)n); }, true);
+			Db.CreateFunction("t_datestyle", (object d, long style) => d == null ? null : !(d is string) ? Convert.ToString(d, CultureInfo.InvariantCulture) :
+				TSql.ParseDate(d).ToString(style switch { 104 => "dd.MM.yyyy", 103 => "dd/MM/yyyy", 101 => "MM/dd/yyyy", 108 => "HH:mm:ss", 112 => "yyyyMMdd", 23 => "yyyy-MM-dd", 120 => "yyyy-MM-dd HH:mm:ss", _ => TSql.DateFormat }, CultureInfo.InvariantCulture), true);
 			Db.CreateFunction("t_dateonly", (object d) => d == null ? null : TSql.FormatDate(TSql.ParseDate(d).Date), true);
 			// Text compares as in a case-insensitive SQL Server collation: any letter case, trailing spaces ignored.
 			Db.CreateCollation("CI", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), CultureInfo.InvariantCulture, CompareOptions.IgnoreCase));
@@ -312,6 +314,8 @@ namespace APS.Stubs.SqlServer
 					if (!s.FmtOnly) Ddl(s, t, sc);
 					return;
 			}
+			// A batch may start with a procedure name alone.
+			if (FindProc(t[0].S) != null) { ExecStmt(s, new[] { new Tok(K.Word, "EXEC") }.Concat(t).ToList(), sc); return; }
 			throw new SqlError(156, 15, 1, "Incorrect syntax near the keyword '" + t[0].S + "'.");
 		}
 
@@ -512,8 +516,10 @@ namespace APS.Stubs.SqlServer
 			string m = e.Message;
 			if (m.Contains("UNIQUE constraint failed")) return new SqlError(2627, 14, 1, "Violation of PRIMARY KEY or UNIQUE KEY constraint. " + m);
 			if (m.Contains("NOT NULL constraint failed")) return new SqlError(515, 16, 2, "Cannot insert the value NULL into column. " + m);
-			if (m.Contains("no such table")) return new SqlError(208, 16, 1, "Invalid object name. " + m);
-			if (m.Contains("no such column")) return new SqlError(207, 16, 1, "Invalid column name. " + m);
+			int at = m.IndexOf("no such table: ", StringComparison.Ordinal);
+			if (at >= 0) return new SqlError(208, 16, 1, "Invalid object name '" + m.Substring(at + 15).TrimEnd('.', '\'') + "'.");
+			at = m.IndexOf("no such column: ", StringComparison.Ordinal);
+			if (at >= 0) return new SqlError(207, 16, 1, "Invalid column name '" + m.Substring(at + 16).TrimEnd('.', '\'') + "'.");
 			if (m.Contains("syntax error")) return new SqlError(102, 15, 1, "Incorrect syntax. " + m + " in: " + sql);
 			return new SqlError(50000, 16, 1, m + " in: " + sql);
 		}
@@ -666,7 +672,17 @@ namespace APS.Stubs.SqlServer
 			if (k.K == K.Var) return sc.Vars.TryGetValue(k.S, out Var v) && v.T != null && v.T.IsString;
 			if (k.K == K.Word || k.K == K.Quoted)
 			{
-				if (i + 1 < t.Count && t[i + 1].K == K.LParen) return FuncTypes.TryGetValue(k.S, out SqlType ft) && ft.IsString;
+				if (i + 1 < t.Count && t[i + 1].K == K.LParen)
+				{
+					if (k.Is("ISNULL") || k.Is("COALESCE") || k.Is("MAX") || k.Is("MIN") || k.Is("NULLIF")) return IsStringTok(t, i + 2, sc);
+					if (k.Is("CAST") || k.Is("CONVERT"))
+					{
+						int close = TSql.Match(t, i + 1), asAt = t.FindLastIndex(close, close - i, x => x.Is("AS"));
+						int at = k.Is("CAST") ? asAt + 1 : i + 2;
+						return at > i && at < close && t[at].K == K.Word && SqlType.Parse(t[at].S).IsString;
+					}
+					return FuncTypes.TryGetValue(k.S, out SqlType ft) && ft.IsString;
+				}
 				return _byColumn.TryGetValue(k.S, out SqlType ct) && ct.IsString;
 			}
 			if (k.K == K.RParen)
@@ -752,7 +768,8 @@ namespace APS.Stubs.SqlServer
 								List<List<Tok>> a = TSql.SplitCommas(t, i + 2, e);
 								SqlType ct = SqlType.Parse(a[0]);
 								string inner = Rewrite(s, a[1], sc, used);
-								sb.Append(CastTo(inner, ct)).Append(' ');
+								if (a.Count > 2 && ct.IsString) sb.Append("t_datestyle(").Append(inner).Append(", ").Append(Rewrite(s, a[2], sc, used)).Append(") ");
+								else sb.Append(CastTo(inner, ct)).Append(' ');
 								i = e;
 								continue;
 							}

@@ -446,7 +446,7 @@ namespace APS.Stubs.SqlServer
 			BVarChar(ov);
 		}
 
-		void BVarChar(string s) { _o.Write((byte)s.Length); _o.Write(Encoding.Unicode.GetBytes(s)); }
+		void BVarChar(string s) { if (s.Length > 128) s = s.Substring(0, 128); _o.Write((byte)s.Length); _o.Write(Encoding.Unicode.GetBytes(s)); }
 		void UsVarChar(string s) { _o.Write((ushort)s.Length); _o.Write(Encoding.Unicode.GetBytes(s)); }
 
 		void DoneToken(byte token, int status, int curCmd, long rows)
