@@ -11,9 +11,6 @@ namespace APSAdministrator.Dialogs
 	/// </summary>
 	public class BaseDlg : Form
 	{
-		private static string rsOK = "OK";
-		private static string rsCancel = "Storno";
-
 		protected TableLayoutPanel _body;
 		protected FlowLayoutPanel _buttons;
 		protected Button buttonOK;
@@ -34,8 +31,8 @@ namespace APSAdministrator.Dialogs
 			_body.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
 
 			_buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40, Padding = new Padding(4) };
-			buttonCancel = new Button { Name = "buttonCancel", Text = rsCancel, DialogResult = DialogResult.Cancel };
-			buttonOK = new Button { Name = "buttonOK", Text = rsOK };
+			buttonCancel = new Button { Name = "buttonCancel", Text = TF.Winform.Translations.DiaText.CANCEL, DialogResult = DialogResult.Cancel };
+			buttonOK = new Button { Name = "buttonOK", Text = TF.Winform.Translations.DiaText.OK };
 			buttonOK.Click += buttonOK_Click;
 			_buttons.Controls.Add(buttonCancel);
 			_buttons.Controls.Add(buttonOK);
@@ -44,6 +41,12 @@ namespace APSAdministrator.Dialogs
 			Controls.Add(_buttons);
 			AcceptButton = buttonOK;
 			CancelButton = buttonCancel;
+		}
+
+		/// <summary>Shows the dialog over sender when sender is on screen, else on its own.</summary>
+		public DialogResult ShowDialog(Form sender)
+		{
+			return sender != null && !sender.IsDisposed && sender.Visible ? base.ShowDialog(sender) : base.ShowDialog();
 		}
 
 		/// <summary>Adds a row with a label and a control that fills the rest of the row.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
+using DiaText = TF.Winform.Translations.DiaText;
 
 namespace APSAdministrator.Dialogs
 {
@@ -12,12 +13,6 @@ namespace APSAdministrator.Dialogs
 	/// </summary>
 	public class ExtendedMessageBox : Form
 	{
-		private static string rsError = "Chyba";
-		private static string rsWarning = "Upozornění";
-		private static string rsInformation = "Informace";
-		private static string rsQuestion = "Dotaz";
-		private static string rsOK = "OK";
-		private static string rsCancel = "Storno";
 		private static string rsYes = "Ano";
 		private static string rsNo = "Ne";
 		private static string rsAbort = "Přerušit";
@@ -60,11 +55,11 @@ namespace APSAdministrator.Dialogs
 			_buttons = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.LeftToRight, Anchor = AnchorStyles.Right };
 			switch (buttons)
 			{
-				case MessageBoxButtons.OK: AddButtons("buttonOK", rsOK, DialogResult.OK); break;
-				case MessageBoxButtons.OKCancel: AddButtons("buttonOK", rsOK, DialogResult.OK, "buttonCancel", rsCancel, DialogResult.Cancel); break;
+				case MessageBoxButtons.OK: AddButtons("buttonOK", DiaText.OK, DialogResult.OK); break;
+				case MessageBoxButtons.OKCancel: AddButtons("buttonOK", DiaText.OK, DialogResult.OK, "buttonCancel", DiaText.CANCEL, DialogResult.Cancel); break;
 				case MessageBoxButtons.YesNo: AddButtons("buttonYes", rsYes, DialogResult.Yes, "buttonNo", rsNo, DialogResult.No); break;
-				case MessageBoxButtons.YesNoCancel: AddButtons("buttonYes", rsYes, DialogResult.Yes, "buttonNo", rsNo, DialogResult.No, "buttonCancel", rsCancel, DialogResult.Cancel); break;
-				case MessageBoxButtons.RetryCancel: AddButtons("buttonRetry", rsRetry, DialogResult.Retry, "buttonCancel", rsCancel, DialogResult.Cancel); break;
+				case MessageBoxButtons.YesNoCancel: AddButtons("buttonYes", rsYes, DialogResult.Yes, "buttonNo", rsNo, DialogResult.No, "buttonCancel", DiaText.CANCEL, DialogResult.Cancel); break;
+				case MessageBoxButtons.RetryCancel: AddButtons("buttonRetry", rsRetry, DialogResult.Retry, "buttonCancel", DiaText.CANCEL, DialogResult.Cancel); break;
 				case MessageBoxButtons.AbortRetryIgnore: AddButtons("buttonAbort", rsAbort, DialogResult.Abort, "buttonRetry", rsRetry, DialogResult.Retry, "buttonIgnore", rsIgnore, DialogResult.Ignore); break;
 			}
 			table.Controls.Add(_buttons, 1, details != null ? 2 : 1);
@@ -140,28 +135,28 @@ namespace APSAdministrator.Dialogs
 
 		public static void Error(string text, Form sender)
 		{
-			Show(text, rsError, MessageBoxButtons.OK, MessageBoxIcon.Error, sender);
+			Show(text, DiaText.ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error, sender);
 		}
 
 		public static void Warning(string text, Form sender)
 		{
-			Show(text, rsWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning, sender);
+			Show(text, DiaText.WARNING, MessageBoxButtons.OK, MessageBoxIcon.Warning, sender);
 		}
 
 		public static void Information(string text, Form sender)
 		{
-			Show(text, rsInformation, MessageBoxButtons.OK, MessageBoxIcon.Information, sender);
+			Show(text, DiaText.INFORMATION, MessageBoxButtons.OK, MessageBoxIcon.Information, sender);
 		}
 
 		public static DialogResult Question(string text, Form sender)
 		{
-			return Show(text, rsQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, true, false, false, null, sender);
+			return Show(text, DiaText.QUESTION, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, true, false, false, null, sender);
 		}
 
 		/// <summary>A question whose Yes has consequences: the text is shown in bold red and No is the default.</summary>
 		public static DialogResult ImportantQuestion(string text, Form sender)
 		{
-			return Show(text, rsQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2, true, false, true, null, sender);
+			return Show(text, DiaText.QUESTION, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2, true, false, true, null, sender);
 		}
 
 		/// <summary>Shows the messages of an exception and its inner exceptions, with the full text below.</summary>
@@ -170,7 +165,7 @@ namespace APSAdministrator.Dialogs
 			string text = ex.Message;
 			for (Exception inner = ex.InnerException; inner != null; inner = inner.InnerException)
 				text += Environment.NewLine + inner.Message;
-			Show(text, rsError, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, true, false, false, ex.ToString(), sender);
+			Show(text, DiaText.ERROR, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, true, false, false, ex.ToString(), sender);
 		}
 	}
 }
