@@ -68,6 +68,10 @@ namespace APS.Tests.Database
 			_db.Save(new PersonalDocument() { IdPerson = p.Id, Number = "123456789", MRZPersonalDocumentType = 'I', MRZPersonalDocumentIssuingState = "CZE" });
 
 			Assert.Equal(1, _db.GetPresentPersonAreaIdNoRightsSolving(p.Id));
+			IDPerson opened = new IDPerson() { Id = p.Id };
+			Assert.True(_db.LoadIDPerson(opened));
+			Assert.Equal(_db.ReadPromennaValue("Navstevy_Slozka"), opened.ParentFolder.Id);
+			Assert.Equal(2, opened.ParentFolder.APSKeyCardGroup);
 			Assert.Equal(p.Id, _db.FindCardCode("00000000A1B2C3D4").IDPerson);
 			var fragments = new[]
 			{

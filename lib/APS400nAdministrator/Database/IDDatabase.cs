@@ -131,7 +131,7 @@ namespace APS400nAdministrator.Database
 		{
 			if (string.IsNullOrEmpty(name))
 				return null;
-			List<IDPerson> list = RunReader("select " + _personColumns + " from Osoby where Login = @Login and Heslo = @Heslo and Smazano = 0",
+			List<IDPerson> list = RunReader("select " + _personColumns + _personFrom + "where O.Login = @Login and O.Heslo = @Heslo and O.Smazano = 0",
 				r => ReadPerson(r, false), "@Login", name, "@Heslo", HashPassword(password));
 			return list.Count > 0 ? list[0] : null;
 		}
@@ -224,8 +224,10 @@ namespace APS400nAdministrator.Database
 
 		#region Persons and operators
 
-		const string _personColumns = "IDOsoba, ID_Strom, Prijmeni, Jmeno, Titul, Pracoviste, Funkce, OsobniCislo, Telefon, Mobil, EMail, PIN, Expirace, PlatnostOd, Prava, Smazano";
-		const string _personColumnsO = "O.IDOsoba, O.ID_Strom, O.Prijmeni, O.Jmeno, O.Titul, O.Pracoviste, O.Funkce, O.OsobniCislo, O.Telefon, O.Mobil, O.EMail, O.PIN, O.Expirace, O.PlatnostOd, O.Prava, O.Smazano";
+		/// <summary>The person's columns (0-15) and its folder's (16-19), over Osoby O and Strom S.</summary>
+		const string _personColumns = "O.IDOsoba, O.ID_Strom, O.Prijmeni, O.Jmeno, O.Titul, O.Pracoviste, O.Funkce, O.OsobniCislo, O.Telefon, O.Mobil, O.EMail, O.PIN, O.Expirace, O.PlatnostOd, O.Prava, O.Smazano, "
+			+ "S.ID_Rodic, S.Nazev, S.NazevFirmy, S.APSKeyCardGroup";
+		const string _personFrom = " from Osoby O left join Strom S on S.IDStrom = O.ID_Strom ";
 
 		static IDPerson ReadPerson(SqlDataReader r, bool portrait)
 		{
@@ -237,8 +239,14 @@ namespace APS400nAdministrator.Database
 		static void FillPerson(IDPerson p, SqlDataReader r, bool portrait)
 		{
 			p.Id = r.GetInt32(0);
-			p.ParentFolder = null;
-			p.IdFolder = r.GetInt32(1);
+			p.ParentFolder = new IDFolder()
+			{
+				Id = r.GetInt32(1),
+				ParentId = r.IsDBNull(16) ? 0 : r.GetInt32(16),
+				Name = ReadString(r, 17),
+				CompanyName = ReadString(r, 18),
+				APSKeyCardGroup = r.IsDBNull(19) ? 0 : r.GetInt32(19)
+			};
 			p.Family = ReadString(r, 2);
 			p.Name = ReadString(r, 3);
 			p.Title = ReadString(r, 4);
@@ -254,7 +262,7 @@ namespace APS400nAdministrator.Database
 			p.Rights = r.GetInt32(14);
 			p.Deleted = r.GetBoolean(15);
 			if (portrait)
-				p.Portrait = r.IsDBNull(16) ? null : (byte[])r.GetValue(16);
+				p.Portrait = r.IsDBNull(20) ? null : (byte[])r.GetValue(20);
 		}
 
 		/// <summary>
@@ -270,7 +278,7 @@ namespace APS400nAdministrator.Database
 		/// </summary>
 		public IDPerson GetIDPerson(int id, bool portrait)
 		{
-			List<IDPerson> list = RunReader("select " + _personColumns + (portrait ? ", Foto" : "") + " from Osoby where IDOsoba = @IDOsoba",
+			List<IDPerson> list = RunReader("select " + _personColumns + (portrait ? ", O.Foto" : "") + _personFrom + "where O.IDOsoba = @IDOsoba",
 				r => ReadPerson(r, portrait), "@IDOsoba", id);
 			return list.Count > 0 ? list[0] : null;
 		}
@@ -280,7 +288,7 @@ namespace APS400nAdministrator.Database
 		/// </summary>
 		public bool LoadIDPerson(IDPerson person)
 		{
-			return RunReader("select " + _personColumns + ", Foto from Osoby where IDOsoba = @IDOsoba",
+			return RunReader("select " + _personColumns + ", O.Foto" + _personFrom + "where O.IDOsoba = @IDOsoba",
 				r => { FillPerson(person, r, true); return person; }, "@IDOsoba", person.Id).Count > 0;
 		}
 
@@ -341,7 +349,7 @@ namespace APS400nAdministrator.Database
 		public Dictionary<IDPerson, string> FindVisitor(string where, List<SqlParameter> parameters)
 		{
 			int visitorFolder = ReadPromennaValue("Navstevy_Slozka", 0);
-			string sql = "select " + _personColumnsO + ", D.Cislo from Osoby O left join Doklady D on D.ID_Osoba = O.IDOsoba and D.Smazano = 0 "
+			string sql = "select " + _personColumns + ", D.Cislo" + _personFrom + "left join Doklady D on D.ID_Osoba = O.IDOsoba and D.Smazano = 0 "
 				+ "where O.IDOsoba in (select O.IDOsoba from Osoby O left join Doklady D on D.ID_Osoba = O.IDOsoba and D.Smazano = 0 "
 				+ "where O.Smazano = 0 and O.ID_Strom = @IDSlozka and (" + where + ")) order by O.Prijmeni, O.Jmeno, O.IDOsoba, D.IDDoklad";
 			Dictionary<IDPerson, string> result = new Dictionary<IDPerson, string>();
@@ -364,8 +372,8 @@ namespace APS400nAdministrator.Database
 									last = ReadPerson(r, false);
 									result.Add(last, string.Empty);
 								}
-								if (!r.IsDBNull(16))
-									result[last] = result[last].Length == 0 ? r.GetString(16) : result[last] + ", " + r.GetString(16);
+								if (!r.IsDBNull(20))
+									result[last] = result[last].Length == 0 ? r.GetString(20) : result[last] + ", " + r.GetString(20);
 							}
 						}
 					}
@@ -439,7 +447,7 @@ namespace APS400nAdministrator.Database
 		/// </summary>
 		public List<IDPerson> LoadVisOperators()
 		{
-			return RunReader("select " + _personColumns + " from Osoby where (Prava & @Pravo) = @Pravo and Smazano = 0 order by Prijmeni, Jmeno",
+			return RunReader("select " + _personColumns + _personFrom + "where (O.Prava & @Pravo) = @Pravo and O.Smazano = 0 order by O.Prijmeni, O.Jmeno",
 				r => ReadPerson(r, false), "@Pravo", (int)PersonRights.VisitorSystemOperator);
 		}
 
