@@ -32,6 +32,15 @@ namespace APS.Tests.Database
 			}
 		}
 
+		object Scalar(string sql)
+		{
+			using (SqlConnection cn = new SqlConnection(_sql.ConnectionString))
+			{
+				cn.Open();
+				return new SqlCommand(sql, cn).ExecuteScalar();
+			}
+		}
+
 		IDPerson NewVisitor(string family)
 		{
 			IDPerson p = new IDPerson(_db.LoadIDStromItem(_db.ReadPromennaValue("Navstevy_Slozka")))
@@ -52,6 +61,7 @@ namespace APS.Tests.Database
 			_db.LoggedInUser = op;
 			_db.MarkLogin();
 			_db.MarkLogout();
+			Assert.Equal(1, Scalar("select count(*) from PrihlaseniObsluhy where ID_Osoba = " + op.Id + " and Odhlaseni is not null"));
 		}
 
 		[Fact]
@@ -133,6 +143,7 @@ namespace APS.Tests.Database
 			Assert.Equal(85, _db.ReadPromennaValue("Verze"));
 			Assert.Equal(-1, _db.ReadPromennaValue("Navstevy_OblastPR", -1));
 			Assert.Throws<KeyNotFoundException>(() => _db.ReadPromennaValue("Navstevy_Nic"));
+			Assert.Equal(IDDatabase.SystemCombination.APS, _db.GetSystemCombination());
 
 			_db.SavePromennaValue("Navstevy_PR_Key", 7);
 			Assert.Equal(7, _db.ReadPromennaValue("Navstevy_PR_KEY", 0));
