@@ -326,6 +326,8 @@ namespace APS.Stubs.SqlServer
 				byte[] h = ReadExactly(8);
 				if (h == null) return null;
 				type = h[0];
+				// RESETCONNECTION (a pooled connection is reused): session settings start again.
+				if ((h[1] & 0x18) != 0 && m.Length == 0) { _s.NoCount = false; _s.FmtOnly = false; _s.Identity = null; _s.RowCount = 0; }
 				int len = h[2] << 8 | h[3];
 				byte[] body = ReadExactly(len - 8);
 				if (body == null) return null;
@@ -586,6 +588,17 @@ namespace APS.Stubs.SqlServer
 		}
 
 		public void Result(ResultSet rs, bool inProc)
+		{
+			// Written aside first, so a value that does not convert leaves no half result set.
+			BinaryWriter main = _o;
+			MemoryStream aside = new MemoryStream();
+			_o = new BinaryWriter(aside, Encoding.Unicode);
+			try { ResultTokens(rs); }
+			finally { _o = main; }
+			aside.WriteTo(_buf);
+		}
+
+		void ResultTokens(ResultSet rs)
 		{
 			List<Wire> ws = new List<Wire>();
 			_o.Write((byte)0x81);
