@@ -9,7 +9,8 @@ namespace APS.Tests.Dialogs
 	/// Drives the modal dialogs of a call as a user would: a UI timer applies each step in turn to
 	/// the newest open window (the dialog, then a message box it opens, ...). A step that opens
 	/// another modal window lets the next step act on it. Windows still open after 15 s are closed
-	/// and the call's result is then whatever they return.
+	/// and the call's result is then whatever they return; a step that throws closes
+	/// the windows and Run rethrows it.
 	/// </summary>
 	static class DialogDriver
 	{
@@ -19,6 +20,7 @@ namespace APS.Tests.Dialogs
 			int next = 0;
 			Stopwatch sw = Stopwatch.StartNew();
 			Timer timer = null;
+			Exception failure = null;
 			// Mono does not fire a timer again while its Tick runs, so each step gets a fresh timer
 			// that keeps ticking inside the modal loop the step may open.
 			Action arm = null;
@@ -30,7 +32,7 @@ namespace APS.Tests.Dialogs
 					Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.IsHandleCreated && !before.Contains(f));
 					if (top == null)
 						return;
-					if (sw.Elapsed > TimeSpan.FromSeconds(15))
+					if (failure != null || sw.Elapsed > TimeSpan.FromSeconds(15))
 					{
 						top.Close();
 						return;
@@ -39,7 +41,16 @@ namespace APS.Tests.Dialogs
 					{
 						t.Stop();
 						arm();
-						steps[next++](top);
+						try
+						{
+							steps[next++](top);
+						}
+						catch (Exception ex)
+						{
+							// A failed step (an assertion) closes the windows; the call then rethrows it.
+							failure = ex;
+							top.Close();
+						}
 					}
 				};
 				timer = t;
@@ -49,6 +60,8 @@ namespace APS.Tests.Dialogs
 			try
 			{
 				T result = call();
+				if (failure != null)
+					throw new InvalidOperationException("dialog step " + next + " failed: " + failure.Message, failure);
 				if (next < steps.Length)
 					throw new InvalidOperationException("only " + next + " of " + steps.Length + " dialog steps ran");
 				return result;
