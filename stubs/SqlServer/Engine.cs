@@ -17,6 +17,8 @@ namespace APS.Stubs.SqlServer
 		public bool NoCount, FmtOnly;
 		public object Identity;
 		public long RowCount;
+		public int TryDepth;
+		public SqlError LastError;
 		public int TranCount;
 		public IOut Out;
 	}
@@ -210,13 +212,16 @@ namespace APS.Stubs.SqlServer
 					}
 					break;
 				case TryStmt ts:
+					s.TryDepth++;
 					try { Run(s, ts.Try, sc); }
 					catch (SqlError e)
 					{
-						sc.Vars["@@ERROR_MESSAGE"] = new Var(SqlType.NVarChar, e.Message);
-						sc.Vars["@@ERROR_NUMBER"] = new Var(SqlType.Int, (long)e.Number);
+						s.LastError = e;
+						s.TryDepth--;
 						if (ts.Catch != null) Run(s, ts.Catch, sc);
+						break;
 					}
+					s.TryDepth--;
 					break;
 				case Simple x:
 					RunSimple(s, x.T, sc);
@@ -301,7 +306,7 @@ namespace APS.Stubs.SqlServer
 					return;
 				case "RAISERROR": RaisError(s, t, sc); return;
 				case "THROW":
-					if (t.Count == 1) throw new SqlError(Convert.ToInt32(GetVar(sc, "@@ERROR_NUMBER").V), 16, 1, (string)GetVar(sc, "@@ERROR_MESSAGE").V);
+					if (t.Count == 1) throw s.LastError ?? new SqlError(10704, 16, 1, "To rethrow an error, a THROW statement must be used inside a CATCH block.");
 					var ta = TSql.SplitCommas(t, 1);
 					throw new SqlError(Convert.ToInt32(Eval(s, ta[0], sc)), 16, Convert.ToInt32(Eval(s, ta[2], sc)), Convert.ToString(Eval(s, ta[1], sc), CultureInfo.InvariantCulture)) { Proc = sc.Proc };
 				case "EXEC": case "EXECUTE": ExecStmt(s, t, sc); return;
@@ -377,6 +382,7 @@ namespace APS.Stubs.SqlServer
 			msg = System.Text.RegularExpressions.Regex.Replace(msg, @"%[-+ 0#]*\d*(?:\.\d+)?(?:l|h|I64)?([sdiuxXo])", m =>
 				argi < a.Count ? Convert.ToString(Eval(s, a[argi++], sc), CultureInfo.InvariantCulture) : "(null)");
 			SqlError e = new SqlError(50000, sev, state, msg) { Proc = sc.Proc };
+			if (sev >= 11 && s.TryDepth > 0) throw e;
 			s.Out.Message(e, sev >= 11);
 		}
 
@@ -500,7 +506,7 @@ namespace APS.Stubs.SqlServer
 		static bool TargetRepeated(List<Tok> t, int fromAt)
 		{
 			string target = t[1].S;
-			for (int i = fromAt + 1; i < t.Count; i++)
+			for (int i = fromAt + 1; i < t.Count && !t[i].Is("WHERE"); i++)
 				if ((t[i].K == K.Word || t[i].K == K.Quoted) && string.Equals(t[i].S, target, StringComparison.OrdinalIgnoreCase)) return true;
 			return false;
 		}
@@ -574,7 +580,7 @@ namespace APS.Stubs.SqlServer
 			{ "COUNT", SqlType.Int }, { "COUNT_BIG", SqlType.BigInt }, { "DATEDIFF", SqlType.Int }, { "LEN", SqlType.Int }, { "CHARINDEX", SqlType.Int },
 			{ "DATEPART", SqlType.Int }, { "YEAR", SqlType.Int }, { "MONTH", SqlType.Int }, { "DAY", SqlType.Int }, { "DATALENGTH", SqlType.Int },
 			{ "GETDATE", SqlType.DateTime }, { "GETUTCDATE", SqlType.DateTime }, { "DATEADD", SqlType.DateTime }, { "SCOPE_IDENTITY", SqlType.Identity },
-			{ "NEWID", SqlType.Guid }, { "UPPER", SqlType.NVarChar }, { "LOWER", SqlType.NVarChar }, { "LTRIM", SqlType.NVarChar }, { "RTRIM", SqlType.NVarChar },
+			{ "NEWID", SqlType.Guid }, { "ERROR_MESSAGE", new SqlType("nvarchar", 4000) }, { "ERROR_NUMBER", SqlType.Int }, { "ERROR_SEVERITY", SqlType.Int }, { "ERROR_STATE", SqlType.Int }, { "UPPER", SqlType.NVarChar }, { "LOWER", SqlType.NVarChar }, { "LTRIM", SqlType.NVarChar }, { "RTRIM", SqlType.NVarChar },
 			{ "SUBSTRING", SqlType.NVarChar }, { "LEFT", SqlType.NVarChar }, { "RIGHT", SqlType.NVarChar }, { "REPLACE", SqlType.NVarChar }, { "TRIM", SqlType.NVarChar } };
 
 		/// Type and alias of each select-list item, from the T-SQL text; null when the list has '*'.
@@ -714,6 +720,8 @@ namespace APS.Stubs.SqlServer
 				object val;
 				if (v == "@__identity") val = s.Identity;
 				else if (v == "@__rowcount") val = s.RowCount;
+				else if (v.StartsWith("@__error_")) val = s.LastError == null ? null : v == "@__error_message" ? s.LastError.Message : v == "@__error_number" ? s.LastError.Number
+					: v == "@__error_severity" ? s.LastError.Class : v == "@__error_state" ? s.LastError.State : (object)s.LastError.Proc;
 				else val = GetVar(sc, v).V;
 				c.Parameters.AddWithValue(v.ToLowerInvariant(), val ?? DBNull.Value);
 			}
@@ -755,6 +763,14 @@ namespace APS.Stubs.SqlServer
 							if (u == "SUBSTRING") { sb.Append("substr"); continue; }
 							if (u == "LEFT" || u == "RIGHT") { sb.Append("t_" + k.S.ToLowerInvariant()); continue; }
 							if (u == "SCOPE_IDENTITY") { sb.Append("@__identity "); used.Add("@__identity"); i += 2; continue; }
+							if (u == "ERROR_MESSAGE" || u == "ERROR_NUMBER" || u == "ERROR_SEVERITY" || u == "ERROR_STATE" || u == "ERROR_PROCEDURE")
+							{
+								string p = "@__" + u.ToLowerInvariant();
+								sb.Append(p).Append(' ');
+								used.Add(p);
+								i += 2;
+								continue;
+							}
 							if ((u == "DATEDIFF" || u == "DATEADD" || u == "DATEPART") && i + 3 < t.Count && t[i + 3].K == K.Comma)
 							{
 								sb.Append(u.ToLowerInvariant()).Append("('").Append(t[i + 2].S.ToLowerInvariant()).Append("'");
