@@ -623,7 +623,7 @@ namespace APS.Stubs.SqlServer
 
 		public void Message(SqlError e, bool error)
 		{
-			if (error) _error = true;
+			if (error) { _error = true; Console.Error.WriteLine("SqlServer stand-in: error " + e.Number + (e.Proc != null ? " in " + e.Proc : "") + ": " + e.Message); }
 			string server = "127.0.0.1", proc = e.Proc ?? "", text = e.Message.Length > 4000 ? e.Message.Substring(0, 4000) : e.Message;
 			_o.Write(error ? (byte)0xAA : (byte)0xAB);
 			_o.Write((ushort)(4 + 1 + 1 + 2 + text.Length * 2 + 1 + server.Length * 2 + 1 + proc.Length * 2 + 4));
