@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Dialogs;
@@ -96,6 +100,118 @@ namespace APS.Tests.Dialogs
 			Assert.Equal(new[] { "A", "C", "B" }, headers.ConvertAll(h => h.Name).ToArray());
 			Assert.False(headers[0].Selected);
 			Assert.Equal(1, headers[1].Order);
+		}
+	
+		[Fact]
+		public void NewPersonQuestionAnswersYesOrNo()
+		{
+			Assert.Equal(DialogResult.Yes, DialogDriver.Run(() => NewPersonQuestionDlg.ShowQuestion(), f => f.Press("buttonYes")));
+		}
+
+		[Fact]
+		public void TriStateStartsNeitherYesNorNo()
+		{
+			TriState s = new TriState();
+			Assert.True(s != TriState.Yes && s != TriState.No);
+			Assert.True(TriState.True == TriState.Online && TriState.Running == TriState.Yes && TriState.State_on == TriState.Yes);
+		}
+
+		[Fact]
+		public void IssuingStateCodeIsUpperCaseValidAndUnique()
+		{
+			var states = new List<PersonalDocumentIssuingState> { new PersonalDocumentIssuingState("CZE", "Česko", 1) };
+			var msgs = new List<string>();
+			PersonalDocumentIssuingState s = DialogDriver.Run(() => EditPersonalDocumentIssuingState.New(states),
+				f => { f.Get<TextBox>("textBoxStateCode").Text = "cze"; f.Press("buttonOK"); }, DialogDriver.Message(msgs.Add),
+				f => { f.Get<TextBox>("textBoxStateCode").Text = "D1"; f.Press("buttonOK"); }, DialogDriver.Message(msgs.Add),
+				f => { f.Get<TextBox>("textBoxStateCode").Text = "svk"; f.Get<TextBox>("textBoxDescription").Text = "Slovensko"; f.Press("buttonOK"); });
+			Assert.Equal(new[] { "Stát s tímto kódem již existuje.", "Kód státu může obsahovat jen písmena A-Z a '<' (nejvýše 3 znaky)." }, msgs.ToArray());
+			Assert.Equal("SVK", s.StateCode);
+			Assert.Equal("Slovensko", s.Description);
+		}
+
+		[Fact]
+		public void DocumentTypeEditKeepsItsOwnCodeAndRefusesAnothers()
+		{
+			var passport = new PersonalDocumentType('P', "Pas", 2);
+			var types = new List<PersonalDocumentType> { new PersonalDocumentType('I', "OP", 1), passport };
+			Assert.True(DialogDriver.Run(() => EditPersonalDocumentTypeDlg.Edit(passport, types),
+				f => { f.Get<TextBox>("textBoxDescription").Text = "Cestovní pas"; f.Press("buttonOK"); }));
+			Assert.Equal("Cestovní pas", passport.Description);
+			string msg = null;
+			Assert.False(DialogDriver.Run(() => EditPersonalDocumentTypeDlg.Edit(passport, types),
+				f => { f.Get<TextBox>("textBoxDocumentType").Text = "i"; f.Press("buttonOK"); }, DialogDriver.Message(t => msg = t), f => f.Press("buttonCancel")));
+			Assert.Equal("Typ dokladu s tímto znakem již existuje.", msg);
+			Assert.Equal('P', passport.DocumentType);
+		}
+
+		[Fact]
+		public void PortraitLoadsAFileAsJpegOrIsRemoved()
+		{
+			string png = Path.Combine(Path.GetTempPath(), "hdlg-portrait.png");
+			using (Bitmap b = new Bitmap(20, 30))
+				b.Save(png, ImageFormat.Png);
+			IDPerson p = new IDPerson();
+			string msg = null;
+			IDPerson r = DialogDriver.Run(() => EditPortraitDlg.Edit(p, null, null, true, null, null),
+				f => { f.Get<TextBox>("textBoxFileName").Text = png + ".none"; f.Press("buttonOK"); }, DialogDriver.Message(t => msg = t),
+				f => { f.Get<TextBox>("textBoxFileName").Text = png; f.Press("buttonOK"); });
+			Assert.Equal("Soubor " + png + ".none nelze načíst jako obrázek.", msg);
+			Assert.Same(p, r);
+			Assert.Equal(new byte[] { 0xFF, 0xD8 }, p.Portrait.Take(2).ToArray());
+			using (Image img = Image.FromStream(new MemoryStream(p.Portrait)))
+				Assert.Equal(30, img.Height);
+			DialogDriver.Run(() => EditPortraitDlg.Edit(p, null, null, true, null, null), f => { f.Press("buttonRemove"); f.Press("buttonOK"); });
+			Assert.Null(p.Portrait);
+		}
+
+		[Fact]
+		public void PersonAndItemPickersReturnTheSelectionOrNothing()
+		{
+			var persons = new List<IDPerson> { new IDPerson { Family = "A", Tag = "123 (P, CZE)" }, new IDPerson { Family = "B" } };
+			Assert.Empty(DialogDriver.Run(() => SelectPersonDialog.Select(persons, "Vyberte", false, null), f => f.Press("buttonCancel")));
+			List<IDPerson> chosen = DialogDriver.Run(() => SelectPersonDialog.Select(persons, "Vyberte", false, null),
+				f => { ListView lv = f.Get<ListView>("listView"); Assert.Equal("123 (P, CZE)", lv.Items[0].SubItems[5].Text); lv.Items[1].Selected = true; f.Press("buttonOK"); });
+			Assert.Same(persons[1], Assert.Single(chosen));
+
+			var items = new List<IDProstredek> { new IDProstredek { Nazev = "Deštník", TypeText = "Ostatní" } };
+			string msg = null;
+			IDProstredek item = DialogDriver.Run(() => SelectRentableItemDlg.Select(items),
+				f => f.Press("buttonOK"), DialogDriver.Message(t => msg = t),
+				f => { f.Get<ListView>("listView").Items[0].Selected = true; f.Press("buttonOK"); });
+			Assert.Equal("Vyberte věc k zapůjčení.", msg);
+			Assert.Same(items[0], item);
+		}
+
+		[Fact]
+		public void ImageMonitorShowsEventOfModuleUntilTimeout()
+		{
+			var module = new IDModuleDefinition { HWController = 1, HWAddress = 2, Text = "Vstup" };
+			using (var w = new APSAdministrator.Controls.ImageMonitorWindow(null, new List<IDModuleDefinition> { module }))
+			{
+				w.Show();
+				w.DisplayImage(new IDModuleDefinition { HWController = 1, HWAddress = 2 }, "Jan Novák", Color.Black, Color.Red, new DateTime(2026, 1, 2, 3, 4, 5), "HH:mm:ss", new Bitmap(4, 4), 1);
+				Label message = (Label)w.Controls.Find("labelMessage", true)[0];
+				Assert.Equal("Jan Novák", message.Text);
+				Assert.Equal("03:04:05", w.Controls.Find("labelTime", true)[0].Text);
+				Assert.Equal(Color.Red, message.Parent.BackColor);
+				DateTime end = DateTime.Now.AddSeconds(3);
+				while (message.Text.Length > 0 && DateTime.Now < end)
+					Application.DoEvents();
+				Assert.Equal("", message.Text);
+			}
+		}
+
+		[Fact]
+		public void ApbMonitorListsTheEntries()
+		{
+			var info = new UserAntipassbackInfo(7, 99) { Event = new ArchiveEvent(99, new DateTime(2026, 1, 2, 3, 4, 0), 1, 2, 1, 7, "Jan Novák") };
+			using (var w = new ApbMonitorWindow())
+			{
+				w.DisplayApbInfo(new List<UserAntipassbackInfo> { info });
+				ListView lv = (ListView)w.Controls.Find("listViewApb", true)[0];
+				Assert.Equal("Jan Novák", Assert.Single(lv.Items.Cast<ListViewItem>()).SubItems[1].Text);
+			}
 		}
 	}
 }
