@@ -58,7 +58,12 @@ namespace APS.Stubs.SqlServer
 				return 1;
 			}
 			TcpListener l = new TcpListener(IPAddress.Loopback, port);
-			l.Start();
+			try { l.Start(); }
+			catch (SocketException ex)
+			{
+				Console.Error.WriteLine("SqlServer stand-in: cannot listen on 127.0.0.1," + port + ": " + ex.Message);
+				return 1;
+			}
 			Console.WriteLine("SQL Server stand-in listening on 127.0.0.1," + port + " (database " + Path.GetFullPath(db) + ")");
 			int spid = 51;
 			while (true)
