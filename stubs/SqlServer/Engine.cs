@@ -701,10 +701,7 @@ namespace APS.Stubs.SqlServer
 		}
 
 		static readonly HashSet<string> SqliteOnlyKeywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
-			"DO", "ABORT", "ACTION", "AFTER", "ANALYZE", "ATTACH", "DETACH", "EXCLUSIVE", "FAIL", "GLOB", "IGNORE", "INDEXED", "INSTEAD", "NOTNULL",
-			"PRAGMA", "RAISE", "REGEXP", "ROW", "ROWS", "TEMP", "TEMPORARY", "VACUUM", "VIRTUAL", "WITHOUT", "QUERY", "PLAN", "CONFLICT", "DEFERRED",
-			"IMMEDIATE", "INITIALLY", "RECURSIVE", "SAVEPOINT", "NOTHING", "FIRST", "LAST", "NULLS", "FILTER", "WINDOW", "OTHERS", "TIES", "GROUPS",
-			"EXCLUDE", "RANGE", "PARTITION", "OVER", "GENERATED", "ALWAYS", "MATERIALIZED", "RETURNING", "AUTOINCREMENT", "RENAME", "REINDEX", "OFFSET" };
+			"LIMIT", "NOTNULL", "ISNULL", "AUTOINCREMENT", "RETURNING", "RAISE", "NOTHING" };
 
 		static readonly HashSet<string> TableHints = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "NOLOCK", "READPAST", "ROWLOCK", "UPDLOCK", "HOLDLOCK", "READUNCOMMITTED", "TABLOCK", "PAGLOCK", "XLOCK" };
 
