@@ -107,6 +107,19 @@ namespace APS.Tests.DeviceInterface
 		}
 
 		[Fact]
+		public void MiniPlusSetsTheClockWithMondayAsDayOne()
+		{
+			DeviceAPSminiPlusReader r = new DeviceAPSminiPlusReader(Log());
+			r.LoadConfigurationNode(Node("<APSminiPlusReader HWAddress='3' LineID='1' SystemID='20' />"));
+			Assert.True(r.SetCommand(new byte[] { 0, 0xBB, 20, 3, (byte)DeviceAPSminiPlusReader.RequestTypes.SetDateTime, 0, 0, 0, 0, 0, 0, 0 }, 0, 0, false));
+
+			Packet p = null;
+			for (int i = 0; i < 3 && (p == null || p.TxType != (byte)DeviceAPSminiPlusReader.RequestTypes.SetDateTime); i++, Thread.Sleep(30))
+				p = r.GetPacket(PacketType.Advanced8Bits);
+			Assert.Equal((int)DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek, p.TxData[3]);
+		}
+
+		[Fact]
 		public void Crt571InitializesThenIssuesACardToTheRFPosition()
 		{
 			DeviceCRT571 d = new DeviceCRT571(Log());

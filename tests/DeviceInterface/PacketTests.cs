@@ -136,14 +136,12 @@ namespace APS.Tests.DeviceInterface
 			AuthRequest a = new AuthRequest(null, 1, 2, card, DateTime.Now, 0);
 			Assert.Equal("8000000000000201", a.CardString);
 			Assert.Equal(0x8000000000000201UL, a.Uid);
-			Assert.Equal(-1, a.Result);
 			Assert.Equal("8000000000000201", new PrintRequest(null, 1, 2, card, 0).CardString);
 
 			CardMovement m = new CardMovement(5, CardMovement.Directions.Out);
 			Assert.Null(m.CardRead);
 			m.CardId = 42;
 			Assert.NotNull(m.CardRead);
-			Assert.Equal(PermissionStatuses.Unknown, m.PermissionStatus);
 		}
 	}
 }

@@ -1049,8 +1049,6 @@ namespace APS400.DeviceInterface
                             packet.TxData[0] = (byte)now.Day;
                             packet.TxData[1] = (byte)now.Month;
                             packet.TxData[2] = (byte)(now.Year - 2000);
-                            // In this table Sunday = 6 and Saturday = 7, which is not the same
-                            // order as the table in the periodic sync above.
                             switch (now.DayOfWeek)
                             {
                                 case System.DayOfWeek.Monday: packet.TxData[3] = 0x01; break;
@@ -1058,8 +1056,8 @@ namespace APS400.DeviceInterface
                                 case System.DayOfWeek.Wednesday: packet.TxData[3] = 0x03; break;
                                 case System.DayOfWeek.Thursday: packet.TxData[3] = 0x04; break;
                                 case System.DayOfWeek.Friday: packet.TxData[3] = 0x05; break;
-                                case System.DayOfWeek.Sunday: packet.TxData[3] = 0x06; break;
-                                case System.DayOfWeek.Saturday: packet.TxData[3] = 0x07; break;
+                                case System.DayOfWeek.Sunday: packet.TxData[3] = 0x07; break;
+                                case System.DayOfWeek.Saturday: packet.TxData[3] = 0x06; break;
                             }
                             packet.TxData[4] = (byte)now.Hour;
                             packet.TxData[5] = (byte)now.Minute;
@@ -1197,8 +1195,8 @@ namespace APS400.DeviceInterface
                     case System.DayOfWeek.Wednesday: data[8] = 0x03; break;
                     case System.DayOfWeek.Thursday: data[8] = 0x04; break;
                     case System.DayOfWeek.Friday: data[8] = 0x05; break;
-                    case System.DayOfWeek.Sunday: data[8] = 0x06; break;
-                    case System.DayOfWeek.Saturday: data[8] = 0x07; break;
+                    case System.DayOfWeek.Sunday: data[8] = 0x07; break;
+                    case System.DayOfWeek.Saturday: data[8] = 0x06; break;
                 }
                 data[9] = (byte)now.Hour;
                 data[10] = (byte)now.Minute;
