@@ -3,9 +3,9 @@
 // every half second it writes its heartbeat and the schema version it supports
 // (APSServer.Odezva = getdate(), Verze = 85; visMonitor reports the heartbeat's age, so the
 // program shows ONLINE; stopped, the heartbeat ages and the program shows OFFLINE), and it
-// completes the queued commands in Prikazy (Stav 0 -> 1; an unknown command -> Stav -1).
-// There are no controllers here, so a card release (Prikaz 1; IDDatabase.ReleaseCard has
-// already freed the card in Karty), a user event (2) or an access update (3) is only marked done.
+// completes the queued commands in Prikazy (Stav 0 -> 1; an unknown command -> Stav -1):
+// a card release (Prikaz 1) frees the card Parametr1 in Karty (ID_Osoba = NULL); there are no
+// controllers here, so a user event (2) or an access update (3) is only marked done.
 // Usage: mono ApsServer.exe --connection "Data Source=127.0.0.1,1433;Initial Catalog=APS;User ID=sa;Password=sa"
 using System;
 using System.Collections.Generic;
@@ -53,14 +53,20 @@ namespace ApsServer
 		static void CompleteCommands(SqlConnection connection)
 		{
 			List<int[]> commands = new List<int[]>();
-			using (SqlDataReader reader = new SqlCommand("select [IDPrikaz], [Prikaz] from [Prikazy] where [Stav] = 0 order by [IDPrikaz]", connection).ExecuteReader())
+			using (SqlDataReader reader = new SqlCommand("select [IDPrikaz], [Prikaz], IsNull([Parametr1], 0) from [Prikazy] where [Stav] = 0 order by [IDPrikaz]", connection).ExecuteReader())
 			{
 				while (reader.Read())
-					commands.Add(new int[] { reader.GetInt32(0), reader.GetInt32(1) });
+					commands.Add(new int[] { reader.GetInt32(0), reader.GetInt32(1), reader.GetInt32(2) });
 			}
 			foreach (int[] c in commands)
 			{
 				int status = (c[1] >= 1 && c[1] <= 3) ? 1 : -1;
+				if (c[1] == 1)
+				{
+					SqlCommand release = new SqlCommand("update [Karty] set [ID_Osoba] = NULL where [IDKarta] = @IDKarta", connection);
+					release.Parameters.AddWithValue("@IDKarta", c[2]);
+					release.ExecuteNonQuery();
+				}
 				SqlCommand done = new SqlCommand("update [Prikazy] set [Stav] = @Stav where [IDPrikaz] = @IDPrikaz", connection);
 				done.Parameters.AddWithValue("@Stav", status);
 				done.Parameters.AddWithValue("@IDPrikaz", c[0]);

@@ -59,7 +59,7 @@ namespace APS.Tests.Background
 		}
 
 		[Fact]
-		public void ReleaseCardCommandIsCompletedByTheServerOnly()
+		public void ReleaseCardCommandIsCompletedAndTheCardFreedByTheServerOnly()
 		{
 			IDDatabase db = new IDDatabase(_sql.ConnectionString, false);
 			db.Open();
@@ -74,6 +74,11 @@ namespace APS.Tests.Background
 			Assert.Equal(0, db.GetCommandStatus(key));
 			using (StartServer())
 				Assert.True(Within(10000, () => db.GetCommandStatus(key) > 0));
+			using (SqlConnection c = new SqlConnection(_sql.ConnectionString))
+			{
+				c.Open();
+				Assert.Equal(DBNull.Value, new SqlCommand("select ID_Osoba from Karty where IDKarta = " + card, c).ExecuteScalar());
+			}
 		}
 	}
 }
