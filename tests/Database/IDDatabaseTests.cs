@@ -209,6 +209,22 @@ namespace APS.Tests.Database
 			Assert.Empty(_db.LoadVISExitEventRules());
 		}
 			[Fact]
+		public void WorkplaceOffersItsAreasAndRoutes()
+		{
+			Exec("insert into PracovisteObsluhy (Nazev) values (N'Recepce')");
+			IDAttendantWorkplace wp = _db.LoadIDAttendanceWorkplaceList(false).Single(w => w.Name == "Recepce");
+			IDTrasa mine = new IDTrasa() { Name = "Recepce-trasa" }, other = new IDTrasa() { Name = "Jina" };
+			_db.SaveIDTrasa(mine);
+			_db.SaveIDTrasa(other);
+			Exec("insert into PracovisteObsluhyOblasti (ID_PracovisteObsluhy, ID_Oblast) values (" + wp.Id + ", 5); "
+				+ "insert into PracovisteObsluhyTrasy (ID_PracovisteObsluhy, ID_Trasa) values (" + wp.Id + ", " + mine.Id + ")");
+
+			Assert.Equal(new List<int>() { 5 }, _db.GetAttendantWorkplaceAreaIds(wp.Id));
+			Assert.Equal(new[] { mine.Id }, _db.LoadIDTrasaList(wp, false).Select(t => t.Id));
+			Assert.NotNull(_db.LoadIDTrasaList(null, false).ContainsTrasaId(other.Id));
+		}
+
+		[Fact]
 		public void SpareCardsOfEhsContractorsAreLeftOut()
 		{
 			Exec("insert into Strom (ID_Rodic, Nazev, APSKeyCardGroup) values (1, N'EHS', 0)");

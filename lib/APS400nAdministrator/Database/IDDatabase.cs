@@ -36,7 +36,7 @@ namespace APS400nAdministrator.Database
 		public const int VisitArchiveModule = 252;
 
 		/// <summary>Commands for the APS server (Prikazy.Prikaz).</summary>
-		public enum CommandType
+		public enum ServerCommand
 		{
 			ReleaseCard = 1,
 			UserEvent = 2,
@@ -514,7 +514,7 @@ namespace APS400nAdministrator.Database
 		/// </summary>
 		public decimal ExecuteAssignedUserEvent(AssignedUserEvent e)
 		{
-			return QueueCommand(CommandType.UserEvent, e.SystemId, e.EventCode);
+			return QueueCommand(ServerCommand.UserEvent, e.SystemId, e.EventCode);
 		}
 
 		#endregion
@@ -650,6 +650,15 @@ namespace APS400nAdministrator.Database
 		}
 
 		/// <summary>
+		/// All access groups.
+		/// </summary>
+		public List<IDAccessGroup> LoadIDAccessGroupCollection()
+		{
+			return RunReader("select IDSkupina, Nazev, HWSystem from Skupiny order by HWSystem, Nazev",
+				r => new IDAccessGroup() { Id = r.GetInt32(0), Name = r.GetString(1), HWController = r.GetInt32(2) });
+		}
+
+		/// <summary>
 		/// Gives the person the access group (once).
 		/// </summary>
 		public void SaveIDPersonIDGroupRelation(IDPerson person, IDAccessGroup group)
@@ -671,7 +680,7 @@ namespace APS400nAdministrator.Database
 		/// </summary>
 		public decimal UpdateAccessForPersonID(int idPerson)
 		{
-			return QueueCommand(CommandType.UpdateAccess, idPerson, null);
+			return QueueCommand(ServerCommand.UpdateAccess, idPerson, null);
 		}
 
 		static IDAttendantWorkplace ReadWorkplace(SqlDataReader r)
@@ -687,6 +696,29 @@ namespace APS400nAdministrator.Database
 			List<IDAttendantWorkplace> list = RunReader("select IDPracovisteObsluhy, Nazev, Popis, ID_Oblast from PracovisteObsluhy where IDPracovisteObsluhy = @Id and (Smazano = 0 or @Smazano = 1)",
 				ReadWorkplace, "@Id", id, "@Smazano", deleted);
 			return list.Count > 0 ? list[0] : null;
+		}
+
+		/// <summary>
+		/// The areas of the attendant workplace (procedure GetIDOblast_PracovisteObsluhy, as the
+		/// presence thread runs it).
+		/// </summary>
+		public List<int> GetAttendantWorkplaceAreaIds(int idAttendantWorkplace)
+		{
+			List<int> ids = new List<int>();
+			using (SqlConnection cn = new SqlConnection(ConnectionString))
+			{
+				cn.Open();
+				using (SqlCommand cmd = NewCommand(cn, "GetIDOblast_PracovisteObsluhy", "@IDPracovisteObsluhy", idAttendantWorkplace))
+				{
+					cmd.CommandType = CommandType.StoredProcedure;
+					using (SqlDataReader r = cmd.ExecuteReader())
+					{
+						while (r.Read())
+							ids.Add(r.GetInt32(0));
+					}
+				}
+			}
+			return ids;
 		}
 
 		public List<IDAttendantWorkplace> LoadIDAttendanceWorkplaceList(bool deleted)
@@ -790,7 +822,7 @@ namespace APS400nAdministrator.Database
 			return Cards(RunReader(_cardSelect + "where K.ID_Osoba = @ID_Osoba and (K.Priznaky & 1) = 0 order by K.IDKarta", ReadCard, "@ID_Osoba", idPerson));
 		}
 
-		decimal QueueCommand(CommandType command, int? parameter1, int? parameter2)
+		decimal QueueCommand(ServerCommand command, int? parameter1, int? parameter2)
 		{
 			return Convert.ToDecimal(RunScalar("insert into Prikazy (DatumACas, Prikaz, Parametr1, Parametr2, Stav) values (getdate(), @Prikaz, @Parametr1, @Parametr2, 0); select SCOPE_IDENTITY()",
 				"@Prikaz", (int)command, "@Parametr1", (object)parameter1 ?? DBNull.Value, "@Parametr2", (object)parameter2 ?? DBNull.Value));
@@ -801,7 +833,7 @@ namespace APS400nAdministrator.Database
 		/// </summary>
 		public decimal ReleaseCard(int idCard)
 		{
-			return QueueCommand(CommandType.ReleaseCard, idCard, null);
+			return QueueCommand(ServerCommand.ReleaseCard, idCard, null);
 		}
 
 		/// <summary>
