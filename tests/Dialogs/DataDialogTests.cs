@@ -238,5 +238,37 @@ namespace APS.Tests.Dialogs
 			byte[] planned = card.GetAPSKeyCardData(sp.UseCardExpiration, p, _db.LoadIDStromItem(1), _db.LoadIDControllerCollection(false), sp.APSKeyIndexResident).PlainData;
 			Assert.Equal(planned, card.APSKeyData);
 		}
+
+		[Fact]
+		public void AreaPickerOffersOnlyTheWorkplacesAreas()
+		{
+			int a1 = Sql("INSERT INTO Oblasti (Nazev, Zkratka, BarvaPopredi, BarvaPozadi) VALUES (N'Hala A', N'A', N'000000', N'FFFFFF'); SELECT SCOPE_IDENTITY()");
+			Sql("INSERT INTO Oblasti (Nazev, Zkratka, BarvaPopredi, BarvaPozadi) VALUES (N'Hala B', N'B', N'000000', N'FFFFFF')");
+			int w = Sql("INSERT INTO PracovisteObsluhy (Nazev) VALUES (N'Vrátnice 1'); SELECT SCOPE_IDENTITY()");
+			Sql("INSERT INTO PracovisteObsluhyOblasti (ID_PracovisteObsluhy, ID_Oblast) VALUES (@w, @a)", "@w", w, "@a", a1);
+			IDArea area = DialogDriver.Run(() => SelectAreaDialog.Select(_db, _db.LoadIDAttendanceWorkplace(w, false)),
+				f => { ListView lv = f.Get<ListView>("listView"); Assert.Equal(1, lv.Items.Count); lv.Items[0].Selected = true; f.Press("buttonOK"); });
+			Assert.Equal(a1, area.Id);
+		}
+
+		[Fact]
+		public void RouteGetsNameStateAndCheckedGroups()
+		{
+			int g = Sql("INSERT INTO Skupiny (Nazev, HWSystem) VALUES (N'Návštěvy přízemí', 1); SELECT SCOPE_IDENTITY()");
+			string msg = null;
+			IDTrasa trasa = DialogDriver.Run(() => EditIDTrasaDlg.New(_db),
+				f => f.Press("buttonOK"), DialogDriver.Message(t => msg = t),
+				f =>
+				{
+					f.Get<TextBox>("textBoxName").Text = "Přízemí";
+					CheckedListBox lb = f.Get<CheckedListBox>("checkedListBoxGroups");
+					lb.SetItemChecked(lb.Items.IndexOf(lb.Items.Cast<IDAccessGroup>().First(x => x.Id == g)), true);
+					f.Press("buttonOK");
+				});
+			Assert.Equal("Zadejte název trasy.", msg);
+			Assert.Equal("Přízemí", trasa.Name);
+			Assert.False(trasa.IsDisabled);
+			Assert.Equal(g, Assert.Single(trasa.Groups).IDSkupina);
+		}
 	}
 }
