@@ -32,6 +32,8 @@ namespace APSAdministrator.VIS
     {
         private void MainWindow_Shown(object sender, EventArgs e)
         {
+            // Load closes the window before creating the presence thread; Mono raises Shown even then.
+            if (this._presenceThread == null) return;
             // A single variable serves every numeric attribute. A failed TryParse leaves the field
             // as it was, because the assignment happens only on success.
             int value = 0;

@@ -16,6 +16,16 @@ namespace APSAdministrator.VIS
 	/// </summary>
 	public partial class MainWindow : Form, TF.Winform.Translations.ITranslatable
 	{
+		/// <summary>
+		/// The designer's Dispose: the components (the timers among them) stop with the window.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+
 		#region Start and monitors
 
 		/// <summary>

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using APS.Tests.Dialogs;
+using APS.Tests.Support;
+using APSAdministrator.VIS;
+using Xunit;
+using static APS.Tests.Program.ProgramWindow;
+
+namespace APS.Tests.Program
+{
+	/// <summary>Parts E-G: the APS Key panel, EHS, printing, functional buttons and the settings (jobs 40, 42, 49-53, 27).</summary>
+	public class MenuTests : IClassFixture<SqlServerFixture>
+	{
+		readonly SqlServerFixture _sql;
+
+		public MenuTests(SqlServerFixture sql)
+		{
+			_sql = sql;
+			// the local settings file of the tests, not the machine's
+			string dir = Path.Combine(Path.GetTempPath(), "aps-vis-local-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			typeof(MainWindow).GetField("_localConfigurationDirectory", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
+			typeof(MainWindow).GetField("_localConfigurationFileName", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, string.Empty);
+		}
+
+		[Fact]
+		public void ApsKeyPanelOpens()
+		{
+			MainWindow w = Open(_sql);
+			try
+			{
+				w.Fire("buttonAPSKey_Click");
+				Assert.True(w.Get<Panel>("panelAPSKey").Visible);
+				Assert.False(w.Get<Panel>("panelVisitor").Visible);
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
+		[Fact]
+		public void ContractsStopAtTheEhsLicenceCheck()
+		{
+			MainWindow w = Open(_sql);
+			try
+			{
+				string msg = null;
+				DialogDriver.Run(() => w.Fire("buttonEHS_Click"), DialogDriver.Message(t => msg = t));
+				Assert.Equal(Rs("rsLicenceViolationEHS"), msg);
+				Assert.False(w.Get<Panel>("panelEHSContainer").Visible);
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
+		[Fact]
+		public void PrintPanelOffersAssignedCardsAndReportsAMissingTemplate()
+		{
+			int person = Convert.ToInt32(Scalar(_sql, "insert into Osoby (ID_Strom, Prijmeni, Jmeno, Expirace) values (2, @p0, '', '2099-01-01'); select SCOPE_IDENTITY()", "Tištěný"));
+			Scalar(_sql, "insert into Karty (Kod, Text, ID_Osoba, Priznaky) values ('00000000000B0001', @p0, @p1, 2)", "Tisková", person);
+			MainWindow w = Open(_sql, new NameValueCollection { { "CTXFPrinter", "PDF" }, { "CardTemplateVisitorId", "999" } });
+			try
+			{
+				Assert.True(w.Get<Button>("buttonPrintPanel").Visible);
+				w.Fire("buttonPrintPanel_Click");
+				Assert.True(w.Get<Panel>("panelCardPrint").Visible);
+				ComboBox cards = w.Get<ComboBox>("comboBoxCardPrintCard");
+				w.Call("comboBoxCardPrintCard_DropDown", cards, EventArgs.Empty);
+				Assert.Single(cards.Items);
+				cards.SelectedIndex = 0;
+				string msg = null;
+				DialogDriver.Run(() => w.Fire("buttonPrintCard_Click"), f => f.Press("buttonYes"), DialogDriver.Message(t => msg = t));
+				Assert.Equal(Rs("rsNoCardTemplateForVisitors"), msg);
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
+		[Fact]
+		public void FunctionalButtonRefusesWhileTheServerIsOffline()
+		{
+			Scalar(_sql, "insert into PrideleneUdalosti (ID_Osoba, HWSystem, KodUdalosti, Nazev, Poradi) values (1, 1, 7, @p0, 0)", "Závora");
+			MainWindow w = Open(_sql);
+			try
+			{
+				Button b = w.Get<Panel>("panelUserEventsButtons").Controls.OfType<Button>().Single();
+				Assert.Equal("Závora", b.Text);
+				string msg = null;
+				DialogDriver.Run(() => b.PerformClick(), DialogDriver.Message(t => msg = t));
+				Assert.Equal(Rs("rsCannotExecuteCommandAPSServerIsOffline"), msg);
+			}
+			finally
+			{
+				Close(w);
+				Scalar(_sql, "delete from PrideleneUdalosti");
+			}
+		}
+
+		[Fact]
+		public void SystemSettingSavesTheKeyboardCardEntry()
+		{
+			MainWindow w = Open(_sql);
+			try
+			{
+				DialogDriver.Run(() => w.Fire("toolStripMenuItemSetting_Click"),
+					f => { f.Controls.Find("checkBoxEnterCardIdFromKeyboardEnabled", true).OfType<CheckBox>().Single().Checked = true; f.Press("buttonOK"); });
+				Assert.Equal(1, Convert.ToInt32(Scalar(_sql, "select hodnota from Promenne where Nazev = 'Navstevy_Klavesnice'")));
+				Assert.Equal(ComboBoxStyle.DropDown, w.Get<ComboBox>("comboBoxCards").DropDownStyle);
+			}
+			finally
+			{
+				Close(w);
+				Scalar(_sql, "update Promenne set hodnota = 0 where Nazev = 'Navstevy_Klavesnice'");
+			}
+		}
+
+		[Fact]
+		public void LocalSettingWritesTheApbMonitorToTheLocalFile()
+		{
+			MainWindow w = Open(_sql);
+			try
+			{
+				DialogDriver.Run(() => w.Fire("localSettingToolStripMenuItem_Click"),
+					f => { f.Controls.Find("checkBoxEnableAPBMonitor", true).OfType<CheckBox>().Single().Checked = true; f.Press("buttonOK"); });
+				Assert.Contains("LocalAPBMonitor Use=\"True\"", File.ReadAllText(MainWindow.LocalConfigurationFileName));
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
+		[Fact]
+		public void OptionsSwitchTheClockToTwentyFourHours()
+		{
+			MainWindow w = Open(_sql);
+			try
+			{
+				DialogDriver.Run(() => w.Fire("toolStripMenuItemOptions_Click"),
+					f => { f.Controls.Find("comboBoxClockFormat", true).OfType<ComboBox>().Single().SelectedIndex = (int)ClockFormats.Clock24Hour; f.Press("buttonOK"); });
+				Assert.Equal(ClockFormats.Clock24Hour, w.ClockFormat);
+				Assert.True(Pump(() => w.Get<Label>("labelClockAMPM").Text == ""));
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
+		[Fact]
+		public void ApbMonitorShowsTheAntipassbackList()
+		{
+			File.WriteAllText(MainWindow.LocalConfigurationFileName, "<configuration><LocalAPBMonitor Use=\"True\" /></configuration>");
+			int person = Convert.ToInt32(Scalar(_sql, "insert into Osoby (ID_Strom, Prijmeni, Jmeno, Expirace) values (1, @p0, '', '2099-01-01'); select SCOPE_IDENTITY()", "Zablokovaný"));
+			long ev = Convert.ToInt64(Scalar(_sql, "insert into Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba) values (getdate(), 1, 1, 1, @p0); select SCOPE_IDENTITY()", person));
+			Scalar(_sql, "insert into Antipassback (ID_Osoba, ID_Archiv) values (@p0, @p1)", person, ev);
+			MainWindow w = Open(_sql);
+			try
+			{
+				Form apb = null;
+				Assert.True(Pump(() => (apb = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "ApbMonitorWindow" && f.Visible)) != null));
+				ListView list = apb.Controls.Find("listViewApb", true).OfType<ListView>().Single();
+				Assert.Single(list.Items);
+			}
+			finally
+			{
+				Close(w);
+				Scalar(_sql, "delete from Antipassback");
+				File.Delete(MainWindow.LocalConfigurationFileName);
+			}
+		}
+
+		[Fact]
+		public void AboutShowsTheAboutDialog()
+		{
+			MainWindow w = Open(_sql);
+			try
+			{
+				string caption = null;
+				DialogDriver.Run(() => w.Fire("aboutToolStripMenuItem1_Click"), f => { caption = f.Text; f.Close(); });
+				Assert.False(string.IsNullOrEmpty(caption));
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+	}
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Specialized;
+using System.Windows.Forms;
+using APS.Tests.Dialogs;
+using APS.Tests.Support;
+using APSAdministrator.VIS;
+using TF.Winform.Configuration;
+using Xunit;
+using static APS.Tests.Program.ProgramWindow;
+
+namespace APS.Tests.Program
+{
+	/// <summary>Jobs 1-5 and 55: the start, the server choice, closing and translate mode.</summary>
+	public class StartTests : IClassFixture<SqlServerFixture>
+	{
+		readonly SqlServerFixture _sql;
+
+		public StartTests(SqlServerFixture sql)
+		{
+			_sql = sql;
+		}
+
+		[Fact]
+		public void CommandLineLoginOpensVisitorPanelBehindTheLicence()
+		{
+			string licence = null;
+			int logins = Convert.ToInt32(Scalar(_sql, "select count(*) from PrihlaseniObsluhy where Odhlaseni is null"));
+			MainWindow w = Open(_sql, DialogDriver.Message(t => licence = t));
+			try
+			{
+				Assert.True(w.Visible);
+				Assert.True(w.Get<Panel>("panelVisitor").Visible);
+				Assert.Equal(Rs("rsLicenceViolation"), licence);
+				Assert.Equal(logins + 1, Convert.ToInt32(Scalar(_sql, "select count(*) from PrihlaseniObsluhy where Odhlaseni is null")));
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
+		[Fact]
+		public void FirstStartAsksForTheServerThenTheLogin()
+		{
+			ConfigurationXml.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+			var cs = new System.Data.SqlClient.SqlConnectionStringBuilder(_sql.ConnectionString);
+			MainWindow w = null;
+			DialogDriver.Run(() => { w = new MainWindow("", "", false); },
+				f => { f.Get<ComboBox>("comboBoxServer").Text = cs.DataSource; f.Get<TextBox>("textBoxDatabase").Text = cs.InitialCatalog;
+					f.Get<TextBox>("textBoxLogin").Text = cs.UserID; f.Get<TextBox>("textBoxPassword").Text = cs.Password; f.Press("buttonOK"); });
+			DialogDriver.Run(() => { w.Show(); Pump(() => w.Get<Panel>("panelVisitor").Visible); },
+				f => { f.Get<TextBox>("textBoxLogin").Text = "admin"; f.Get<TextBox>("textBoxPassword").Text = "admin"; f.Press("buttonOK"); },
+				DialogDriver.Message(t => { }));
+			Close(w);
+			Assert.Contains(cs.DataSource, ConfigurationXml.GetSection(new APS400nAdministrator.Database.IDDatabase("", false), "Database")["ConnectionString"]);
+		}
+
+		[Fact]
+		public void TranslateModeShowsTheTranslateMenu()
+		{
+			MainWindow w = Open(_sql, "", "", true, null,
+				f => { f.Get<TextBox>("textBoxLogin").Text = "admin"; f.Get<TextBox>("textBoxPassword").Text = "admin"; f.Press("buttonOK"); },
+				DialogDriver.Message(t => { }));
+			try
+			{
+				Assert.True(TF.Winform.Translations.TranslationManager.Manager.TranslationEnabled);
+				Assert.True(w.Get<ToolStripMenuItem>("translateToolStripMenuItem1").Available);
+			}
+			finally
+			{
+				Close(w);
+				TF.Winform.Translations.TranslationManager.Manager.TranslationEnabled = false;
+			}
+		}
+
+		[Fact]
+		public void ChangeServerClosesAndForgetsTheServer()
+		{
+			MainWindow w = Open(_sql);
+			DialogDriver.Run(() => { w.Fire("toolStripMenuItemChangeSQLServer_Click"); Pump(() => w.IsDisposed); }, f => f.Press("buttonYes"));
+			Close(w);
+			Assert.Equal("", ConfigurationXml.GetSection(new APS400nAdministrator.Database.IDDatabase("", false), "Database")["ConnectionString"]);
+		}
+
+		[Fact]
+		public void ProgramCloseSavesTheWindowAndLogsOut()
+		{
+			MainWindow w = Open(_sql);
+			int logins = Convert.ToInt32(Scalar(_sql, "select count(*) from PrihlaseniObsluhy where Odhlaseni is null"));
+			w.Fire("toolStripMenuItemClose_Click");
+			Pump(() => w.IsDisposed);
+			Close(w);
+			Assert.NotNull(ConfigurationXml.GetSection(w, "MainWindow")["Width"]);
+			Assert.Equal(logins - 1, Convert.ToInt32(Scalar(_sql, "select count(*) from PrihlaseniObsluhy where Odhlaseni is null")));
+		}
+
+	}
+
+	/// <summary>Job 5, alone on its database: the message monitors of closed windows would take the request.</summary>
+	public class ExitRequestTests : IClassFixture<SqlServerFixture>
+	{
+		readonly SqlServerFixture _sql;
+
+		public ExitRequestTests(SqlServerFixture sql)
+		{
+			_sql = sql;
+		}
+
+		[Fact]
+		public void ExitRequestOfThisComputerClosesTheWindow()
+		{
+			MainWindow w = Open(_sql);
+			Scalar(_sql, "insert into VISPozadavkyUkonceni (Pocitac) values (@p0)", Environment.MachineName);
+			Assert.True(Pump(() => w.IsDisposed));
+			Close(w);
+		}
+	}
+}
