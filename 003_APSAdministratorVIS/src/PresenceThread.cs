@@ -115,10 +115,9 @@ namespace APSAdministrator.VIS
                     // failed request also waits a full interval.
                     _nextDBRequest = DateTime.Now.AddMilliseconds(_dbRequestInterval);
 
-                    IDTrasaList paths = _database.LoadIDTrasaList(false);
-                    
                     try
                     {
+                        IDTrasaList paths = _database.LoadIDTrasaList(false);
                         using (SqlConnection cnn = new SqlConnection(_conectionString))
                         {
                             SqlCommand cmd = cnn.CreateCommand();

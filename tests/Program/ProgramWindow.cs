@@ -35,12 +35,21 @@ namespace APS.Tests.Program
 			if (environment != null)
 				ConfigurationXml.SetSection(new MainWindowOwner.MainWindow(), "Environment", environment);
 			MainWindow w = null;
-			DialogDriver.Run(() =>
+			try
 			{
-				w = new MainWindow(login, password, translate);
-				w.Show();
-				Pump(() => w.IsDisposed || w.Get<Panel>("panelVisitor").Visible || w.Get<Panel>("panelResident").Visible);
-			}, steps);
+				DialogDriver.Run(() =>
+				{
+					w = new MainWindow(login, password, translate);
+					w.Show();
+					Pump(() => w.IsDisposed || w.Get<Panel>("panelVisitor").Visible || w.Get<Panel>("panelResident").Visible);
+				}, steps);
+			}
+			catch
+			{
+				if (w != null)
+					Close(w);
+				throw;
+			}
 			return w;
 		}
 

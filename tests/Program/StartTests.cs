@@ -48,10 +48,16 @@ namespace APS.Tests.Program
 			DialogDriver.Run(() => { w = new MainWindow("", "", false); },
 				f => { f.Get<ComboBox>("comboBoxServer").Text = cs.DataSource; f.Get<TextBox>("textBoxDatabase").Text = cs.InitialCatalog;
 					f.Get<TextBox>("textBoxLogin").Text = cs.UserID; f.Get<TextBox>("textBoxPassword").Text = cs.Password; f.Press("buttonOK"); });
-			DialogDriver.Run(() => { w.Show(); Pump(() => w.Get<Panel>("panelVisitor").Visible); },
-				f => { f.Get<TextBox>("textBoxLogin").Text = "admin"; f.Get<TextBox>("textBoxPassword").Text = "admin"; f.Press("buttonOK"); },
-				DialogDriver.Message(t => { }));
-			Close(w);
+			try
+			{
+				DialogDriver.Run(() => { w.Show(); Pump(() => w.Get<Panel>("panelVisitor").Visible); },
+					f => { f.Get<TextBox>("textBoxLogin").Text = "admin"; f.Get<TextBox>("textBoxPassword").Text = "admin"; f.Press("buttonOK"); },
+					DialogDriver.Message(t => { }));
+			}
+			finally
+			{
+				Close(w);
+			}
 			Assert.Contains(cs.DataSource, ConfigurationXml.GetSection(new APS400nAdministrator.Database.IDDatabase("", false), "Database")["ConnectionString"]);
 		}
 
@@ -77,8 +83,14 @@ namespace APS.Tests.Program
 		public void ChangeServerClosesAndForgetsTheServer()
 		{
 			MainWindow w = Open(_sql);
-			DialogDriver.Run(() => { w.Fire("toolStripMenuItemChangeSQLServer_Click"); Pump(() => w.IsDisposed); }, f => f.Press("buttonYes"));
-			Close(w);
+			try
+			{
+				DialogDriver.Run(() => { w.Fire("toolStripMenuItemChangeSQLServer_Click"); Pump(() => w.IsDisposed); }, f => f.Press("buttonYes"));
+			}
+			finally
+			{
+				Close(w);
+			}
 			Assert.Equal("", ConfigurationXml.GetSection(new APS400nAdministrator.Database.IDDatabase("", false), "Database")["ConnectionString"]);
 		}
 
@@ -87,9 +99,15 @@ namespace APS.Tests.Program
 		{
 			MainWindow w = Open(_sql);
 			int logins = Convert.ToInt32(Scalar(_sql, "select count(*) from PrihlaseniObsluhy where Odhlaseni is null"));
-			w.Fire("toolStripMenuItemClose_Click");
-			Pump(() => w.IsDisposed);
-			Close(w);
+			try
+			{
+				w.Fire("toolStripMenuItemClose_Click");
+				Pump(() => w.IsDisposed);
+			}
+			finally
+			{
+				Close(w);
+			}
 			Assert.NotNull(ConfigurationXml.GetSection(w, "MainWindow")["Width"]);
 			Assert.Equal(logins - 1, Convert.ToInt32(Scalar(_sql, "select count(*) from PrihlaseniObsluhy where Odhlaseni is null")));
 		}
@@ -110,9 +128,15 @@ namespace APS.Tests.Program
 		public void ExitRequestOfThisComputerClosesTheWindow()
 		{
 			MainWindow w = Open(_sql);
-			Scalar(_sql, "insert into VISPozadavkyUkonceni (Pocitac) values (@p0)", Environment.MachineName);
-			Assert.True(Pump(() => w.IsDisposed));
-			Close(w);
+			try
+			{
+				Scalar(_sql, "insert into VISPozadavkyUkonceni (Pocitac) values (@p0)", Environment.MachineName);
+				Assert.True(Pump(() => w.IsDisposed));
+			}
+			finally
+			{
+				Close(w);
+			}
 		}
 	}
 }
