@@ -21,6 +21,15 @@ namespace APS.Tests.Program
 	/// </summary>
 	static class ProgramWindow
 	{
+		static ProgramWindow()
+		{
+			// No sound card here: Mono's sound of each message box would spin in a pool thread for
+			// ever; ALSA's null device plays it.
+			string alsa = Path.Combine(Path.GetTempPath(), "aps-tests-null-alsa.conf");
+			File.WriteAllText(alsa, "pcm.!default { type null }\nctl.!default { type hw card 0 }\n");
+			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", alsa);
+		}
+
 		/// <summary>Stands for the owner of MainWindow's settings sections (the owner is the class name).</summary>
 		class MainWindowOwner { public class MainWindow { } }
 
