@@ -164,6 +164,35 @@ namespace APS.Tests.Program
 			}
 		}
 
+		[Fact]
+		public void ReaderStatusFollowsTheConnectionAndTheIconReconnects()
+		{
+			int port = StandIn.FreePort();
+			MainWindow w;
+			using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
+			{
+				w = OpenWithReader(port);
+				reader.WaitFor("client connected");
+			}
+			try
+			{
+				PictureBox icon = w.Get<PictureBox>("pictureBoxMicroreader");
+				ToolTip tip = w.Get<ToolTip>("toolTipMicroreaderConnection");
+				Assert.True(Pump(() => icon.Cursor == Cursors.Hand));
+				Assert.Contains(TF.Winform.Translations.DiaText.rsDisconnected, tip.GetToolTip(icon));
+				using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
+				{
+					w.Call("pictureBoxMicroreader_Click", icon, EventArgs.Empty);
+					Assert.True(Pump(() => icon.Cursor == Cursors.Default));
+					Assert.Contains(TF.Winform.Translations.DiaText.rsConnected, tip.GetToolTip(icon));
+				}
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
 		MainWindow OpenWithReader(int port)
 		{
 			return Open(_sql, new NameValueCollection { { "MicroReaderServerAddress", "127.0.0.1" }, { "MicroReaderServerPort", port.ToString() }, { "MicroReaderEnabled", "True" } });
