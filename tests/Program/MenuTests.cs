@@ -194,5 +194,30 @@ namespace APS.Tests.Program
 				Close(w);
 			}
 		}
+
+		[Fact]
+		public void ImageMonitorShowsACardEventOfItsModule()
+		{
+			File.WriteAllText(MainWindow.LocalConfigurationFileName, "<configuration><LocalMonitorModules Use=\"True\" ImageMonitorDisplayTimeout=\"600\"><LocalMonitorModule SystemId=\"7\" ModuleId=\"3\" /></LocalMonitorModules></configuration>");
+			Scalar(_sql, "insert into Systemy (HWAdresa, Nazev, TypSystemu) values (7, @p0, 0); insert into Moduly (HWSystem, HWAdresa, Nazev) values (7, 3, @p1)", "APS 400", "Vchod");
+			int person = Convert.ToInt32(Scalar(_sql, "insert into Osoby (ID_Strom, Prijmeni, Jmeno, Expirace) values (1, @p0, @p1, '2099-01-01'); select SCOPE_IDENTITY()", "Monitorovaný", "Ivan"));
+			MainWindow w = Open(_sql);
+			try
+			{
+				Assert.True(w.Get<Button>("buttonOfflinePhoto").Visible);
+				w.Fire("buttonOfflinePhoto_Click");
+				Form monitor = w.Get<Form>("_imageMonitorWindow");
+				Assert.True(monitor.Visible);
+				Pump(() => false, 2); // the events thread first notes the newest archive id
+				Scalar(_sql, "insert into Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba) values (getdate(), 7, 3, 1, @p0)", person);
+				Label message = monitor.Controls.Find("labelMessage", true).OfType<Label>().Single();
+				Assert.True(Pump(() => message.Text.Contains("Monitorovaný")));
+			}
+			finally
+			{
+				Close(w);
+				File.Delete(MainWindow.LocalConfigurationFileName);
+			}
+		}
 	}
 }
