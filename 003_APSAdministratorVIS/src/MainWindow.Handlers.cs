@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
@@ -30,12 +31,20 @@ namespace APSAdministrator.VIS
 
 		/// <summary>
 		/// Raised by the message monitor on its own thread when this workstation is asked to exit;
-		/// the window closes as through the Program menu, so FormClosing saves and logs out.
+		/// the window closes as through the Program menu, so FormClosing saves and logs out. An open
+		/// dialog is closed (cancelled) first, and the window closes once its loop has ended.
 		/// </summary>
 		private void _msgMonitor_ExitRequested(object sender, EventArgs e)
 		{
 			if (InvokeRequired)
 			{
+				BeginInvoke(new EventHandler(_msgMonitor_ExitRequested), sender, e);
+				return;
+			}
+			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != this && f.Modal && f.Visible);
+			if (dialog != null)
+			{
+				dialog.Close();
 				BeginInvoke(new EventHandler(_msgMonitor_ExitRequested), sender, e);
 				return;
 			}

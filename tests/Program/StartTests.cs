@@ -138,5 +138,21 @@ namespace APS.Tests.Program
 				Close(w);
 			}
 		}
+
+		[Fact]
+		public void ExitRequestClosesAnOpenMessageFirst()
+		{
+			MainWindow w = Open(_sql);
+			try
+			{
+				DialogDriver.Run(() => { w.Fire("buttonEHS_Click"); Pump(() => w.IsDisposed); },
+					f => Scalar(_sql, "insert into VISPozadavkyUkonceni (Pocitac) values (@p0)", Environment.MachineName));
+				Assert.True(w.IsDisposed);
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
 	}
 }
