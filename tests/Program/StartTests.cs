@@ -112,6 +112,24 @@ namespace APS.Tests.Program
 			Assert.Equal(logins - 1, Convert.ToInt32(Scalar(_sql, "select count(*) from PrihlaseniObsluhy where Odhlaseni is null")));
 		}
 
+		[Fact]
+		public void CancelledServerChoiceClosesTheWindowQuietly()
+		{
+			ConfigurationXml.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+			MainWindow w = null;
+			string msg = null;
+			DialogDriver.Run(() => { w = new MainWindow("", "", false); }, f => f.Press("buttonCancel"));
+			try
+			{
+				DialogDriver.Run(() => { w.Show(); Pump(() => w.IsDisposed || !w.Visible); }, DialogDriver.Message(t => msg = t));
+				Assert.Contains(Rs("rsNoDatabase"), msg);
+				Assert.False(w.Visible);
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
 	}
 
 	/// <summary>Job 5, alone on its database: the message monitors of closed windows would take the request.</summary>
@@ -152,6 +170,28 @@ namespace APS.Tests.Program
 			finally
 			{
 				Close(w);
+			}
+		}
+	}
+
+	/// <summary>Job 25's error path, on a database of its own: the SQL server goes away.</summary>
+	public class SqlServerLostTests
+	{
+		[Fact]
+		public void LostServerShowsErrorOnTheClock()
+		{
+			SqlServerFixture sql = new SqlServerFixture();
+			MainWindow w = Open(sql);
+			try
+			{
+				sql.Dispose();
+				Assert.True(Pump(() => w.Get<Label>("labelClockHourMin").Text == Rs("rsError"), 20));
+				Assert.True(w.Visible);
+			}
+			finally
+			{
+				Close(w);
+				sql.Dispose();
 			}
 		}
 	}
