@@ -18,10 +18,13 @@ namespace APSAdministrator.VIS
 	public partial class MainWindow : Form, TF.Winform.Translations.ITranslatable
 	{
 		/// <summary>
-		/// The designer's Dispose: the components (the timers among them) stop with the window.
+		/// The designer's Dispose: the components (the timers among them) stop with the window, and
+		/// the window no longer follows the language of the shared translation manager.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+				TranslationManager.Manager.ActiveLanguageChanged -= Manager_ActiveLanguageChaged;
 			if (disposing && components != null)
 				components.Dispose();
 			base.Dispose(disposing);
