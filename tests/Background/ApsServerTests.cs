@@ -1,9 +1,9 @@
 using System;
-using System.Data;
 using System.Data.SqlClient;
 using System.Threading;
 using APS.Tests.Support;
 using APS400nAdministrator.Database;
+using APSAdministrator.VIS;
 using Xunit;
 
 namespace APS.Tests.Background
@@ -22,22 +22,6 @@ namespace APS.Tests.Background
 			return new StandIn("ApsServer", "--connection \"" + _sql.ConnectionString + "\"");
 		}
 
-		/// The program's rule (PresenceThread): RS3 of visMonitor within 1 second means ONLINE.
-		bool Online()
-		{
-			using (SqlConnection c = new SqlConnection(_sql.ConnectionString))
-			{
-				c.Open();
-				SqlCommand cmd = new SqlCommand("visMonitor", c) { CommandType = CommandType.StoredProcedure };
-				using (SqlDataReader r = cmd.ExecuteReader())
-				{
-					r.NextResult();
-					r.NextResult();
-					return r.Read() && Math.Abs(r.GetInt32(0)) <= 1;
-				}
-			}
-		}
-
 		static bool Within(int milliseconds, Func<bool> condition)
 		{
 			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
@@ -51,11 +35,26 @@ namespace APS.Tests.Background
 		}
 
 		[Fact]
-		public void HeartbeatTurnsVisMonitorOnlineAndOffline()
+		public void HeartbeatTurnsThePresenceThreadOnlineAndOffline()
 		{
-			using (StartServer())
-				Assert.True(Within(10000, Online));
-			Assert.True(Within(5000, () => !Online()));
+			IDDatabase db = new IDDatabase(_sql.ConnectionString, false);
+			db.Open();
+			string state = null;
+			PresenceThread presence = new PresenceThread(_sql.ConnectionString, db);
+			presence.APSServerOnline += (s, e) => state = "ONLINE";
+			presence.APSServerOffline += (s, e) => state = "OFFLINE";
+			presence.Open();
+			try
+			{
+				Assert.True(Within(10000, () => state == "OFFLINE"));
+				using (StartServer())
+					Assert.True(Within(10000, () => state == "ONLINE"));
+				Assert.True(Within(10000, () => state == "OFFLINE"));
+			}
+			finally
+			{
+				presence.Close();
+			}
 		}
 
 		[Fact]
