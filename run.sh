@@ -16,6 +16,11 @@ port=${APS_SQL_PORT:-14330}
 db=${APS_DB:-$root/aps.db}
 cs="Data Source=127.0.0.1,$port;Initial Catalog=APS;User ID=sa;Password=sa"
 export MONO_IOMAP=all
+# Mono plays the message boxes' sounds through ALSA and spins for ever without a sound card: use ALSA's null device.
+if [ ! -d /dev/snd ]; then
+	export ALSA_CONFIG_PATH=${TMPDIR:-/tmp}/aps-null-alsa.conf
+	printf 'pcm.!default { type null }\nctl.!default { type hw card 0 }\n' > "$ALSA_CONFIG_PATH"
+fi
 
 dotnet build APS.sln -nologo -v q -clp:ErrorsOnly
 
