@@ -144,6 +144,10 @@ namespace APS.Tests.Database
 			Assert.Equal(-1, _db.ReadPromennaValue("Navstevy_OblastPR", -1));
 			Assert.Throws<KeyNotFoundException>(() => _db.ReadPromennaValue("Navstevy_Nic"));
 			Assert.Equal(IDDatabase.SystemCombination.APS, _db.GetSystemCombination());
+			_db.SavePromennaValue("SystemCombination", (int)IDDatabase.SystemCombination.Combination2);
+			Assert.Equal(IDDatabase.SystemCombination.APS, _db.GetSystemCombination());   // a setting does not waive the licence check
+			_db.SavePromennaValue("SystemCombination", (int)IDDatabase.SystemCombination.Combination3);
+			Assert.Equal(IDDatabase.SystemCombination.Combination3, _db.GetSystemCombination());
 
 			_db.SavePromennaValue("Navstevy_PR_Key", 7);
 			Assert.Equal(7, _db.ReadPromennaValue("Navstevy_PR_KEY", 0));

@@ -158,11 +158,15 @@ namespace APS400nAdministrator.Database
 		}
 
 		/// <summary>
-		/// The deployment (Promenne 'SystemCombination'; APS when not set).
+		/// The deployment (Promenne 'SystemCombination'; APS when not set). Combination2, which the
+		/// program's licence check waives, counts only where the licence verification grants it.
 		/// </summary>
 		public SystemCombination GetSystemCombination()
 		{
-			return (SystemCombination)ReadPromennaValue("SystemCombination", (int)SystemCombination.APS);
+			SystemCombination combination = (SystemCombination)ReadPromennaValue("SystemCombination", (int)SystemCombination.APS);
+			if (combination == SystemCombination.Combination2 && !Licensing.LicenceVerification.Verify(16 | 32))
+				return SystemCombination.APS;
+			return combination;
 		}
 
 		/// <summary>
