@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Threading;
 using APS.Tests.Support;
 using APS400nAdministrator.Database;
@@ -62,22 +61,13 @@ namespace APS.Tests.Background
 		{
 			IDDatabase db = new IDDatabase(_sql.ConnectionString, false);
 			db.Open();
-			int card;
-			using (SqlConnection c = new SqlConnection(_sql.ConnectionString))
-			{
-				c.Open();
-				card = Convert.ToInt32(new SqlCommand("insert into Karty (Kod, ID_Osoba, Priznaky) values ('0000000000001234', 1, 2); select SCOPE_IDENTITY()", c).ExecuteScalar());
-			}
+			int card = Convert.ToInt32(_sql.Scalar("insert into Karty (Kod, ID_Osoba, Priznaky) values ('0000000000001234', 1, 2); select SCOPE_IDENTITY()"));
 			decimal key = db.ReleaseCard(card);
 			Thread.Sleep(1500);
 			Assert.Equal(0, db.GetCommandStatus(key));
 			using (StartServer())
 				Assert.True(Within(10000, () => db.GetCommandStatus(key) > 0));
-			using (SqlConnection c = new SqlConnection(_sql.ConnectionString))
-			{
-				c.Open();
-				Assert.Equal(DBNull.Value, new SqlCommand("select ID_Osoba from Karty where IDKarta = " + card, c).ExecuteScalar());
-			}
+			Assert.Equal(DBNull.Value, _sql.Scalar("select ID_Osoba from Karty where IDKarta = " + card));
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.Xml;
 using APS.Tests.Support;
@@ -33,11 +32,7 @@ namespace APS.Tests.Background
 
 		int Insert(string sql)
 		{
-			using (SqlConnection c = new SqlConnection(_sql.ConnectionString))
-			{
-				c.Open();
-				return Convert.ToInt32(new SqlCommand(sql + "; select SCOPE_IDENTITY()", c).ExecuteScalar());
-			}
+			return Convert.ToInt32(_sql.Scalar(sql + "; select SCOPE_IDENTITY()"));
 		}
 
 		static Bitmap Page(Action<Graphics> draw)

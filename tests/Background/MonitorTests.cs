@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Data.SqlClient;
 using System.Threading;
 using APS.Tests.Support;
 using APS400nAdministrator.Core;
@@ -20,11 +19,7 @@ namespace APS.Tests.Background
 
 		object Execute(string sql)
 		{
-			using (SqlConnection c = new SqlConnection(_sql.ConnectionString))
-			{
-				c.Open();
-				return new SqlCommand(sql, c).ExecuteScalar();
-			}
+			return _sql.Scalar(sql);
 		}
 
 		[Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using APS.Tests.Support;
 
 namespace APS.Tests.DataPart2
@@ -9,16 +8,7 @@ namespace APS.Tests.DataPart2
 	{
 		public static object Scalar(SqlServerFixture fixture, string sql, params object[] values)
 		{
-			using (SqlConnection cn = new SqlConnection(fixture.ConnectionString))
-			{
-				cn.Open();
-				using (SqlCommand cmd = new SqlCommand(sql, cn))
-				{
-					for (int i = 0; i < values.Length; i++)
-						cmd.Parameters.AddWithValue("@p" + i, values[i]);
-					return cmd.ExecuteScalar();
-				}
-			}
+			return fixture.Scalar(sql, values);
 		}
 
 		public static int Insert(SqlServerFixture fixture, string sql, params object[] values)

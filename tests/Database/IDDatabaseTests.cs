@@ -34,11 +34,7 @@ namespace APS.Tests.Database
 
 		object Scalar(string sql)
 		{
-			using (SqlConnection cn = new SqlConnection(_sql.ConnectionString))
-			{
-				cn.Open();
-				return new SqlCommand(sql, cn).ExecuteScalar();
-			}
+			return _sql.Scalar(sql);
 		}
 
 		IDPerson NewVisitor(string family)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -131,14 +130,7 @@ namespace APS.Tests.Program
 
 		public static object Scalar(SqlServerFixture sql, string text, params object[] args)
 		{
-			using (SqlConnection c = new SqlConnection(sql.ConnectionString))
-			{
-				c.Open();
-				SqlCommand cmd = new SqlCommand(text, c);
-				for (int i = 0; i < args.Length; i++)
-					cmd.Parameters.AddWithValue("@p" + i, args[i]);
-				return cmd.ExecuteScalar();
-			}
+			return sql.Scalar(text, args);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -55,6 +56,19 @@ namespace APS.Tests.Support
 						throw new TimeoutException("SQL Server stand-in did not start on port " + Port);
 					Thread.Sleep(100);
 				}
+			}
+		}
+
+		/// <summary>Runs SQL on the stand-in (values as @p0, @p1, ...) and returns the first column of the first row.</summary>
+		public object Scalar(string sql, params object[] values)
+		{
+			using (SqlConnection c = new SqlConnection(ConnectionString))
+			{
+				c.Open();
+				SqlCommand cmd = new SqlCommand(sql, c);
+				for (int i = 0; i < values.Length; i++)
+					cmd.Parameters.AddWithValue("@p" + i, values[i]);
+				return cmd.ExecuteScalar();
 			}
 		}
 
