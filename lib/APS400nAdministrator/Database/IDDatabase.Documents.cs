@@ -35,7 +35,7 @@ namespace APS400nAdministrator.Database
 			}
 		}
 
-		private object RunScalar(string sql, params object[] nameValuePairs)
+		internal object RunScalar(string sql, params object[] nameValuePairs)
 		{
 			using (SqlConnection cn = new SqlConnection(ConnectionString))
 			{
@@ -47,7 +47,7 @@ namespace APS400nAdministrator.Database
 			}
 		}
 
-		private List<T> RunReader<T>(string sql, Func<SqlDataReader, T> read, params object[] nameValuePairs)
+		internal List<T> RunReader<T>(string sql, Func<SqlDataReader, T> read, params object[] nameValuePairs)
 		{
 			List<T> list = new List<T>();
 			using (SqlConnection cn = new SqlConnection(ConnectionString))

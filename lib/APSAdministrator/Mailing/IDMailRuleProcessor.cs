@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Net.Mail;
+using APS400nAdministrator.Database;
 
 namespace APSAdministrator.Mailing
 {
@@ -20,30 +20,11 @@ namespace APSAdministrator.Mailing
 		public const string NearEndDaysVariable = "EHSMail_NearEndDays";
 		private const int _defaultNearEndDays = 7;
 
-		private string _connectionString;
+		private IDDatabase _database;
 
 		public IDMailRuleProcessor(string connectionString)
 		{
-			_connectionString = connectionString;
-		}
-
-		private SqlCommand Command(SqlConnection cn, string sql, string name, object value)
-		{
-			SqlCommand cmd = new SqlCommand(sql, cn);
-			cmd.Parameters.AddWithValue(name, value);
-			return cmd;
-		}
-
-		private object Scalar(string sql, string name, object value)
-		{
-			using (SqlConnection cn = new SqlConnection(_connectionString))
-			{
-				cn.Open();
-				using (SqlCommand cmd = Command(cn, sql, name, value))
-				{
-					return cmd.ExecuteScalar();
-				}
-			}
+			_database = new IDDatabase(connectionString, false);
 		}
 
 		/// <summary>
@@ -53,37 +34,21 @@ namespace APSAdministrator.Mailing
 		public List<string> GetRecipients(string eventName, int idContract)
 		{
 			List<string> recipients = new List<string>();
-			using (SqlConnection cn = new SqlConnection(_connectionString))
+			foreach (string address in _database.RunReader("select O.EMail from EHSContract C join Osoby O on O.IDOsoba = C.Id_OdpovednaOsoba where C.Id = @Id union all select Prijemce from MailRules where Udalost = @Udalost and Smazano = 0",
+				r => r.IsDBNull(0) ? string.Empty : r.GetString(0).Trim(), "@Id", idContract, "@Udalost", eventName))
 			{
-				cn.Open();
-				using (SqlCommand cmd = Command(cn, "select O.EMail from EHSContract C join Osoby O on O.IDOsoba = C.Id_OdpovednaOsoba where C.Id = @Id union all select Prijemce from MailRules where Udalost = @Udalost and Smazano = 0", "@Id", idContract))
-				{
-					cmd.Parameters.AddWithValue("@Udalost", eventName);
-					using (SqlDataReader r = cmd.ExecuteReader())
-					{
-						while (r.Read())
-						{
-							string address = r.IsDBNull(0) ? string.Empty : r.GetString(0).Trim();
-							if (address.Length > 0 && !recipients.Exists(x => string.Compare(x, address, true) == 0))
-								recipients.Add(address);
-						}
-					}
-				}
+				if (address.Length > 0 && !recipients.Exists(x => string.Compare(x, address, true) == 0))
+					recipients.Add(address);
 			}
 			return recipients;
 		}
 
 		private string PersonName(int idPerson)
 		{
-			using (SqlConnection cn = new SqlConnection(_connectionString))
-			{
-				cn.Open();
-				using (SqlCommand cmd = Command(cn, "select IsNull(Prijmeni, ''), IsNull(Jmeno, '') from Osoby where IDOsoba = @IDOsoba", "@IDOsoba", idPerson))
-				using (SqlDataReader r = cmd.ExecuteReader())
-				{
-					return r.Read() ? (r.GetString(0) + " " + r.GetString(1)).Trim() : string.Empty;
-				}
-			}
+			foreach (string name in _database.RunReader("select IsNull(Prijmeni, ''), IsNull(Jmeno, '') from Osoby where IDOsoba = @IDOsoba",
+				r => (r.GetString(0) + " " + r.GetString(1)).Trim(), "@IDOsoba", idPerson))
+				return name;
+			return string.Empty;
 		}
 
 		private MailMessage Message(List<string> recipients, string subject, string body)
@@ -100,18 +65,12 @@ namespace APSAdministrator.Mailing
 
 		private void LoadContract(int idContract, out string name, out DateTime from)
 		{
-			using (SqlConnection cn = new SqlConnection(_connectionString))
-			{
-				cn.Open();
-				using (SqlCommand cmd = Command(cn, "select Nazev, Od from EHSContract where Id = @Id", "@Id", idContract))
-				using (SqlDataReader r = cmd.ExecuteReader())
-				{
-					if (!r.Read())
-						throw new ArgumentException(string.Format("EHS contract {0} does not exist.", idContract));
-					name = r.IsDBNull(0) ? string.Empty : r.GetString(0);
-					from = r.GetDateTime(1);
-				}
-			}
+			List<Tuple<string, DateTime>> rows = _database.RunReader("select Nazev, Od from EHSContract where Id = @Id",
+				r => Tuple.Create(r.IsDBNull(0) ? string.Empty : r.GetString(0), r.GetDateTime(1)), "@Id", idContract);
+			if (rows.Count == 0)
+				throw new ArgumentException(string.Format("EHS contract {0} does not exist.", idContract));
+			name = rows[0].Item1;
+			from = rows[0].Item2;
 		}
 
 		/// <summary>
@@ -137,11 +96,10 @@ namespace APSAdministrator.Mailing
 			string name;
 			DateTime from;
 			LoadContract(idContract, out name, out from);
-			object end = Scalar("select max(Do) from EhsNavsteva_Osoba where Id_EHSContract = @Id and Smazano = 0", "@Id", idContract);
+			object end = _database.RunScalar("select max(Do) from EhsNavsteva_Osoba where Id_EHSContract = @Id and Smazano = 0", "@Id", idContract);
 			if (end == null || end is DBNull)
 				return null;
-			object days = Scalar("select hodnota from Promenne where Nazev = @Nazev", "@Nazev", NearEndDaysVariable);
-			int nearEndDays = days == null || days is DBNull ? _defaultNearEndDays : Convert.ToInt32(days);
+			int nearEndDays = _database.ReadPromennaValue(NearEndDaysVariable, _defaultNearEndDays);
 			DateTime to = Convert.ToDateTime(end);
 			if (to < DateTime.Now || to > DateTime.Now.AddDays(nearEndDays))
 				return null;
