@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using APS400nAdministrator.Core;
+using APS400nAdministrator.Database;
 
 namespace APSAdministrator.GT.Database
 {
@@ -11,7 +12,7 @@ namespace APSAdministrator.GT.Database
 	/// </summary>
 	public class GTDatabase
 	{
-		private string _connectionString;
+		private IDDatabase _database;
 
 		/// <summary>
 		/// The guard this instance works for.
@@ -20,27 +21,8 @@ namespace APSAdministrator.GT.Database
 
 		public GTDatabase(string connectionString, GTGuard gtGuard)
 		{
-			_connectionString = connectionString;
+			_database = new IDDatabase(connectionString, false);
 			loggedInGtGuard = gtGuard;
-		}
-
-		private List<T> Read<T>(string sql, Func<SqlDataReader, T> read, string name, object value)
-		{
-			List<T> list = new List<T>();
-			using (SqlConnection cn = new SqlConnection(_connectionString))
-			{
-				cn.Open();
-				using (SqlCommand cmd = new SqlCommand(sql, cn))
-				{
-					cmd.Parameters.AddWithValue(name, value);
-					using (SqlDataReader r = cmd.ExecuteReader())
-					{
-						while (r.Read())
-							list.Add(read(r));
-					}
-				}
-			}
-			return list;
 		}
 
 		/// <summary>
@@ -48,7 +30,7 @@ namespace APSAdministrator.GT.Database
 		/// </summary>
 		public GTGuard GetGuard(int idPerson)
 		{
-			List<GTGuard> list = Read("select IDOsoba, IsNull(Prijmeni, ''), IsNull(Jmeno, '') from Osoby where IDOsoba = @IDOsoba",
+			List<GTGuard> list = _database.RunReader("select IDOsoba, IsNull(Prijmeni, ''), IsNull(Jmeno, '') from Osoby where IDOsoba = @IDOsoba",
 				r => new GTGuard() { Id = r.GetInt32(0), Name = (r.GetString(1) + " " + r.GetString(2)).Trim() }, "@IDOsoba", idPerson);
 			return list.Count > 0 ? list[0] : null;
 		}
@@ -70,22 +52,8 @@ namespace APSAdministrator.GT.Database
 		/// </summary>
 		public List<IDFile> GetFiles(IDFile.FileTypes fileType, bool deleted)
 		{
-			using (SqlConnection cn = new SqlConnection(_connectionString))
-			{
-				cn.Open();
-				using (SqlCommand cmd = new SqlCommand("select IDSoubor, Nazev, Typ, Data from Soubory where Typ = @Typ and (Smazano = 0 or @Smazano = 1) order by Nazev", cn))
-				{
-					cmd.Parameters.AddWithValue("@Typ", (int)fileType);
-					cmd.Parameters.AddWithValue("@Smazano", deleted);
-					List<IDFile> list = new List<IDFile>();
-					using (SqlDataReader r = cmd.ExecuteReader())
-					{
-						while (r.Read())
-							list.Add(ReadFile(r));
-					}
-					return list;
-				}
-			}
+			return _database.RunReader("select IDSoubor, Nazev, Typ, Data from Soubory where Typ = @Typ and (Smazano = 0 or @Smazano = 1) order by Nazev", ReadFile,
+				"@Typ", (int)fileType, "@Smazano", deleted);
 		}
 
 		/// <summary>
@@ -93,7 +61,7 @@ namespace APSAdministrator.GT.Database
 		/// </summary>
 		public IDFile GetFile(int id)
 		{
-			List<IDFile> list = Read("select IDSoubor, Nazev, Typ, Data from Soubory where IDSoubor = @IDSoubor and Smazano = 0", ReadFile, "@IDSoubor", id);
+			List<IDFile> list = _database.RunReader("select IDSoubor, Nazev, Typ, Data from Soubory where IDSoubor = @IDSoubor and Smazano = 0", ReadFile, "@IDSoubor", id);
 			return list.Count > 0 ? list[0] : null;
 		}
 	}
