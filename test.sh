@@ -2,6 +2,11 @@
 # Builds every project and runs the tests under Mono (windows under Xvfb); the last line is "N passed, N failed".
 set -e
 cd "$(dirname "$0")"
+# Mono plays the message boxes' sounds through ALSA and spins for ever without a sound card: use ALSA's null device.
+if [ ! -d /dev/snd ]; then
+	export ALSA_CONFIG_PATH=${TMPDIR:-/tmp}/aps-null-alsa.conf
+	printf 'pcm.!default { type null }\nctl.!default { type hw card 0 }\n' > "$ALSA_CONFIG_PATH"
+fi
 dotnet build APS.sln -nologo -v q -clp:ErrorsOnly
 set +e
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)

@@ -20,11 +20,6 @@ namespace APS.Tests.Program
 		public MenuTests(SqlServerFixture sql)
 		{
 			_sql = sql;
-			// the local settings file of the tests, not the machine's
-			string dir = Path.Combine(Path.GetTempPath(), "aps-vis-local-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			typeof(MainWindow).GetField("_localConfigurationDirectory", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
-			typeof(MainWindow).GetField("_localConfigurationFileName", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, string.Empty);
 		}
 
 		[Fact]
@@ -159,11 +154,10 @@ namespace APS.Tests.Program
 		[Fact]
 		public void ApbMonitorShowsTheAntipassbackList()
 		{
-			File.WriteAllText(MainWindow.LocalConfigurationFileName, "<configuration><LocalAPBMonitor Use=\"True\" /></configuration>");
 			int person = Convert.ToInt32(Scalar(_sql, "insert into Osoby (ID_Strom, Prijmeni, Jmeno, Expirace) values (1, @p0, '', '2099-01-01'); select SCOPE_IDENTITY()", "Zablokovaný"));
 			long ev = Convert.ToInt64(Scalar(_sql, "insert into Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba) values (getdate(), 1, 1, 1, @p0); select SCOPE_IDENTITY()", person));
 			Scalar(_sql, "insert into Antipassback (ID_Osoba, ID_Archiv) values (@p0, @p1)", person, ev);
-			MainWindow w = Open(_sql);
+			MainWindow w = Open(_sql, null, "<configuration><LocalAPBMonitor Use=\"True\" /></configuration>");
 			try
 			{
 				Form apb = null;
@@ -175,19 +169,21 @@ namespace APS.Tests.Program
 			{
 				Close(w);
 				Scalar(_sql, "delete from Antipassback");
-				File.Delete(MainWindow.LocalConfigurationFileName);
 			}
 		}
 
 		[Fact]
-		public void AboutShowsTheAboutDialog()
+		public void AboutShowsTheProgramTheDatabaseVersionAndTheUser()
 		{
 			MainWindow w = Open(_sql);
 			try
 			{
-				string caption = null;
-				DialogDriver.Run(() => w.Fire("aboutToolStripMenuItem1_Click"), f => { caption = f.Text; f.Close(); });
-				Assert.False(string.IsNullOrEmpty(caption));
+				string program = null, version = null, user = null;
+				DialogDriver.Run(() => w.Fire("aboutToolStripMenuItem1_Click"),
+					f => { program = f.Get<Label>("labelProgram").Text; version = f.Get<Label>("labelDatabaseVersion").Text; user = f.Get<Label>("labelUser").Text; f.Close(); });
+				Assert.Equal("APS Administrator.VIS", program);
+				Assert.Equal("85", version);
+				Assert.Equal("Správce", user);
 			}
 			finally
 			{
@@ -196,19 +192,31 @@ namespace APS.Tests.Program
 		}
 
 		[Fact]
-		public void ImageMonitorShowsACardEventOfItsModule()
+		public void ImageMonitorShowsACardEventOfTheReaderChosenInTheLocalSettings()
 		{
-			File.WriteAllText(MainWindow.LocalConfigurationFileName, "<configuration><LocalMonitorModules Use=\"True\" ImageMonitorDisplayTimeout=\"600\"><LocalMonitorModule SystemId=\"7\" ModuleId=\"3\" /></LocalMonitorModules></configuration>");
 			Scalar(_sql, "insert into Systemy (HWAdresa, Nazev, TypSystemu) values (7, @p0, 0); insert into Moduly (HWSystem, HWAdresa, Nazev) values (7, 3, @p1)", "APS 400", "Vchod");
 			int person = Convert.ToInt32(Scalar(_sql, "insert into Osoby (ID_Strom, Prijmeni, Jmeno, Expirace) values (1, @p0, @p1, '2099-01-01'); select SCOPE_IDENTITY()", "Monitorovaný", "Ivan"));
 			MainWindow w = Open(_sql);
 			try
 			{
+				DialogDriver.Run(() => w.Fire("localSettingToolStripMenuItem_Click"),
+					f =>
+					{
+						f.Get<TabControl>("tabControl1").SelectedTab = f.Get<TabPage>("tabPageMonitorModules");
+						f.Get<CheckBox>("checkBoxEnableImageMonitor").Checked = true;
+						f.Get<NumericUpDown>("numericUpDownImageMonitorTimeout").Value = 600;
+						f.Press("buttonAddImageMonitorModule");
+						Assert.Single(f.Get<ListView>("listViewImageMonitorModules").Items);
+						f.Press("buttonOK");
+					},
+					f => { f.Get<ListView>("listView").Items[0].Selected = true; f.Press("buttonOK"); });
 				Assert.True(w.Get<Button>("buttonOfflinePhoto").Visible);
 				w.Fire("buttonOfflinePhoto_Click");
 				Form monitor = w.Get<Form>("_imageMonitorWindow");
 				Assert.True(monitor.Visible);
-				Pump(() => false, 2); // the events thread first notes the newest archive id
+				// the events thread first notes the newest archive event; what comes after it is shown
+				object events = w.Get<object>("_eventsThread");
+				Assert.True(Pump(() => (long)events.GetType().GetField("_lastId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(events) >= 0));
 				Scalar(_sql, "insert into Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba) values (getdate(), 7, 3, 1, @p0)", person);
 				Label message = monitor.Controls.Find("labelMessage", true).OfType<Label>().Single();
 				Assert.True(Pump(() => message.Text.Contains("Monitorovaný")));
@@ -216,7 +224,6 @@ namespace APS.Tests.Program
 			finally
 			{
 				Close(w);
-				File.Delete(MainWindow.LocalConfigurationFileName);
 			}
 		}
 	}

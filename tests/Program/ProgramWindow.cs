@@ -20,37 +20,53 @@ namespace APS.Tests.Program
 	/// </summary>
 	static class ProgramWindow
 	{
-		static ProgramWindow()
-		{
-			// No sound card here: Mono's sound of each message box would spin in a pool thread for
-			// ever; ALSA's null device plays it.
-			string alsa = Path.Combine(Path.GetTempPath(), "aps-tests-null-alsa.conf");
-			File.WriteAllText(alsa, "pcm.!default { type null }\nctl.!default { type hw card 0 }\n");
-			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", alsa);
-		}
-
 		/// <summary>Stands for the owner of MainWindow's settings sections (the owner is the class name).</summary>
 		class MainWindowOwner { public class MainWindow { } }
 
 		/// <summary>
-		/// Creates and shows the window; the steps answer the modal windows of the start (the
-		/// licence refusal comes last in Load). Returns once the start view is shown.
+		/// Points the program's settings (ConfigurationXml's file and the local settings file) at
+		/// new files of this test, not the user's; the local settings file gets the text given.
 		/// </summary>
-		public static MainWindow Open(SqlServerFixture sql, string login, string password, bool translate, NameValueCollection environment, params Action<Form>[] steps)
+		public static void OwnSettings(string localSettings = null)
 		{
-			ConfigurationXml.FileName = Path.Combine(Path.GetTempPath(), "aps-vis-" + Guid.NewGuid().ToString("N") + ".config.xml");
+			string dir = Path.Combine(Path.GetTempPath(), "aps-vis-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			ConfigurationXml.FileName = Path.Combine(dir, "APSAdministrator.VIS.config.xml");
+			typeof(MainWindow).GetField("_localConfigurationDirectory", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
+			typeof(MainWindow).GetField("_localConfigurationFileName", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, string.Empty);
+			if (localSettings != null)
+				File.WriteAllText(MainWindow.LocalConfigurationFileName, localSettings);
+		}
+
+		/// <summary>
+		/// Creates and shows the window on settings of its own; the steps answer the modal windows
+		/// of the start (the licence refusal comes last in Load). Returns once the start view is
+		/// shown; a start that closed the window instead fails with the message it showed.
+		/// </summary>
+		public static MainWindow Open(SqlServerFixture sql, string login, string password, bool translate, NameValueCollection environment, string localSettings, params Action<Form>[] steps)
+		{
+			OwnSettings(localSettings);
 			ConfigurationXml.SetSection(new IDDatabase("", false), "Database", new NameValueCollection { { "ConnectionString", sql.ConnectionString } });
 			if (environment != null)
 				ConfigurationXml.SetSection(new MainWindowOwner.MainWindow(), "Environment", environment);
 			MainWindow w = null;
+			string shown = null;
 			try
 			{
 				DialogDriver.Run(() =>
 				{
 					w = new MainWindow(login, password, translate);
 					w.Show();
-					Pump(() => w.IsDisposed || w.Get<Panel>("panelVisitor").Visible || w.Get<Panel>("panelResident").Visible);
-				}, steps);
+					Pump(() => w.IsDisposed || Started(w));
+				}, steps.Select(step => (Action<Form>)(f =>
+				{
+					Control[] text = f.Controls.Find("labelText", true);
+					if (text.Length > 0)
+						shown = text[0].Text;
+					step(f);
+				})).ToArray());
+				if (w.IsDisposed || !Started(w))
+					throw new InvalidOperationException("the program did not start: " + (shown ?? "no message"));
 			}
 			catch
 			{
@@ -61,15 +77,20 @@ namespace APS.Tests.Program
 			return w;
 		}
 
+		static bool Started(MainWindow w)
+		{
+			return w.Get<Panel>("panelVisitor").Visible || w.Get<Panel>("panelResident").Visible;
+		}
+
 		public static MainWindow Open(SqlServerFixture sql, params Action<Form>[] steps)
 		{
-			return Open(sql, "admin", "admin", false, null, steps);
+			return Open(sql, "admin", "admin", false, null, null, steps);
 		}
 
 		/// <summary>Opens the window logged in, answering the licence refusal at the end of the start.</summary>
-		public static MainWindow Open(SqlServerFixture sql, NameValueCollection environment = null)
+		public static MainWindow Open(SqlServerFixture sql, NameValueCollection environment = null, string localSettings = null)
 		{
-			return Open(sql, "admin", "admin", false, environment, DialogDriver.Message(t => { }));
+			return Open(sql, "admin", "admin", false, environment, localSettings, DialogDriver.Message(t => { }));
 		}
 
 		/// <summary>Runs the window's message loop until done is true (or 15 s).</summary>

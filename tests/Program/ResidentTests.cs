@@ -54,6 +54,26 @@ namespace APS.Tests.Program
 		}
 
 		[Fact]
+		public void ResidentWithSeveralDocumentsShowsThemAll()
+		{
+			int id = Resident("Doložený");
+			Scalar(_sql, "insert into Doklady (ID_Osoba, Cislo, Typ, Stat) values (@p0, @p1, 'I', 'CZE'); insert into Doklady (ID_Osoba, Cislo, Typ, Stat) values (@p0, @p2, 'P', 'CZE')", id, "111222333", "444555666");
+			MainWindow w = Found("Doložený");
+			try
+			{
+				Assert.True(w.Get<Panel>("panelResidentPersonalDocumentsInfo").Visible);
+				string[] numbers = null;
+				DialogDriver.Run(() => w.Fire("linkLabelResidentPersonalDocumentInfo_Click"),
+					f => { numbers = f.Get<ListView>("listView").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToArray(); f.Press("buttonOK"); });
+				Assert.Equal(new[] { "111222333", "444555666" }, numbers);
+			}
+			finally
+			{
+				Close(w);
+			}
+		}
+
+		[Fact]
 		public void CancelDropsTheFoundResident()
 		{
 			Resident("Zrušený");

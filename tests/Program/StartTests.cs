@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Specialized;
+using System.IO;
 using System.Windows.Forms;
 using APS.Tests.Dialogs;
 using APS.Tests.Support;
+using APS400nAdministrator.Core;
 using APSAdministrator.VIS;
 using TF.Winform.Configuration;
+using TF.Winform.Translations;
 using Xunit;
 using static APS.Tests.Program.ProgramWindow;
 
@@ -42,7 +45,7 @@ namespace APS.Tests.Program
 		[Fact]
 		public void FirstStartAsksForTheServerThenTheLogin()
 		{
-			ConfigurationXml.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+			OwnSettings();
 			var cs = new System.Data.SqlClient.SqlConnectionStringBuilder(_sql.ConnectionString);
 			MainWindow w = null;
 			DialogDriver.Run(() => { w = new MainWindow("", "", false); },
@@ -64,7 +67,7 @@ namespace APS.Tests.Program
 		[Fact]
 		public void TranslateModeShowsTheTranslateMenu()
 		{
-			MainWindow w = Open(_sql, "", "", true, null,
+			MainWindow w = Open(_sql, "", "", true, null, null,
 				f => { f.Get<TextBox>("textBoxLogin").Text = "admin"; f.Get<TextBox>("textBoxPassword").Text = "admin"; f.Press("buttonOK"); },
 				DialogDriver.Message(t => { }));
 			try
@@ -76,6 +79,31 @@ namespace APS.Tests.Program
 			{
 				Close(w);
 				TF.Winform.Translations.TranslationManager.Manager.TranslationEnabled = false;
+			}
+		}
+
+		[Fact]
+		public void PickedLanguageTranslatesTheWindowAndTheCardStatuses()
+		{
+			TranslationManager m = TranslationManager.Manager;
+			string folder = m.Folder;
+			string translations = Path.Combine(Path.GetTempPath(), "aps-tr-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(translations);
+			File.WriteAllText(Path.Combine(translations, "en.txt"), "APSAdministrator.VIS.MainWindow.rsHintNewVisit=New visit\r\nAPS400nAdministrator.Core.IDCard.rsStatusOk=Fine\r\n");
+			MainWindow w = Open(_sql);
+			try
+			{
+				m.Folder = translations;
+				m.ActiveLanguage = Array.Find(m.LanguageDefinitionCollection, l => l.Code == "en");
+				Assert.Equal("New visit", w.Get<Button>("buttonNewVisit").Tag);
+				Assert.Equal("Fine", IDCard.GetDefaultAPSKeyCardStatusText(IDCard.APSKeyCardActualStatus.Ok));
+				Assert.Equal("en", APS400nAdministrator.Utils.TranslationManager.Manager.ActiveLanguage.Code);
+			}
+			finally
+			{
+				m.ActiveLanguage = m.LanguageDefinitionCollection[0];
+				m.Folder = folder;
+				Close(w);
 			}
 		}
 
@@ -115,7 +143,7 @@ namespace APS.Tests.Program
 		[Fact]
 		public void CancelledServerChoiceClosesTheWindowQuietly()
 		{
-			ConfigurationXml.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+			OwnSettings();
 			MainWindow w = null;
 			string msg = null;
 			DialogDriver.Run(() => { w = new MainWindow("", "", false); }, f => f.Press("buttonCancel"));

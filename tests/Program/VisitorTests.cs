@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Specialized;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using APS.Tests.Background;
 using APS.Tests.Dialogs;
@@ -124,6 +128,29 @@ namespace APS.Tests.Program
 		}
 
 		[Fact]
+		public void ReadFreeVisitorCardIsOfferedByItsText()
+		{
+			Scalar(_sql, "insert into Karty (Kod, Text, Priznaky) values ('00000000A1B2C3D4', @p0, 2)", "Návštěva 1");
+			int port = StandIn.FreePort();
+			using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
+			{
+				MainWindow w = OpenWithReader(port);
+				try
+				{
+					reader.WaitFor("client connected");
+					reader.Send("CARD 00000000A1B2C3D4");
+					ComboBox cards = w.Get<ComboBox>("comboBoxCards");
+					Assert.True(Pump(() => cards.SelectedItem != null));
+					Assert.Equal("Návštěva 1", cards.Text);
+				}
+				finally
+				{
+					Close(w);
+				}
+			}
+		}
+
+		[Fact]
 		public void ScannedUnknownDocumentStartsANewVisitor()
 		{
 			int port = StandIn.FreePort();
@@ -168,28 +195,45 @@ namespace APS.Tests.Program
 		public void ReaderStatusFollowsTheConnectionAndTheIconReconnects()
 		{
 			int port = StandIn.FreePort();
-			MainWindow w;
-			using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
-			{
-				w = OpenWithReader(port);
-				reader.WaitFor("client connected");
-			}
+			StandIn reader = new StandIn("MicroreaderServer", "--port " + port);
+			MainWindow w = OpenWithReader(port);
 			try
 			{
 				PictureBox icon = w.Get<PictureBox>("pictureBoxMicroreader");
 				ToolTip tip = w.Get<ToolTip>("toolTipMicroreaderConnection");
-				Assert.True(Pump(() => icon.Cursor == Cursors.Hand));
-				Assert.Contains(TF.Winform.Translations.DiaText.rsDisconnected, tip.GetToolTip(icon));
-				using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
-				{
-					w.Call("pictureBoxMicroreader_Click", icon, EventArgs.Empty);
-					Assert.True(Pump(() => icon.Cursor == Cursors.Default));
-					Assert.Contains(TF.Winform.Translations.DiaText.rsConnected, tip.GetToolTip(icon));
-				}
+				reader.WaitFor("client connected");
+				Assert.True(Pump(() => icon.Cursor == Cursors.Default && tip.GetToolTip(icon).Contains(TF.Winform.Translations.DiaText.rsConnected)));
+				reader.Dispose();
+				Assert.True(Pump(() => icon.Cursor == Cursors.Hand && tip.GetToolTip(icon).Contains(TF.Winform.Translations.DiaText.rsDisconnected)));
+				reader = new StandIn("MicroreaderServer", "--port " + port);
+				w.Call("pictureBoxMicroreader_Click", icon, EventArgs.Empty);
+				Assert.True(Pump(() => icon.Cursor == Cursors.Default && tip.GetToolTip(icon).Contains(TF.Winform.Translations.DiaText.rsConnected)));
 			}
 			finally
 			{
 				Close(w);
+				reader.Dispose();
+			}
+		}
+
+		[Fact]
+		public void PhotoIsSetFromAFileForTheVisitor()
+		{
+			string png = Path.Combine(Path.GetTempPath(), "aps-visitor-photo-" + Guid.NewGuid().ToString("N") + ".png");
+			using (Bitmap b = new Bitmap(20, 30))
+				b.Save(png, ImageFormat.Png);
+			MainWindow w = Open(_sql);
+			try
+			{
+				DialogDriver.Run(() => w.Fire("nastavitFotografiiToolStripMenuItem_Click"),
+					f => { f.Get<TextBox>("textBoxFileName").Text = png; f.Press("buttonOK"); });
+				Assert.Equal(30, w.Get<PictureBox>("pictureBoxVisitorFoto").Image.Height);
+				Assert.Equal(new byte[] { 0xFF, 0xD8 }, w.Get<IDPerson>("_currentPerson").Portrait.Take(2).ToArray());
+			}
+			finally
+			{
+				Close(w);
+				File.Delete(png);
 			}
 		}
 

@@ -166,6 +166,11 @@ namespace APS400nAdministrator.Core
 			}
 		}
 
+		public override string ToString()
+		{
+			return Text;
+		}
+
 		static byte[] BigEndian(int value)
 		{
 			return new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
