@@ -26,7 +26,7 @@ namespace APS.Tests.DataPart2
 			gt.loggedInGtGuard = gt.GetGuard(1);
 
 			Assert.Equal(1, gt.loggedInGtGuard.Id);
-			Assert.Equal(new[] { "Návštěva" }, gt.GetFiles(IDFile.FileTypes.CardTemplate, false).ConvertAll(f => f.Name));
+			Assert.Equal(new[] { "Karta", "Návštěva" }, gt.GetFiles(IDFile.FileTypes.CardTemplate, false).ConvertAll(f => f.Name));
 			Assert.Equal(xml, gt.GetFile(visitor).Data);
 			Assert.Null(gt.GetFile(old));
 		}
