@@ -521,7 +521,15 @@ namespace APSAdministrator.VIS
             try
             {
                 string manualPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + DiaText.UsersGuideFileName;
-                Process.Start(manualPath);
+                try
+                {
+                    Process.Start(manualPath);
+                }
+                catch (System.ComponentModel.Win32Exception) when (Environment.OSVersion.Platform == PlatformID.Unix && File.Exists(manualPath))
+                {
+                    // Mono's shell start does not reach xdg-open for a document.
+                    Process.Start("xdg-open", "\"" + manualPath + "\"");
+                }
             }
             catch (Exception ex)
             {
