@@ -160,6 +160,6 @@ INSERT INTO StatyVydani (Kod, Popis) VALUES (N'CZE', N'Česká republika')
 GO
 
 -- A plain card template (IDSoubor 1), in the format that APSAdministrator.CardDesigner.DesignerCanvas
--- reads: a caption and the card holder's first and last name.
-INSERT INTO Soubory (Nazev, Typ, Data) VALUES (N'Karta', 1, CAST('<CardTemplate><Card Width="85.6" Height="54"><Text X="5" Y="5" Width="75" Height="10" Size="14" Bold="true">APS</Text><Field X="5" Y="25" Width="75" Height="9" Size="14" Name="Name" /><Field X="5" Y="35" Width="75" Height="9" Size="14" Bold="true" Name="Family" /></Card></CardTemplate>' AS varbinary(max)))
+-- reads: the card's text and the card holder's first and last name.
+INSERT INTO Soubory (Nazev, Typ, Data) VALUES (N'Karta', 1, CAST('<CardTemplate><Card Width="85.6" Height="54"><Field X="5" Y="5" Width="75" Height="10" Size="14" Bold="true" Name="CardText" /><Field X="5" Y="25" Width="75" Height="9" Size="14" Name="Name" /><Field X="5" Y="35" Width="75" Height="9" Size="14" Bold="true" Name="Family" /></Card></CardTemplate>' AS varbinary(max)))
 GO

@@ -17,7 +17,7 @@ namespace APSAdministrator.CardDesigner
 	///     &lt;Field X="4" Y="20" Width="50" Height="6" Size="10" Name="Family" /&gt;
 	///     &lt;Photo X="60" Y="4" Width="20" Height="26" /&gt;
 	///   &lt;/Card&gt;
-	/// Field names are those of CardData (Family, Name, Title, Workplace, Telephone, EMail, Expiration, CardCode).
+	/// Field names are those of CardData (Family, Name, Title, Workplace, Telephone, EMail, Expiration, CardCode, CardText).
 	/// </summary>
 	public class DesignerCanvas
 	{
@@ -79,14 +79,14 @@ namespace APSAdministrator.CardDesigner
 			return float.Parse(a.Value, NumberStyles.Float, CultureInfo.InvariantCulture);
 		}
 
-		/// <summary>Reads the data of the person the card is assigned to.</summary>
+		/// <summary>Reads the data of the person the card is assigned to, and the card's text.</summary>
 		public CardData LoadCardData(int cardId)
 		{
 			CardData data = new CardData();
 			using (SqlConnection connection = new SqlConnection(_connectionString))
 			{
 				connection.Open();
-				SqlCommand cmd = new SqlCommand("select IsNull(O.[Prijmeni], ''), IsNull(O.[Jmeno], ''), IsNull(O.[Titul], ''), IsNull(O.[Pracoviste], ''), IsNull(O.[Telefon], ''), IsNull(O.[EMail], ''), K.[Kod], O.[Expirace], O.[Foto] from [Karty] K inner join [Osoby] O on O.[IDOsoba] = K.[ID_Osoba] where K.[IDKarta] = @IDKarta", connection);
+				SqlCommand cmd = new SqlCommand("select IsNull(O.[Prijmeni], ''), IsNull(O.[Jmeno], ''), IsNull(O.[Titul], ''), IsNull(O.[Pracoviste], ''), IsNull(O.[Telefon], ''), IsNull(O.[EMail], ''), K.[Kod], O.[Expirace], O.[Foto], IsNull(K.[Text], '') from [Karty] K inner join [Osoby] O on O.[IDOsoba] = K.[ID_Osoba] where K.[IDKarta] = @IDKarta", connection);
 				cmd.Parameters.AddWithValue("@IDKarta", cardId);
 				using (SqlDataReader reader = cmd.ExecuteReader())
 				{
@@ -97,6 +97,7 @@ namespace APSAdministrator.CardDesigner
 						data.Fields[names[i]] = reader.GetString(i);
 					data.Fields["Expiration"] = reader.GetDateTime(7).ToShortDateString();
 					data.Portrait = reader.IsDBNull(8) ? null : (byte[])reader.GetValue(8);
+					data.Fields["CardText"] = reader.GetString(9);
 				}
 			}
 			return data;

@@ -5,7 +5,7 @@ namespace APS400nAdministrator.Core.CardDesignerInterface
 {
 	/// <summary>
 	/// The data a card template is filled with: the card holder's fields by name (Family, Name,
-	/// Title, Workplace, Telephone, EMail, Expiration, CardCode) and portrait.
+	/// Title, Workplace, Telephone, EMail, Expiration, CardCode, CardText) and portrait.
 	/// </summary>
 	public class CardData
 	{
