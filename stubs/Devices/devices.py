@@ -48,7 +48,8 @@ def anet_parse(buf):
 # ---- devices on a binary line ----
 class Controller:
     """APS 400 controller: poll 0x01 answers a record, then an online-authorization alarm, then a
-    reader print request, later "no record" (0x00); 0x73 the network status, 0x6c its clock."""
+    reader print request, later "no record" (0x00); 0x73 the network status, 0x6c its clock, 0xF9 a
+    direct reader request (the print data for that reader) the reader's answer."""
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.polls = 0
     def answer(self, typ, data):
         if typ == 0x01:
@@ -66,6 +67,10 @@ class Controller:
         if typ == 0x6c:
             n = time.localtime()
             return 0x6c, bytes([n.tm_mday, n.tm_mon, n.tm_year - 2000, n.tm_wday, n.tm_hour, n.tm_min, n.tm_sec])
+        if typ == 0xF9:   # module, length, kind, command bytes (DeviceAPS400Controller.PrintResult)
+            # The reader answers in the layout of the driver's own answer to a request that timed
+            # out (GetPacket): module, 3, kind, first command byte, 0, 0; there 0xF9 as the kind.
+            return 0xF9, bytes([data[0], 3, data[2], data[3] if len(data) > 3 else 0, 0, 0])
         return 0x00, bytes([0])
 
 class MiniReader:
