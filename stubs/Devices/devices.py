@@ -84,8 +84,10 @@ class MiniReader:
 
 class MiniPlusReader:
     """APS mini Plus reader: GetEvent answers two events, then the status; GetStatus once reports
-    an online-authorization request, once a valid card (CardFromStatus, print request), and the card
-    a CRT-571 has just moved into its RF position (the reader next to the dispenser reads it)."""
+    an online-authorization request, and the card a CRT-571 has moved into its RF position as a
+    valid card (CardFromStatus, print request). It is the dispenser's reader (the host hands its
+    reads to the dispenser), so it reads no other card: the one it asks about is a card a visitor
+    has put into the dispenser (which takes it in to the bin)."""
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.events = [0x01, 0x03]; self.status_polls = 0
     def status(self, card):
         uid = bytes([0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88]) if card else bytes(8)
@@ -99,8 +101,9 @@ class MiniPlusReader:
         if typ == 81:                    # GetStatus
             self.status_polls += 1
             if self.status_polls == 4:
+                CRT571.inserted = True
                 return 3, bytes([1, 2, 3, 4, 5, 6, 7, 8, 0, 0, 1, 0])   # online authorization
-            card = self.status_polls == 8 or CRT571.card_in_rf
+            card = CRT571.card_in_rf
             CRT571.card_in_rf = False
             return self.status(card)
         return self.status(False)
@@ -129,14 +132,23 @@ class JA121T:
 
 # ---- CRT-571 ----
 class CRT571:
-    """Card dispenser: answers ACK and a PMT frame carrying card position, stacker and bin status."""
-    card_in_rf = False
-    def __init__(self, e): self.addr = int(e.get('HWAddress')); self.pos = 0x30; self.stacker = 0x32
+    """Card dispenser: answers ACK and a PMT frame carrying card position, stacker and bin status.
+    A card moved into the RF position is read there (card_in_rf) once the driver has taken the
+    move's answer, at its next request (DeviceCRT571 waits for a read only after it); a card moved
+    out to the holding position is taken a second later ("no card" ends an issue there); a card a
+    visitor puts in (inserted) shows in the RF position."""
+    card_in_rf = False; inserted = False
+    def __init__(self, e):
+        self.addr = int(e.get('HWAddress')); self.pos = 0x30; self.stacker = 0x32; self.moved = False; self.taken = 0
     def answer(self, cm, pm):
+        if self.pos == 0x32 and self.moved: CRT571.card_in_rf = True
+        self.moved = False
+        if CRT571.inserted: self.pos = 0x32; CRT571.inserted = False
         if cm == 0x30 and pm == 0x31: self.pos = 0x30            # initialize: capture a card to the bin
         if cm == 0x32:
             self.pos = {0x30: 0x31, 0x32: 0x32, 0x33: 0x30, 0x39: 0x30}.get(pm, self.pos)
-            CRT571.card_in_rf = self.pos == 0x32
+            self.moved = True; self.taken = time.time() + 1
+        elif self.pos == 0x31 and time.time() > self.taken: self.pos = 0x30    # the card is taken
         data = [self.pos, self.stacker, 0x30] + ([0x30] * 12 if (cm, pm) == (0x31, 0x31) else [])
         body = [0xF2, self.addr, 0, len(data) + 3, 0x50, cm, pm] + data + [0x03]
         bcc = 0
