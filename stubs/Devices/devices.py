@@ -50,6 +50,7 @@ class Controller:
     """APS 400 controller: poll 0x01 answers a record, then an online-authorization alarm, then a
     reader print request, later "no record" (0x00); 0x73 the network status, 0x6c its clock, 0xF9 a
     direct reader request (the print data for that reader) the reader's answer."""
+    quiet = (0x01, 0x71, 0x72, 0x73, 0x79, 0x82, 0x83, 0x84, 0x85)   # its status polls (each device its own)
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.polls = 0
     def answer(self, typ, data):
         if typ == 0x01:
@@ -75,6 +76,7 @@ class Controller:
 
 class MiniReader:
     """APS mini reader: every request gets the 0xB5 status; every 40th shows a valid card (bit 0x80)."""
+    quiet = (0x51,)
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.n = 0
     def answer(self, typ, data):
         self.n += 1
@@ -88,6 +90,7 @@ class MiniPlusReader:
     valid card (CardFromStatus, print request). It is the dispenser's reader (the host hands its
     reads to the dispenser), so it reads no other card: the one it asks about is a card a visitor
     has put into the dispenser (which takes it in to the bin)."""
+    quiet = (81, 1)
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.events = [0x01, 0x03]; self.status_polls = 0
     def status(self, card):
         uid = bytes([0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88]) if card else bytes(8)
@@ -208,8 +211,7 @@ class Line:
         dev = self.devices.get(addr)
         if dev is None: return b''
         rtyp, rdata = dev.answer(typ, data)
-        polls = (0x01, 0x71, 0x72, 0x73, 0x79, 0x82, 0x83, 0x84, 0x85, 0x51, 81, 1)
-        if typ not in polls or rtyp not in (0x00, 0x73, 0xB5, 181):   # plain status polls are not printed
+        if typ not in dev.quiet or rtyp not in (0x00, 0x73, 0xB5, 181):   # plain status polls are not printed
             log('%s@%d <- %02X %s -> %02X %s' % (type(dev).__name__, addr, typ, data.hex(), rtyp, rdata.hex()))
         return (anet_frame if self.kind in (0, 1) else asimp_frame)(addr, rtyp, rdata)
 
