@@ -6,6 +6,7 @@ cd "$(dirname "$0")"
 dotnet build HostExample/HostExample.csproj -nologo -v q -clp:ErrorsOnly
 dir=/tmp/aps-devices
 mkdir -p $dir
+rm -f $dir/host-example.log   # the log of this run only (the example appends to it)
 # Mono's SerialPort cannot open a pty without this shim (stubs/Devices/ptyshim.c).
 gcc -shared -fPIC -o $dir/ptyshim.so ../stubs/Devices/ptyshim.c -ldl
 pids=()

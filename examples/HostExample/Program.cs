@@ -10,8 +10,9 @@ namespace HostExample
 {
 	/// <summary>
 	/// Does the host's part: reads lines and devices from a configuration in 001's format, opens the
-	/// lines, prints what the devices report, answers authorization and print requests, and sends
-	/// each device kind its main command. Usage: HostExample.exe config.xml [seconds] [log file]
+	/// lines, prints what the devices report, answers authorization and print requests, sends each
+	/// device kind its main command and prints the result that its driver reports, if it reports
+	/// one. Usage: HostExample.exe config.xml [seconds] [log file]
 	/// </summary>
 	static class Program
 	{
@@ -43,15 +44,14 @@ namespace HostExample
 				line.Open();
 
 			DateTime end = DateTime.Now.AddSeconds(seconds);
-			bool commandsSent = false;
 			while (DateTime.Now < end)
 			{
 				Thread.Sleep(1000);
 				foreach (Device dev in devices)
 					dev.ServerTimerTick();
-				if (!commandsSent && DateTime.Now > end.AddSeconds(-seconds / 2))
+				if (!_commandsSent && DateTime.Now > end.AddSeconds(-seconds / 2))
 				{
-					commandsSent = true;
+					_commandsSent = true;
 					foreach (Device dev in devices)
 						SendMainCommand(dev);
 				}
@@ -97,11 +97,34 @@ namespace HostExample
 				Print("{0}: command \"{1}\" {2}", dev, what, dev.SetCommand(cmd, 0, 1000 + dev.HWAddress, false) ? "queued" : "refused");
 		}
 
+		static bool _commandsSent;
+
 		static void Subscribe(Device dev, List<Device> all)
 		{
 			dev.OnEvent += (s, e) => Print("{0}: event 0x{1:X2} (system {2}, device {3}, card {4}, {5:yyyy-MM-dd HH:mm:ss})", s, e.EventID, e.SystemID, e.DeviceID, e.CardString, e.EventDateTime);
-			dev.OnStatusData += (s, data) => Print("{0}: status data {1} byte(s): {2}", s, data.Length, Hex(data, 12));
-			dev.OnDeviceStatusChanged += (s, d) => Print("{0}: device status changed: {1}", s, Hex(d.Data, 12));
+			dev.OnStatusData += (s, data) =>
+			{
+				Print("{0}: status data {1} byte(s): {2}", s, data.Length, Hex(data, 12));
+				// Results of the main commands: the controller reports its clock (08, address, 6C,
+				// day, month, year, day of week, hour, minute, second), the JA-121T its sections
+				// (03, SystemID, a byte a section). The readers' drivers report none for a reset or a
+				// firmware read; the mini Plus reports its firmware with the configuration it reads.
+				if (_commandsSent && s is DeviceAPS400Controller && data.Length == 10 && data[2] == 0x6c)
+					Print("{0}: clock 20{3:00}-{2:00}-{1:00} {4:00}:{5:00}:{6:00}", s, data[3], data[4], data[5], data[7], data[8], data[9]);
+				else if (_commandsSent && s is DeviceJA121T)
+					Print("{0}: section 1 status {1}", s, data[2]);
+			};
+			dev.OnConfigurationRead += (s, data) => Print("{0}: configuration read, firmware {1}.{2:00}", s, data[1], data[2]);
+			// The CRT-571 reports the end of an issue by clearing Issuing, once the card has left it.
+			bool issuing = false;
+			dev.OnDeviceStatusChanged += (s, d) =>
+			{
+				Print("{0}: device status changed: {1}", s, Hex(d.Data, 12));
+				APSAdministrator.DeviceStatus.DeviceCRT571Status crt = ((Device)s).Status as APSAdministrator.DeviceStatus.DeviceCRT571Status;
+				if (crt != null && issuing && !crt.Issuing)
+					Print("{0}: card issue finished", s);
+				issuing = crt != null && crt.Issuing;
+			};
 			dev.OnReconnectRequest += (s, e) => Print("{0}: reconnect requested", s);
 			dev.OnUpdateDatabaseControlCommandStatus += (s, id, status, p) => Print("{0}: command {1} status {2} {3}", s, id, status, p);
 			dev.OnUpdateCrtCardData += (s, d) => Print("{0}: card data uid {1:X}", s, d.Uid);
