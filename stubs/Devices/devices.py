@@ -48,7 +48,9 @@ def anet_parse(buf):
 # ---- devices on a binary line ----
 class Controller:
     """APS 400 controller: poll 0x01 answers a record, then an online-authorization alarm, then a
-    reader print request, later "no record" (0x00); 0x73 the network status, 0x6c its clock."""
+    reader print request, later "no record" (0x00); 0x73 the network status, 0x6c its clock, 0xF9 a
+    direct reader request (the print data for that reader) the reader's answer."""
+    quiet = (0x01, 0x71, 0x72, 0x73, 0x79, 0x82, 0x83, 0x84, 0x85)   # its status polls (each device its own)
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.polls = 0
     def answer(self, typ, data):
         if typ == 0x01:
@@ -66,10 +68,15 @@ class Controller:
         if typ == 0x6c:
             n = time.localtime()
             return 0x6c, bytes([n.tm_mday, n.tm_mon, n.tm_year - 2000, n.tm_wday, n.tm_hour, n.tm_min, n.tm_sec])
+        if typ == 0xF9:   # module, length, kind, command bytes (DeviceAPS400Controller.PrintResult)
+            # The reader answers in the layout of the driver's own answer to a request that timed
+            # out (GetPacket): module, 3, kind, first command byte, 0, 0; there 0xF9 as the kind.
+            return 0xF9, bytes([data[0], 3, data[2], data[3] if len(data) > 3 else 0, 0, 0])
         return 0x00, bytes([0])
 
 class MiniReader:
     """APS mini reader: every request gets the 0xB5 status; every 40th shows a valid card (bit 0x80)."""
+    quiet = (0x51,)
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.n = 0
     def answer(self, typ, data):
         self.n += 1
@@ -79,8 +86,11 @@ class MiniReader:
 
 class MiniPlusReader:
     """APS mini Plus reader: GetEvent answers two events, then the status; GetStatus once reports
-    an online-authorization request, once a valid card (CardFromStatus, print request), and the card
-    a CRT-571 has just moved into its RF position (the reader next to the dispenser reads it)."""
+    an online-authorization request, and the card a CRT-571 has moved into its RF position as a
+    valid card (CardFromStatus, print request). It is the dispenser's reader (the host hands its
+    reads to the dispenser), so it reads no other card: the one it asks about is a card a visitor
+    has put into the dispenser (which takes it in to the bin)."""
+    quiet = (81, 1)
     def __init__(self, e): self.addr = int(e.get('HWAddress')); self.events = [0x01, 0x03]; self.status_polls = 0
     def status(self, card):
         uid = bytes([0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88]) if card else bytes(8)
@@ -94,8 +104,9 @@ class MiniPlusReader:
         if typ == 81:                    # GetStatus
             self.status_polls += 1
             if self.status_polls == 4:
+                CRT571.inserted = True
                 return 3, bytes([1, 2, 3, 4, 5, 6, 7, 8, 0, 0, 1, 0])   # online authorization
-            card = self.status_polls == 8 or CRT571.card_in_rf
+            card = CRT571.card_in_rf
             CRT571.card_in_rf = False
             return self.status(card)
         return self.status(False)
@@ -124,14 +135,23 @@ class JA121T:
 
 # ---- CRT-571 ----
 class CRT571:
-    """Card dispenser: answers ACK and a PMT frame carrying card position, stacker and bin status."""
-    card_in_rf = False
-    def __init__(self, e): self.addr = int(e.get('HWAddress')); self.pos = 0x30; self.stacker = 0x32
+    """Card dispenser: answers ACK and a PMT frame carrying card position, stacker and bin status.
+    A card moved into the RF position is read there (card_in_rf) once the driver has taken the
+    move's answer, at its next request (DeviceCRT571 waits for a read only after it); a card moved
+    out to the holding position is taken a second later ("no card" ends an issue there); a card a
+    visitor puts in (inserted) shows in the RF position."""
+    card_in_rf = False; inserted = False
+    def __init__(self, e):
+        self.addr = int(e.get('HWAddress')); self.pos = 0x30; self.stacker = 0x32; self.moved = False; self.taken = 0
     def answer(self, cm, pm):
+        if self.pos == 0x32 and self.moved: CRT571.card_in_rf = True
+        self.moved = False
+        if CRT571.inserted: self.pos = 0x32; CRT571.inserted = False
         if cm == 0x30 and pm == 0x31: self.pos = 0x30            # initialize: capture a card to the bin
         if cm == 0x32:
             self.pos = {0x30: 0x31, 0x32: 0x32, 0x33: 0x30, 0x39: 0x30}.get(pm, self.pos)
-            CRT571.card_in_rf = self.pos == 0x32
+            self.moved = True; self.taken = time.time() + 1
+        elif self.pos == 0x31 and time.time() > self.taken: self.pos = 0x30    # the card is taken
         data = [self.pos, self.stacker, 0x30] + ([0x30] * 12 if (cm, pm) == (0x31, 0x31) else [])
         body = [0xF2, self.addr, 0, len(data) + 3, 0x50, cm, pm] + data + [0x03]
         bcc = 0
@@ -191,8 +211,7 @@ class Line:
         dev = self.devices.get(addr)
         if dev is None: return b''
         rtyp, rdata = dev.answer(typ, data)
-        polls = (0x01, 0x71, 0x72, 0x73, 0x79, 0x82, 0x83, 0x84, 0x85, 0x51, 81, 1)
-        if typ not in polls or rtyp not in (0x00, 0x73, 0xB5, 181):   # plain status polls are not printed
+        if typ not in dev.quiet or rtyp not in (0x00, 0x73, 0xB5, 181):   # plain status polls are not printed
             log('%s@%d <- %02X %s -> %02X %s' % (type(dev).__name__, addr, typ, data.hex(), rtyp, rdata.hex()))
         return (anet_frame if self.kind in (0, 1) else asimp_frame)(addr, rtyp, rdata)
 
