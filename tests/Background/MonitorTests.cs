@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
+using System.Reflection;
 using System.Threading;
+using APS.Tests.Program;
 using APS.Tests.Support;
 using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
@@ -17,9 +19,9 @@ namespace APS.Tests.Background
 			_sql = sql;
 		}
 
-		object Execute(string sql)
+		object Execute(string sql, params object[] values)
 		{
-			return _sql.Scalar(sql);
+			return _sql.Scalar(sql, values);
 		}
 
 		[Fact]
@@ -30,9 +32,9 @@ namespace APS.Tests.Background
 			monitor.ExitRequested += (s, e) => requested.Set();
 			monitor.Start();
 
-			Execute("insert into VISPozadavkyUkonceni (Pocitac) values (N'ANOTHER-PC')");
+			Execute("insert into VISPozadavkyUkonceni (Pocitac) values (@p0)", "ANOTHER-PC");
 			Assert.False(requested.Wait(2500));
-			Execute("insert into VISPozadavkyUkonceni (Pocitac) values (N'" + Environment.MachineName.ToLowerInvariant() + "')");
+			Execute("insert into VISPozadavkyUkonceni (Pocitac) values (@p0)", Environment.MachineName.ToLowerInvariant());
 			Assert.True(requested.Wait(10000));
 			Thread.Sleep(300);
 			Assert.Equal("ANOTHER-PC", Execute("select Pocitac from VISPozadavkyUkonceni"));
@@ -48,7 +50,9 @@ namespace APS.Tests.Background
 			thread.Open();
 			try
 			{
-				Thread.Sleep(1500);
+				// The first read only notes the newest archive id.
+				FieldInfo lastId = typeof(EventsThread).GetField("_lastId", BindingFlags.Instance | BindingFlags.NonPublic);
+				Assert.True(ProgramWindow.Pump(() => (long)lastId.GetValue(thread) >= 0));
 				Execute("insert into Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba, Poznamka) values ('2026-05-04T10:11:12', 3, 5, 2, 7, N'x')");
 				ArchiveEventsMonitor read;
 				Assert.True(reads.TryTake(out read, 10000));
