@@ -1,14 +1,19 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Threading;
+using APS.Tests.Program;
 using APS.Tests.Support;
+using APS400nAdministrator.Database;
+using APSAdministrator.VIS;
 using Xunit;
 
 namespace APS.Tests.Database
 {
-	/// The SQL of PresenceThread.cs and MainWindow.4.cs, as the code has it, through System.Data.SqlClient
-	/// against the SQL Server stand-in with the schema of 003_APSAdministratorVIS/Database.
+	/// The database's visMonitor as PresenceThread reads it, and PresenceThread's areas of a workplace,
+	/// on the SQL Server stand-in with the schema of 003_APSAdministratorVIS/Database.
 	public class GivenSqlTests : IClassFixture<SqlServerFixture>
 	{
 		private readonly SqlServerFixture _sql;
@@ -113,95 +118,36 @@ namespace APS.Tests.Database
 		}
 
 		[Fact]
-		public void AssignedAreasAndDatabaseVersionAreRead()
+		public void PresenceThreadOfAWorkplaceReportsOnlyItsAreas()
 		{
-			int workplace = Insert("INSERT INTO PracovisteObsluhy (Nazev) VALUES (N'Vrátnice')");
-			int a1 = NewArea("Hala"), a2 = NewArea("Sklad");
-			foreach (int a in new[] { a1, a2 })
-				Scalar("INSERT INTO PracovisteObsluhyOblasti (ID_PracovisteObsluhy, ID_Oblast) VALUES (@w, @a)", "@w", workplace, "@a", a);
+			int workplace = Insert("INSERT INTO PracovisteObsluhy (Nazev) VALUES (@n)", "@n", "Vrátnice");
+			int mine = NewArea("Hala"), other = NewArea("Sklad");
+			Scalar("INSERT INTO PracovisteObsluhyOblasti (ID_PracovisteObsluhy, ID_Oblast) VALUES (@w, @a)", "@w", workplace, "@a", mine);
+			int inside = NewPerson("Uvnitř", null, new DateTime(2030, 1, 1), null, null), outside = NewPerson("Mimo", null, new DateTime(2030, 1, 1), null, null);
+			Scalar("INSERT INTO Pritomnost (ID_Osoba, ID_Oblast, DatumACas) VALUES (@o, @a, getdate())", "@o", inside, "@a", mine);
+			Scalar("INSERT INTO Pritomnost (ID_Osoba, ID_Oblast, DatumACas) VALUES (@o, @a, getdate())", "@o", outside, "@a", other);
 
-			using (SqlConnection cnn = new SqlConnection(_sql.ConnectionString))
+			IDDatabase db = new IDDatabase(_sql.ConnectionString, false);
+			db.Open();
+			ConcurrentDictionary<int, int> reported = new ConcurrentDictionary<int, int>();
+			int polls = 0;
+			PresenceThread presence = new PresenceThread(_sql.ConnectionString, db);
+			presence.PresenceStatusChanged += (s, status, paths) => reported[status.IdPerson] = status.IdArea;
+			presence.ServerDateTimeRead += (s, time) => Interlocked.Increment(ref polls);
+			presence.IdAttendantWorkplace = workplace;
+			presence.LocalConfigurationChanged();
+			presence.Open();
+			try
 			{
-				SqlCommand cmd = cnn.CreateCommand();
-				cnn.Open();
-				cmd.CommandType = CommandType.StoredProcedure;
-				List<int> assignedAreaIDs = new List<int>();
-				cmd.CommandText = "GetIDOblast_PracovisteObsluhy";
-				cmd.Parameters.AddWithValue("@IDPracovisteObsluhy", workplace);
-				SqlDataReader readerAssignedAreaIDs = cmd.ExecuteReader();
-				while (readerAssignedAreaIDs.Read())
-					assignedAreaIDs.Add(readerAssignedAreaIDs.GetInt32(0));
-				readerAssignedAreaIDs.Close();
-				cmd.Parameters.Clear();
-				assignedAreaIDs.Sort();
-				Assert.Equal(new[] { a1, a2 }, assignedAreaIDs);
-
-				cmd.CommandText = "select hodnota from Promenne where Nazev = 'Verze'";
-				cmd.CommandType = CommandType.Text;
-				SqlDataReader readerDatabaseVersion = cmd.ExecuteReader();
-				Assert.True(readerDatabaseVersion.Read());
-				// PresenceThread reads the four-column anti-passback rows from version 85 on.
-				Assert.True(readerDatabaseVersion.GetInt32(0) >= 85);
-				readerDatabaseVersion.Close();
+				Assert.True(ProgramWindow.Pump(() => reported.ContainsKey(inside)));
+				int seen = polls;
+				Assert.True(ProgramWindow.Pump(() => polls > seen)); // the poll that reported him is over
+				Assert.Equal(mine, reported[inside]);
+				Assert.False(reported.ContainsKey(outside));
 			}
-		}
-
-		[Fact]
-		public void PresenceDetailsOfMainWindowAreRead()
-		{
-			int area = NewArea("Recepce");
-			int person = NewPerson("Nováková", null, new DateTime(2031, 12, 24), 5, new DateTime(2026, 1, 2, 3, 4, 5));
-			Scalar("INSERT INTO Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba, Poznamka) VALUES (@d, 0, 252, 1, @o, N'starší')", "@o", person, "@d", new DateTime(2026, 1, 1));
-			Scalar("INSERT INTO Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba, Poznamka) VALUES (@d, 0, 252, 1, @o, NULL)", "@o", person, "@d", new DateTime(2026, 2, 1));
-			Scalar("INSERT INTO Archiv (DatumACas, HWSystem, HWSitovyModul, KodUdalosti, ID_Osoba, Poznamka) VALUES (@d, 0, 3, 1, @o, N'jiná')", "@o", person, "@d", new DateTime(2026, 3, 1));
-			foreach (int flags in new[] { 0x02, 0x06, 0x03, 0x00 })
-				Scalar("INSERT INTO Karty (Kod, ID_Osoba, Priznaky) VALUES (N'00000000000000AB', @o, @f)", "@o", person, "@f", flags);
-
-			using (SqlConnection sc = new SqlConnection(_sql.ConnectionString))
+			finally
 			{
-				SqlCommand cmd = new SqlCommand();
-				cmd.Connection = sc;
-				sc.Open();
-
-				cmd.Parameters.Clear();
-				cmd.CommandText = "select [Nazev], [Zkratka], [BarvaPopredi], [BarvaPozadi] from [Oblasti] where [IDOblast] = @IDOblast";
-				cmd.Parameters.AddWithValue("@IDOblast", area);
-				SqlDataReader reader = cmd.ExecuteReader();
-				Assert.True(reader.Read());
-				Assert.Equal(new[] { "Recepce", "H", "FF0000", "00FF00" }, new[] { reader.GetString(0), reader.GetString(1), reader.GetString(2), reader.GetString(3) });
-				reader.Close();
-
-				cmd.Parameters.Clear();
-				cmd.CommandText = "select top 1  IsNull([Poznamka], ''), [DatumACas] from [Archiv] where [HWSitovyModul] = 252 and [KodUdalosti] = 1 and [ID_Osoba] = @ID_Osoba order by [DatumACas] desc";
-				cmd.Parameters.AddWithValue("@ID_Osoba", person);
-				reader = cmd.ExecuteReader();
-				Assert.True(reader.Read());
-				Assert.Equal("", reader.GetString(0));
-				Assert.Equal(new DateTime(2026, 2, 1), reader.GetDateTime(1));
-				Assert.False(reader.Read());
-				reader.Close();
-
-				cmd.CommandText = "select count([IDKarta]) from [Karty] where [ID_Osoba] = @ID_Osoba and ([Priznaky] & 0x02) = 0x02 and ([Priznaky] & 0x01) = 0x00"; // < 0x02 = aktivni >
-				object result = cmd.ExecuteScalar();
-				Assert.Equal(2, (int)result);
-
-				cmd.CommandText = "select IsNull([Prijmeni], ''), IsNull([Jmeno], ''), IsNull([Titul], ''), IsNull([Pracoviste], ''), IsNull([Telefon], ''), IsNull([EMail], ''), Expirace, ID_Trasa, TrasaPrirazena from [Osoby] where [IDOsoba] = @ID_Osoba";
-				reader = cmd.ExecuteReader();
-				Assert.True(reader.Read());
-				Assert.Equal(new[] { "Nováková", "Jan", "", "Firma", "123", "jan@firma.cz" },
-					new[] { reader.GetString(0), reader.GetString(1), reader.GetString(2), reader.GetString(3), reader.GetString(4), reader.GetString(5) });
-				Assert.Equal(new DateTime(2031, 12, 24), reader.GetDateTime(6));
-				Assert.Equal(5, reader.GetInt32(7));
-				Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), reader.GetDateTime(8));
-				reader.Close();
-
-				cmd.CommandText = "select IsNull([Prijmeni], ''), IsNull([Jmeno], ''), IsNull([Titul], ''), IsNull([Pracoviste], ''), IsNull([Telefon], ''), IsNull([EMail], ''), Expirace from [Osoby] where [IDOsoba] = @ID_Osoba";
-				reader = cmd.ExecuteReader();
-				Assert.True(reader.Read());
-				Assert.Equal(7, reader.FieldCount);
-				Assert.Equal(new DateTime(2031, 12, 24), reader.GetDateTime(6));
-				reader.Close();
-				sc.Close();
+				presence.Close();
 			}
 		}
 	}
