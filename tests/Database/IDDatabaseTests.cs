@@ -61,7 +61,7 @@ namespace APS.Tests.Database
 		}
 
 		[Fact]
-		public void VisitorIsIssuedAndFoundByEachSearchFragment()
+		public void VisitorIsIssuedACardAndMarkedPresent()
 		{
 			IDPerson p = NewVisitor("Dvořák");
 			Assert.True(p.Id > 0);
@@ -71,7 +71,6 @@ namespace APS.Tests.Database
 			_db.SaveIDCard(card);
 			_db.SavePresence(p.Id, 1);
 			_db.SaveNavstevaIntoArchiv(p.Id, card.Id, card.Code, 3, 1, 0, "1 - Trasa - pozn.");
-			_db.Save(new PersonalDocument() { IdPerson = p.Id, Number = "123456789", MRZPersonalDocumentType = 'I', MRZPersonalDocumentIssuingState = "CZE" });
 
 			Assert.Equal(1, _db.GetPresentPersonAreaIdNoRightsSolving(p.Id));
 			IDPerson opened = new IDPerson() { Id = p.Id };
@@ -79,24 +78,6 @@ namespace APS.Tests.Database
 			Assert.Equal(_db.ReadPromennaValue("Navstevy_Slozka"), opened.ParentFolder.Id);
 			Assert.Equal(2, opened.ParentFolder.APSKeyCardGroup);
 			Assert.Equal(p.Id, _db.FindCardCode("00000000A1B2C3D4").IDPerson);
-			var fragments = new[]
-			{
-				Tuple.Create("((O.[Prijmeni] like @HodnotaBezDiakritiky)  or (O.[Prijmeni] like @Hodnota))", "Dvořák%", "Dvořák".RemoveDiacritics() + "%"),
-				Tuple.Create("((O.[Pracoviste] like @HodnotaBezDiakritiky)  or (O.[Pracoviste] like @Hodnota))", "dvořák s%", "dvorak s%"),
-				Tuple.Create("(O.[EMail] like @Hodnota)", "%ák@firma%", (string)null),
-				Tuple.Create("(O.[Telefon] like @Hodnota)", "%601 6%", (string)null),
-				Tuple.Create("(D.[Cislo] like @Hodnota)", "%345%", (string)null),
-			};
-			foreach (var f in fragments)
-			{
-				List<SqlParameter> ps = new List<SqlParameter>() { new SqlParameter("@Hodnota", f.Item2) };
-				if (f.Item3 != null)
-					ps.Add(new SqlParameter("@HodnotaBezDiakritiky", f.Item3));
-				Dictionary<IDPerson, string> found = _db.FindVisitor(f.Item1, ps);
-				KeyValuePair<IDPerson, string> hit = Assert.Single(found, kv => kv.Key.Id == p.Id);
-				Assert.Equal("Dvořák", hit.Key.Family);
-				Assert.Equal("123456789", hit.Value);
-			}
 		}
 
 		[Fact]

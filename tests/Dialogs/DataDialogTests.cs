@@ -11,6 +11,8 @@ using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
 using APS400nAdministrator.Dialogs;
 using APSAdministrator.Dialogs;
+using APSAdministrator.VIS;
+using TF.Winform.Configuration;
 using Xunit;
 
 namespace APS.Tests.Dialogs
@@ -201,6 +203,32 @@ namespace APS.Tests.Dialogs
 					f.Press("buttonOK");
 				});
 			Assert.Equal("Operátorová", Assert.Single(found).Family);
+		}
+
+		[Fact]
+		public void FindVisitorFindsByCompanyEMailPhoneAndDocument()
+		{
+			int id = Sql("INSERT INTO Osoby (ID_Strom, Prijmeni, Pracoviste, EMail, Telefon, Expirace) VALUES (2, @p, @c, @e, @t, '2099-01-01'); SELECT SCOPE_IDENTITY()",
+				"@p", "Dvořák", "@c", "Dvořák s.r.o.", "@e", "dvorak@firma.cz", "@t", "+420 601 234 567");
+			Sql("INSERT INTO Doklady (ID_Osoba, Cislo, Typ, Stat) VALUES (@o, @n, 'I', 'CZE')", "@o", id, "@n", "123456789");
+			Func<IDDatabase, string, Form, IDPerson>[] finds = { FindVisitorDlg.FindByCompany, FindVisitorDlg.FindByEMail, FindVisitorDlg.FindByTelephone, FindVisitorDlg.FindByDocumentNumber };
+			string[] typed = { "Dvořák s", "rak@firma", "601 234", "345" };
+			string settings = ConfigurationXml.FileName;
+			ConfigurationXml.FileName = Path.Combine(Path.GetTempPath(), "aps-find-" + Guid.NewGuid().ToString("N") + ".config.xml");
+			try
+			{
+				for (int i = 0; i < finds.Length; i++)
+				{
+					IDPerson found = DialogDriver.Run(() => finds[i](_db, typed[i], null),
+						f => { Assert.Equal("123456789", Assert.Single(f.Get<ListView>("listViewVisitors").Items.Cast<ListViewItem>()).SubItems[6].Text); f.Press("buttonOK"); });
+					Assert.Equal(id, found.Id);
+				}
+			}
+			finally
+			{
+				File.Delete(ConfigurationXml.FileName);
+				ConfigurationXml.FileName = settings;
+			}
 		}
 
 		[Fact]
