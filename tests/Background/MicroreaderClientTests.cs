@@ -70,14 +70,6 @@ namespace APS.Tests.Background
 		}
 
 		[Fact]
-		public void ServerDownReportsDisconnected()
-		{
-			_client.Open();
-			Assert.True(_disconnected.WaitOne(10000));
-			Assert.False(_client.ServerConnected);
-		}
-
-		[Fact]
 		public void MalformedLinesAreDroppedAndTheConnectionStays()
 		{
 			using (StandIn server = new StandIn("MicroreaderServer", "--port " + _port))

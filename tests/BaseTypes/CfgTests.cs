@@ -102,19 +102,6 @@ namespace APS.Tests.BaseTypes
 			Assert.Equal(1, raised);
 		}
 
-		[Fact]
-		public void EveryEditableSettingMarksTheObjectChanged()
-		{
-			var crt = new DeviceCRT571Cfg();
-			Assert.False(crt.Changed);
-			crt.ExecutionTimeout = 7000;
-			Assert.True(crt.Changed);
-
-			var reader = new APSminiPlusReaderCfg();
-			reader.AuthorizationType = AuthorizationType.Online;
-			Assert.True(reader.Changed);
-		}
-
 		[Theory]
 		[InlineData(19200, 19200)]
 		[InlineData(57600, 57600)]

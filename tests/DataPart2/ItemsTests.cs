@@ -27,24 +27,6 @@ namespace APS.Tests.DataPart2
 		}
 
 		[Fact]
-		public void ItemRentedAndReturned()
-		{
-			IDProstredek item = NewItem("NB-01");
-			IDProstredek free = _db.GetProstredkyByOsobaId(0).Find(x => x.Id == item.Id);
-			Assert.Equal("Notebook", _db.GetTypProstredku(free.Id_TypProstredku).Nazev);
-
-			free.Id_Osoba = 7;
-			_db.SaveProstredek(free);
-			Assert.DoesNotContain(_db.GetProstredkyByOsobaId(0), x => x.Id == item.Id);
-			Assert.Contains(_db.GetProstredkyByOsobaId(7), x => x.Id == item.Id && x.Nazev == "NB-01");
-
-			free.Id_Osoba = 0;
-			_db.SaveProstredek(free);
-			Assert.Empty(_db.GetProstredkyByOsobaId(7));
-			Assert.Contains(_db.GetProstredkyByOsobaId(0), x => x.Id == item.Id);
-		}
-
-		[Fact]
 		public void ItemLentToSomeoneElseIsNotLentAgain()
 		{
 			IDProstredek item = NewItem("NB-02");

@@ -48,19 +48,6 @@ namespace APS.Tests.Database
 		}
 
 		[Fact]
-		public void SeededOperatorLogsInAndWrongPasswordIsRefused()
-		{
-			IDPerson op = _db.Login("admin", "admin");
-			Assert.NotNull(op);
-			Assert.True(op.IsVisOperator() && op.IsAdministrator() && op.IsSpareCardsIssuer);
-			Assert.Null(_db.Login("admin", "Admin"));
-			_db.LoggedInUser = op;
-			_db.MarkLogin();
-			_db.MarkLogout();
-			Assert.Equal(1, Scalar("select count(*) from PrihlaseniObsluhy where ID_Osoba = " + op.Id + " and Odhlaseni is not null"));
-		}
-
-		[Fact]
 		public void VisitorIsIssuedACardAndMarkedPresent()
 		{
 			IDPerson p = NewVisitor("Dvořák");

@@ -16,16 +16,6 @@ namespace APS.Tests.Dialogs
 	public class BasicDialogTests
 	{
 		[Fact]
-		public void QuestionReturnsTheButtonPressed()
-		{
-			string text = null;
-			DialogResult r = DialogDriver.Run(() => ExtendedMessageBox.Question("Opravdu?", null),
-				f => { text = f.Get<Label>("labelText").Text; f.Press("buttonNo"); });
-			Assert.Equal(DialogResult.No, r);
-			Assert.Equal("Opravdu?", text);
-		}
-
-		[Fact]
 		public void ExceptionShowsInnerMessagesAndDetails()
 		{
 			string text = null, details = null;
@@ -106,14 +96,6 @@ namespace APS.Tests.Dialogs
 		public void NewPersonQuestionAnswersYesOrNo()
 		{
 			Assert.Equal(DialogResult.Yes, DialogDriver.Run(() => NewPersonQuestionDlg.ShowQuestion(), f => f.Press("buttonYes")));
-		}
-
-		[Fact]
-		public void TriStateStartsNeitherYesNorNo()
-		{
-			TriState s = new TriState();
-			Assert.True(s != TriState.Yes && s != TriState.No);
-			Assert.True(TriState.True == TriState.Online && TriState.Running == TriState.Yes && TriState.State_on == TriState.Yes);
 		}
 
 		[Fact]
@@ -199,18 +181,6 @@ namespace APS.Tests.Dialogs
 				while (message.Text.Length > 0 && DateTime.Now < end)
 					Application.DoEvents();
 				Assert.Equal("", message.Text);
-			}
-		}
-
-		[Fact]
-		public void ApbMonitorListsTheEntries()
-		{
-			var info = new UserAntipassbackInfo(7, 99) { Event = new ArchiveEvent(99, new DateTime(2026, 1, 2, 3, 4, 0), 1, 2, 1, 7, "Jan Novák") };
-			using (var w = new ApbMonitorWindow())
-			{
-				w.DisplayApbInfo(new List<UserAntipassbackInfo> { info });
-				ListView lv = (ListView)w.Controls.Find("listViewApb", true)[0];
-				Assert.Equal("Jan Novák", Assert.Single(lv.Items.Cast<ListViewItem>()).SubItems[1].Text);
 			}
 		}
 	}

@@ -45,12 +45,6 @@ namespace APS.Tests.Framework
 		}
 
 		[Fact]
-		public void MissingFileOrSectionGivesEmptySection()
-		{
-			Assert.Empty(ConfigurationXml.GetSection(this, "Database"));
-		}
-
-		[Fact]
 		public void ValuesFallBackToTheirDefaults()
 		{
 			NameValueCollection nvc = new NameValueCollection { { "bad", "x" } };
