@@ -234,6 +234,8 @@ namespace APS.Tests.Dialogs
 		[Fact]
 		public void APSKeyCardGetsThePlannedDataOfItsHolder()
 		{
+			Sql("INSERT INTO Promenne (Nazev, hodnota) VALUES ('APSKeyIndexResident', 5); INSERT INTO Promenne (Nazev, hodnota) VALUES ('UseCardExpiration', 1)");
+			Sql("INSERT INTO Systemy (HWAdresa, Nazev, Priznaky) VALUES (43, N'APS Key', 2)");
 			IDPerson p = NewResident("Klíčník");
 			NewCard(0xABC, "APS Key 1", p.Id, true);
 			TcpListener server = new TcpListener(IPAddress.Loopback, 0);
@@ -261,10 +263,9 @@ namespace APS.Tests.Dialogs
 				reader.Close();
 				server.Stop();
 			}
-			IDCard card = _db.FindCardCode("0000000000000ABC");
-			IDSystemProperties sp = _db.LoadSystemProperties();
-			byte[] planned = card.GetAPSKeyCardData(sp.UseCardExpiration, p, _db.LoadIDStromItem(1), _db.LoadIDControllerCollection(false), sp.APSKeyIndexResident).PlainData;
-			Assert.Equal(planned, card.APSKeyData);
+			// The resident's card index, the holder's id, his expiration 20990101, the controller that serves APS Key readers.
+			Assert.Equal(new byte[] { 5, (byte)(p.Id >> 24), (byte)(p.Id >> 16), (byte)(p.Id >> 8), (byte)p.Id, 0x01, 0x40, 0x48, 0x95, 43 },
+				_db.FindCardCode("0000000000000ABC").APSKeyData);
 		}
 
 		[Fact]
