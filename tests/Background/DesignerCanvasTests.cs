@@ -30,9 +30,9 @@ namespace APS.Tests.Background
 			return canvas;
 		}
 
-		int Insert(string sql)
+		int Insert(string sql, params object[] values)
 		{
-			return Convert.ToInt32(_sql.Scalar(sql + "; select SCOPE_IDENTITY()"));
+			return Convert.ToInt32(_sql.Scalar(sql + "; select SCOPE_IDENTITY()", values));
 		}
 
 		static Bitmap Page(Action<Graphics> draw)
@@ -62,9 +62,9 @@ namespace APS.Tests.Background
 		{
 			DesignerCanvas canvas = Load(Template, _sql.ConnectionString);
 			int person = Insert("insert into Osoby (ID_Strom, Prijmeni, Jmeno, Expirace) values (2, N'Novák', N'Jan', '2030-01-01T00:00:00')");
-			Bitmap named = Page(g => canvas.Print(g, Insert("insert into Karty (Kod, ID_Osoba, Priznaky) values ('0000000000ABCDEF', " + person + ", 2)")));
+			Bitmap named = Page(g => canvas.Print(g, Insert("insert into Karty (Kod, ID_Osoba, Priznaky) values ('0000000000ABCDEF', @p0, 2)", person)));
 			person = Insert("insert into Osoby (ID_Strom, Prijmeni, Jmeno, Expirace) values (2, N'', N'Jan', '2030-01-01T00:00:00')");
-			Bitmap unnamed = Page(g => canvas.Print(g, Insert("insert into Karty (Kod, ID_Osoba, Priznaky) values ('0000000000ABCDED', " + person + ", 2)")));
+			Bitmap unnamed = Page(g => canvas.Print(g, Insert("insert into Karty (Kod, ID_Osoba, Priznaky) values ('0000000000ABCDED', @p0, 2)", person)));
 
 			Assert.True(Ink(named, 2, 10) > 30);
 			Assert.Equal(Ink(named, 2, 10), Ink(unnamed, 2, 10));

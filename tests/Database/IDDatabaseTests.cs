@@ -23,18 +23,9 @@ namespace APS.Tests.Database
 			_db.Open();
 		}
 
-		int Exec(string sql)
+		void Exec(string sql, params object[] values)
 		{
-			using (SqlConnection cn = new SqlConnection(_sql.ConnectionString))
-			{
-				cn.Open();
-				return new SqlCommand(sql, cn).ExecuteNonQuery();
-			}
-		}
-
-		object Scalar(string sql)
-		{
-			return _sql.Scalar(sql);
+			_sql.Scalar(sql, values);
 		}
 
 		IDPerson NewVisitor(string family)
@@ -96,7 +87,7 @@ namespace APS.Tests.Database
 			decimal key = _db.ReleaseCard(spare.Id);
 			Assert.Equal(0, _db.GetCommandStatus(key));
 			// The APS server's part: it frees the card and marks the command done.
-			Exec("update Karty set ID_Osoba = NULL where IDKarta = " + spare.Id + "; update Prikazy set Stav = 1 where IDPrikaz = " + key);
+			Exec("update Karty set ID_Osoba = NULL where IDKarta = @p0; update Prikazy set Stav = 1 where IDPrikaz = @p1", spare.Id, key);
 			Assert.True(_db.GetCommandStatus(key) > 0);
 			Assert.False(_db.GetAssignedSpareCards().ContainsKey(spare.Id));
 		}
@@ -184,8 +175,8 @@ namespace APS.Tests.Database
 			IDTrasa mine = new IDTrasa() { Name = "Recepce-trasa" }, other = new IDTrasa() { Name = "Jina" };
 			_db.SaveIDTrasa(mine);
 			_db.SaveIDTrasa(other);
-			Exec("insert into PracovisteObsluhyOblasti (ID_PracovisteObsluhy, ID_Oblast) values (" + wp.Id + ", 5); "
-				+ "insert into PracovisteObsluhyTrasy (ID_PracovisteObsluhy, ID_Trasa) values (" + wp.Id + ", " + mine.Id + ")");
+			Exec("insert into PracovisteObsluhyOblasti (ID_PracovisteObsluhy, ID_Oblast) values (@p0, 5); "
+				+ "insert into PracovisteObsluhyTrasy (ID_PracovisteObsluhy, ID_Trasa) values (@p0, @p1)", wp.Id, mine.Id);
 
 			Assert.Equal(new List<int>() { 5 }, _db.GetAttendantWorkplaceAreaIds(wp.Id));
 			Assert.Equal(new[] { mine.Id }, _db.LoadIDTrasaList(wp, false).Select(t => t.Id));
@@ -198,7 +189,7 @@ namespace APS.Tests.Database
 			Exec("insert into Strom (ID_Rodic, Nazev, APSKeyCardGroup) values (1, N'EHS', 0)");
 			IDFolderCollection folders = _db.LoadIDStromCollection();
 			int root = folders.Single(f => f.Name == "EHS").Id;
-			Exec("insert into Strom (ID_Rodic, Nazev, APSKeyCardGroup) values (" + root + ", N'Firma', 0)");
+			Exec("insert into Strom (ID_Rodic, Nazev, APSKeyCardGroup) values (@p0, N'Firma', 0)", root);
 			folders = _db.LoadIDStromCollection();
 			IDPerson contractor = new IDPerson(folders.Single(f => f.Name == "Firma")) { Family = "Dodavatel" };
 			_db.SaveIDPerson(contractor);
