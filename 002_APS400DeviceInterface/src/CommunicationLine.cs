@@ -54,14 +54,6 @@ namespace APS400.DeviceInterface
 		{
 			get { return _devices; }
 		}
-		public int MaxTimeouts
-		{
-			get { return _maxTimeouts; }
-		}
-		public bool Bypass
-		{
-			get { return _bypass; }
-		}
 		public CommunicationLineStatus Status { get; set; } = CommunicationLineStatus.Closed;
 
 		public CommunicationLine()

@@ -114,7 +114,7 @@ namespace APS400.DeviceInterface
             Packet p = null;
             switch (packetType)
             {
-                // Net and ACS share the same packet layout.
+                // Standard8Bits and ACS share the same packet layout.
                 case BaseTypes.PacketType.Standard8Bits:
                 case BaseTypes.PacketType.ACS:
                     p = new PacketAnet(this, _hwAddress, 0x01, new byte[] { 0x01, 0x02 });

@@ -83,7 +83,7 @@ namespace APS400.DeviceInterface
                 _port.PortName = _portName;
                 _port.BaudRate = _baudRate;
                 // Every setting is made before Open. Parity is the only one that depends on the
-                // protocol, and Binary alone leaves it at the default because Loop switches it
+                // protocol, and Standard9Bits alone leaves it at the default because Loop switches it
                 // between Mark and Space for each frame.
                 _port.RtsEnable = false;
                 _port.DataBits = 8;

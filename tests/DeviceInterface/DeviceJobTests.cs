@@ -191,13 +191,13 @@ namespace APS.Tests.DeviceInterface
 			Packet p = line.Next();
 			Assert.Same(a, p.Sender);
 
-			for (int i = 0; i < line.MaxTimeouts; i++)
+			for (int i = 0; i < 10; i++)   // the line restarts after more than 10 timeouts in a row
 				line.TimedOut(p);
 			Thread.Sleep(200);
 			Assert.Equal(0, a.Disconnects);
 			line.TimedOut(p);
 			Thread.Sleep(200);
-			Assert.Equal(line.MaxTimeouts + 1, a.Timeouts);
+			Assert.Equal(11, a.Timeouts);
 			Assert.Equal(1, a.Disconnects);
 		}
 

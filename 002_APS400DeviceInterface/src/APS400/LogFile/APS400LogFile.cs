@@ -12,11 +12,6 @@ namespace APS400.LogFile
 		private string _fileName;
 		private readonly object _lock = new object();
 
-		public string FileName
-		{
-			get { return _fileName; }
-		}
-
 		public APS400LogFile(string fileName)
 		{
 			_fileName = fileName;

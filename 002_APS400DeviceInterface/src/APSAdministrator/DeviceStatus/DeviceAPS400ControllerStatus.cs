@@ -13,14 +13,6 @@ namespace APSAdministrator.DeviceStatus
 		{
 			get { return _statusData; }
 		}
-		public byte[] RegistersData
-		{
-			get { return _registersData; }
-		}
-		public byte[] TimersData
-		{
-			get { return _timersData; }
-		}
 
 		public void SetStatusData(byte[] acsStatus)
 		{
