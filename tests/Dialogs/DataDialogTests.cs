@@ -11,6 +11,8 @@ using APS400nAdministrator.Core;
 using APS400nAdministrator.Database;
 using APS400nAdministrator.Dialogs;
 using APSAdministrator.Dialogs;
+using APSAdministrator.VIS;
+using TF.Winform.Configuration;
 using Xunit;
 
 namespace APS.Tests.Dialogs
@@ -204,8 +206,36 @@ namespace APS.Tests.Dialogs
 		}
 
 		[Fact]
+		public void FindVisitorFindsByCompanyEMailPhoneAndDocument()
+		{
+			int id = Sql("INSERT INTO Osoby (ID_Strom, Prijmeni, Pracoviste, EMail, Telefon, Expirace) VALUES (2, @p, @c, @e, @t, '2099-01-01'); SELECT SCOPE_IDENTITY()",
+				"@p", "Dvořák", "@c", "Dvořák s.r.o.", "@e", "dvorak@firma.cz", "@t", "+420 601 234 567");
+			Sql("INSERT INTO Doklady (ID_Osoba, Cislo, Typ, Stat) VALUES (@o, @n, 'I', 'CZE')", "@o", id, "@n", "123456789");
+			Func<IDDatabase, string, Form, IDPerson>[] finds = { FindVisitorDlg.FindByCompany, FindVisitorDlg.FindByEMail, FindVisitorDlg.FindByTelephone, FindVisitorDlg.FindByDocumentNumber };
+			string[] typed = { "Dvořák s", "rak@firma", "601 234", "345" };
+			string settings = ConfigurationXml.FileName;
+			ConfigurationXml.FileName = Path.Combine(Path.GetTempPath(), "aps-find-" + Guid.NewGuid().ToString("N") + ".config.xml");
+			try
+			{
+				for (int i = 0; i < finds.Length; i++)
+				{
+					IDPerson found = DialogDriver.Run(() => finds[i](_db, typed[i], null),
+						f => { Assert.Equal("123456789", Assert.Single(f.Get<ListView>("listViewVisitors").Items.Cast<ListViewItem>()).SubItems[6].Text); f.Press("buttonOK"); });
+					Assert.Equal(id, found.Id);
+				}
+			}
+			finally
+			{
+				File.Delete(ConfigurationXml.FileName);
+				ConfigurationXml.FileName = settings;
+			}
+		}
+
+		[Fact]
 		public void APSKeyCardGetsThePlannedDataOfItsHolder()
 		{
+			Sql("INSERT INTO Promenne (Nazev, hodnota) VALUES ('APSKeyIndexResident', 5); INSERT INTO Promenne (Nazev, hodnota) VALUES ('UseCardExpiration', 1)");
+			Sql("INSERT INTO Systemy (HWAdresa, Nazev, Priznaky) VALUES (43, N'APS Key', 2)");
 			IDPerson p = NewResident("Klíčník");
 			NewCard(0xABC, "APS Key 1", p.Id, true);
 			TcpListener server = new TcpListener(IPAddress.Loopback, 0);
@@ -233,10 +263,9 @@ namespace APS.Tests.Dialogs
 				reader.Close();
 				server.Stop();
 			}
-			IDCard card = _db.FindCardCode("0000000000000ABC");
-			IDSystemProperties sp = _db.LoadSystemProperties();
-			byte[] planned = card.GetAPSKeyCardData(sp.UseCardExpiration, p, _db.LoadIDStromItem(1), _db.LoadIDControllerCollection(false), sp.APSKeyIndexResident).PlainData;
-			Assert.Equal(planned, card.APSKeyData);
+			// The resident's card index, the holder's id, his expiration 20990101, the controller that serves APS Key readers.
+			Assert.Equal(new byte[] { 5, (byte)(p.Id >> 24), (byte)(p.Id >> 16), (byte)(p.Id >> 8), (byte)p.Id, 0x01, 0x40, 0x48, 0x95, 43 },
+				_db.FindCardCode("0000000000000ABC").APSKeyData);
 		}
 
 		[Fact]
