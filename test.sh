@@ -12,7 +12,7 @@ set +e
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 run() { if [ -z "$DISPLAY" ]; then xvfb-run -a -s "-screen 0 1280x1024x24" "$@"; else "$@"; fi; }
 log=$(mktemp)
-run mono "$runner" tests/bin/Debug/net48/APS.Tests.dll -noshadow -parallel none "$@" | tee "$log"
+run mono "$runner" tests/bin/Debug/net48/APS.Tests.dll -noshadow -noappdomain -parallel none "$@" | tee "$log"
 rc=${PIPESTATUS[0]}
 line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$log" | tail -1; rm -f "$log")
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$line")

@@ -16,7 +16,7 @@ namespace APS.Tests.Background
 
 		public StandIn(string name, string arguments)
 		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			string dir = Path.GetDirectoryName(typeof(StandIn).Assembly.Location);
 			while (!File.Exists(Path.Combine(dir, "APS.sln")))
 				dir = Path.GetDirectoryName(dir);
 			string exe = Path.Combine(dir, "stubs", name, "bin", "Debug", "net48", name + ".exe");
