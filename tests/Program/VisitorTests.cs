@@ -109,66 +109,36 @@ namespace APS.Tests.Program
 		[Fact]
 		public void ReadUnknownCardRegistersAVisitorCard()
 		{
-			int port = StandIn.FreePort();
-			using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
+			WithReader((w, reader) =>
 			{
-				MainWindow w = OpenWithReader(port);
-				try
-				{
-					reader.WaitFor("client connected");
-					DialogDriver.Run(() => { reader.Send("CARD 00000000C0FFEE01"); Pump(() => Convert.ToInt32(Scalar(_sql, "select count(*) from Karty where Text = @p0", "Nová karta")) > 0, 20); },
-						f => { f.Get<TextBox>("textBoxDescription").Text = "Nová karta"; f.Press("buttonOK"); });
-					Assert.Equal(2, Convert.ToInt32(Scalar(_sql, "select Priznaky & 2 from Karty where Text = @p0", "Nová karta")));
-				}
-				finally
-				{
-					Close(w);
-				}
-			}
+				DialogDriver.Run(() => { reader.Send("CARD 00000000C0FFEE01"); Pump(() => Convert.ToInt32(Scalar(_sql, "select count(*) from Karty where Text = @p0", "Nová karta")) > 0, 20); },
+					f => { f.Get<TextBox>("textBoxDescription").Text = "Nová karta"; f.Press("buttonOK"); });
+				Assert.Equal(2, Convert.ToInt32(Scalar(_sql, "select Priznaky & 2 from Karty where Text = @p0", "Nová karta")));
+			});
 		}
 
 		[Fact]
 		public void ReadFreeVisitorCardIsOfferedByItsText()
 		{
 			Scalar(_sql, "insert into Karty (Kod, Text, Priznaky) values ('00000000A1B2C3D4', @p0, 2)", "Návštěva 1");
-			int port = StandIn.FreePort();
-			using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
+			WithReader((w, reader) =>
 			{
-				MainWindow w = OpenWithReader(port);
-				try
-				{
-					reader.WaitFor("client connected");
-					reader.Send("CARD 00000000A1B2C3D4");
-					ComboBox cards = w.Get<ComboBox>("comboBoxCards");
-					Assert.True(Pump(() => cards.SelectedItem != null));
-					Assert.Equal("Návštěva 1", cards.Text);
-				}
-				finally
-				{
-					Close(w);
-				}
-			}
+				reader.Send("CARD 00000000A1B2C3D4");
+				ComboBox cards = w.Get<ComboBox>("comboBoxCards");
+				Assert.True(Pump(() => cards.SelectedItem != null));
+				Assert.Equal("Návštěva 1", cards.Text);
+			});
 		}
 
 		[Fact]
 		public void ScannedUnknownDocumentStartsANewVisitor()
 		{
-			int port = StandIn.FreePort();
-			using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
+			WithReader((w, reader) =>
 			{
-				MainWindow w = OpenWithReader(port);
-				try
-				{
-					reader.WaitFor("client connected");
-					reader.Send("DOC I|D|CZE|987654321|SKENOVANA|EVA");
-					Assert.True(Pump(() => w.Get<TextBox>("textBoxLastName").Text != ""));
-					Assert.Equal("EVA", w.Get<TextBox>("textBoxFirstName").Text.ToUpper());
-				}
-				finally
-				{
-					Close(w);
-				}
-			}
+				reader.Send("DOC I|D|CZE|987654321|SKENOVANA|EVA");
+				Assert.True(Pump(() => w.Get<TextBox>("textBoxLastName").Text != ""));
+				Assert.Equal("EVA", w.Get<TextBox>("textBoxFirstName").Text.ToUpper());
+			});
 		}
 
 		[Fact]
@@ -234,6 +204,25 @@ namespace APS.Tests.Program
 			{
 				Close(w);
 				File.Delete(png);
+			}
+		}
+
+		/// <summary>Runs the test on a window connected to a card-reader stand-in of its own.</summary>
+		void WithReader(Action<MainWindow, StandIn> test)
+		{
+			int port = StandIn.FreePort();
+			using (StandIn reader = new StandIn("MicroreaderServer", "--port " + port))
+			{
+				MainWindow w = OpenWithReader(port);
+				try
+				{
+					reader.WaitFor("client connected");
+					test(w, reader);
+				}
+				finally
+				{
+					Close(w);
+				}
 			}
 		}
 
