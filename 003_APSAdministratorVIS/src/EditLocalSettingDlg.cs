@@ -321,7 +321,7 @@ namespace APSAdministrator.VIS {
             try {
                 // The user's guide is opened from the folder of the running assembly. Any failure,
                 // such as a missing file or no associated viewer, shows the error box.
-                Process.Start("file://" + Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + DiaText.UsersGuideFileName);
+                Program.Open("file://" + Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + DiaText.UsersGuideFileName);
             }
             catch {
                 MessageBox.Show(DiaText.CannotOpenHelpFile,
@@ -547,7 +547,7 @@ namespace APSAdministrator.VIS {
         private void linkLabelOpenLocalConfigurationFolder_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e) {
             // Starts the shell on the path in Tag, which opens a folder or file in its associated
             // program.
-            Process.Start(linkLabelOpenLocalConfigurationFolder.Tag as string);
+            Program.Open(linkLabelOpenLocalConfigurationFolder.Tag as string);
         }
 
         private void AddImageMonitorModule() {

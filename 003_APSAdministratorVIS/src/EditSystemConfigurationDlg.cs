@@ -1474,7 +1474,7 @@ namespace APSAdministrator.VIS
 				string link = "file://";
 				string path = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 				char separator = Path.DirectorySeparatorChar;
-				Process.Start(link + path + separator + TF.Winform.Translations.DiaText.UsersGuideFileName);
+				Program.Open(link + path + separator + TF.Winform.Translations.DiaText.UsersGuideFileName);
 			}
 			catch (Exception ex)
 			{

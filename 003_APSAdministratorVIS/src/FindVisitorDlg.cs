@@ -64,7 +64,7 @@ namespace APSAdministrator.VIS
             {
                 // The user guide is expected in the same folder as the executing assembly.
                 // Failures are shown to the user instead of being thrown.
-                System.Diagnostics.Process.Start(@"file://" + System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + System.IO.Path.DirectorySeparatorChar + DiaText.UsersGuideFileName);
+                Program.Open(@"file://" + System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + System.IO.Path.DirectorySeparatorChar + DiaText.UsersGuideFileName);
             }
             catch (Exception ex)
             {

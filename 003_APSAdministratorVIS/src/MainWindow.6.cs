@@ -521,15 +521,7 @@ namespace APSAdministrator.VIS
             try
             {
                 string manualPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + DiaText.UsersGuideFileName;
-                try
-                {
-                    Process.Start(manualPath);
-                }
-                catch (System.ComponentModel.Win32Exception) when (Environment.OSVersion.Platform == PlatformID.Unix && File.Exists(manualPath))
-                {
-                    // Mono's shell start does not reach xdg-open for a document.
-                    Process.Start("xdg-open", "\"" + manualPath + "\"");
-                }
+                Program.Open(manualPath);
             }
             catch (Exception ex)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
@@ -39,6 +40,22 @@ namespace APSAdministrator.VIS
             }
             else { 
                 Application.Run(new MainWindow("", "", false));
+            }
+        }
+
+        // Starts the shell on a document, a file:// link or a folder. Mono's shell start
+        // (Debian's Mono 6.8) hands none of them to xdg-open, so on Unix xdg-open then gets the
+        // path, if it exists.
+        internal static void Open(string target)
+        {
+            string path = target.StartsWith("file://") ? new Uri(target).LocalPath : target;
+            try
+            {
+                System.Diagnostics.Process.Start(target);
+            }
+            catch (System.ComponentModel.Win32Exception) when (Environment.OSVersion.Platform == PlatformID.Unix && (File.Exists(path) || Directory.Exists(path)))
+            {
+                System.Diagnostics.Process.Start("xdg-open", "\"" + path + "\"");
             }
         }
     }
