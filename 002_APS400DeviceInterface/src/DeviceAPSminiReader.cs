@@ -352,7 +352,7 @@ namespace APS400.DeviceInterface
                                 }
 
                                 // platn karta
-                                if ((eventID & 0x01) == 0x01)
+                                if ((eventID & 0x03) == 0x01)
                                 {
                                     Event eventObj = new Event(this, _systemID, _hwAddress,
                                         (Byte)DeviceAPSminiReader.APSminiEvents.Valid, cardNumber, eventTime, cardLen);

@@ -85,6 +85,15 @@ namespace APS.Tests.DeviceInterface
 			Assert.Equal(10, events[1].SystemID);
 			Assert.Equal("0000000012345678", events[1].CardString);
 			Assert.Equal(4, events[1].KeyCode);
+
+			// The card leaves, then an unknown card (event code 0x03) comes.
+			p.ClearRxBuffer();
+			p.AddRxBytes(Anet(2, 0xB5, new byte[11]));
+			r.SetPacket(p);
+			p.ClearRxBuffer();
+			p.AddRxBytes(Anet(2, 0xB5, 0x03, 0, 0, 0, 0, 0x12, 0x34, 0x56, 0x78, 0x80, 4));
+			r.SetPacket(p);
+			Assert.Equal((byte)DeviceAPSminiReader.APSminiEvents.Unknown, events[2].EventID);
 		}
 
 		[Fact]
