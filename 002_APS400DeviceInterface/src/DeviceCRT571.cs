@@ -1012,6 +1012,8 @@ namespace APS400.DeviceInterface
 		{
 			base.Timeout(packet);
 
+			_commLostCounter++;
+
 			_logFile.Add(new APS400LogItem(EventLevel.Error, this, string.Format("{0} - response timed out, packet 0x{1}, attempt: {2}", ToString(), packet.TxType.ToString("X2"), packet.Attempt)));
 		}
 

@@ -5,6 +5,7 @@ using System.Threading;
 using APS400.BaseTypes;
 using APS400.DeviceInterface;
 using APS400.LogFile;
+using APSAdministrator.DeviceStatus;
 using Xunit;
 using static APS.Tests.DeviceInterface.Frames;
 
@@ -146,6 +147,11 @@ namespace APS.Tests.DeviceInterface
 			PacketCRT571 move = (PacketCRT571)d.GetPacket(PacketType.CRT571);
 			Assert.Equal(new byte[] { PacketCRT571.CM_CardMove, PacketCRT571.PM_CardMove_RFCardPos }, new[] { move.TxType, move.TxParameter });
 			Assert.Equal(new byte[] { 0x00, 0x9B, 0xE6 }, events.ToArray());
+
+			// Replies that keep timing out while connected are reported as problems.
+			for (int i = 0; i < d.MaxCommLostEvents; i++)
+				d.Timeout(move);
+			Assert.Equal(DeviceStatus.Problems, d.GetDeviceStatus());
 		}
 
 		[Fact]
