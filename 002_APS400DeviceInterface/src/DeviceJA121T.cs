@@ -183,13 +183,16 @@ namespace APS400.DeviceInterface
             bool answerDelay = DateTime.Now > this._lastRxTime.AddMilliseconds(_delayAfterReceive);
             if (commDelay | answerDelay)
             {
-                // The queue is read and trimmed here without taking the _commands lock.
-                if (_commands.Count > 0)
+                // The queue is read and trimmed here under the _commands lock.
+                lock (_commands)
                 {
-                    returnValue = _commands[0];
-                    _commands.RemoveAt(0);
+                    if (_commands.Count > 0)
+                    {
+                        returnValue = _commands[0];
+                        _commands.RemoveAt(0);
+                    }
                 }
-                else
+                if (returnValue == null)
                 {
                     // Status polls carry no user code and no parameters.
                     returnValue = new PacketTextJA121(this, HWAddress, _statusCommands[_statusCommandsPointer], null, null);
