@@ -170,6 +170,7 @@ namespace APSAdministrator.VIS {
             set {
                 comboBoxSystemID.DataSource = value;
                 comboBoxSystemID.DisplayMember = "ComboBoxString";
+                comboBoxInsertEventOnReleaseSystemID.BindingContext = new BindingContext();
                 comboBoxInsertEventOnReleaseSystemID.DataSource = value;
                 comboBoxInsertEventOnReleaseSystemID.DisplayMember = "ComboBoxString";
             }

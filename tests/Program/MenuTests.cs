@@ -121,16 +121,27 @@ namespace APS.Tests.Program
 		[Fact]
 		public void LocalSettingWritesTheApbMonitorToTheLocalFile()
 		{
+			Scalar(_sql, "insert into Systemy (HWAdresa, Nazev, TypSystemu) values (11, @p0, 0), (12, @p1, 0)", "Příjem", "Výdej");
 			MainWindow w = Open(_sql);
 			try
 			{
 				DialogDriver.Run(() => w.Fire("localSettingToolStripMenuItem_Click"),
-					f => { f.Controls.Find("checkBoxEnableAPBMonitor", true).OfType<CheckBox>().Single().Checked = true; f.Press("buttonOK"); });
+					f =>
+					{
+						f.Controls.Find("checkBoxEnableAPBMonitor", true).OfType<CheckBox>().Single().Checked = true;
+						// The registration and the release controller are chosen apart.
+						ComboBox registration = f.Get<ComboBox>("comboBoxSystemID"), release = f.Get<ComboBox>("comboBoxInsertEventOnReleaseSystemID");
+						registration.SelectedItem = registration.Items.Cast<IDController>().Single(c => c.HWAddress == 11);
+						release.SelectedItem = release.Items.Cast<IDController>().Single(c => c.HWAddress == 12);
+						f.Press("buttonOK");
+					});
 				Assert.Contains("LocalAPBMonitor Use=\"True\"", File.ReadAllText(MainWindow.LocalConfigurationFileName));
+				Assert.Equal(new[] { 11, 12 }, new[] { w.Get<int>("_prLocSID"), w.Get<int>("_orLocSID") });
 			}
 			finally
 			{
 				Close(w);
+				Scalar(_sql, "delete from Systemy where HWAdresa in (11, 12)");
 			}
 		}
 
