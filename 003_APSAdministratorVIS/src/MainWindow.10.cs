@@ -737,8 +737,8 @@ namespace APSAdministrator.VIS
                         {
                             existCard.Tag = person.ToString();
                         }
-                        // This line reads person.IdFolder even when GetIDPerson returned null.
-                        IDFolder folder = _database.LoadIDStromItem(person.IdFolder);
+                        // A card with no assigned person has no folder.
+                        IDFolder folder = person == null ? null : _database.LoadIDStromItem(person.IdFolder);
                         int cardIndex = 0;
                         if (folder != null)
                         {

@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using APS.Tests.Dialogs;
 using APS.Tests.Support;
+using APS400nAdministrator.Core;
+using APS400nAdministrator.Database;
 using APSAdministrator.VIS;
 using Xunit;
 using static APS.Tests.Program.ProgramWindow;
@@ -28,13 +30,18 @@ namespace APS.Tests.Program
 			MainWindow w = Open(_sql);
 			try
 			{
-				w.Fire("buttonAPSKey_Click");
+				byte[] planned = new IDCard().GetAPSKeyCardData(false, null, null, w.Get<IDDatabase>("_database").LoadIDControllerCollection(false), 0).PlainData;
+				Scalar(_sql, "insert into Karty (Kod, Text, Priznaky, APSKeyData) values ('00000000000B0002', @p0, 10, @p1)", "Klíč", planned);
+				DialogDriver.Run(() => w.Fire("buttonAPSKey_Click"));
 				Assert.True(w.Get<Panel>("panelAPSKey").Visible);
 				Assert.False(w.Get<Panel>("panelVisitor").Visible);
+				// A key card with no holder is listed like the others.
+				Assert.Contains(w.Get<DataGridView>("dataGridViewAPSKeyCards").Rows.Cast<DataGridViewRow>(), r => ((IDCard)r.DataBoundItem).Text == "Klíč");
 			}
 			finally
 			{
 				Close(w);
+				Scalar(_sql, "delete from Karty where Kod = '00000000000B0002'");
 			}
 		}
 
