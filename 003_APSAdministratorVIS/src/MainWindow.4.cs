@@ -397,11 +397,16 @@ namespace APSAdministrator.VIS
                 }
 
                 // Any failure in the queries or list updates is swallowed here, and the connection
-                // is closed only on the success path.
+                // and command are released on every path.
                 sc.Close();
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                cmd.Dispose();
+                sc.Dispose();
             }
         }
 
