@@ -341,12 +341,12 @@ namespace APSAdministrator.VIS
             //try eliminate bursts
             _microReader.OnCard -= _alcorReader_OnCard;
             bool residentsChanged = false;
-            // The lookup sits outside the try, so a database error here escapes the handler and
-            // the finally never runs. The card event then stays detached and the timer stopped
-            // until something else reattaches them.
-            IDCard card = _database.FindCardCode(data.ToString());
+            // The lookup sits inside the try, so a database error here is shown and the finally
+            // still reattaches the card event and restarts the timer.
+            IDCard card = null;
             try
             {
+                card = _database.FindCardCode(data.ToString());
                 // While the print panel is shown, the scan only picks the card to print. Nothing
                 // is created, restored or released, and only a card assigned to a person is
                 // offered.
