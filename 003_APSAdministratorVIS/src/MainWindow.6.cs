@@ -266,8 +266,8 @@ namespace APSAdministrator.VIS
                 // person Id already exists.
                 CurrentDocument.IdPerson = CurrentPerson.Id;
                 CurrentDocument.Number = textBoxPersonalDocumentNumber.Text;
-                CurrentDocument.MRZPersonalDocumentIssuingState = ((PersonalDocumentIssuingState)comboBoxPersonalDocumentIssuingState.SelectedItem).StateCode;
-                CurrentDocument.MRZPersonalDocumentType = ((PersonalDocumentType)comboBoxPersonalDocumentType.SelectedItem).DocumentType;
+                if (comboBoxPersonalDocumentIssuingState.SelectedItem != null) CurrentDocument.MRZPersonalDocumentIssuingState = ((PersonalDocumentIssuingState)comboBoxPersonalDocumentIssuingState.SelectedItem).StateCode;
+                if (comboBoxPersonalDocumentType.SelectedItem != null) CurrentDocument.MRZPersonalDocumentType = ((PersonalDocumentType)comboBoxPersonalDocumentType.SelectedItem).DocumentType;
             }
             else
             {
