@@ -608,8 +608,12 @@ namespace APSAdministrator.VIS
                                 // dialog uses the same reader, so a presented card is not handled
                                 // twice. It is attached again after the dialog closes.
                                 this._microReader.OnCard -= this._alcorReader_OnCard;
-                                IssueAPSKeyCardDlg.Edit(this._microReader, this._database);
-                                this._microReader.OnCard += this._alcorReader_OnCard;
+                                try {
+                                    IssueAPSKeyCardDlg.Edit(this._microReader, this._database);
+                                }
+                                finally {
+                                    this._microReader.OnCard += this._alcorReader_OnCard;
+                                }
                             }
                         }
                         catch (Exception exc) {
