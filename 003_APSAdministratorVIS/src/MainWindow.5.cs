@@ -459,10 +459,9 @@ namespace APSAdministrator.VIS
                                 {
                                     IDControllerCollection controllers = _database.LoadIDControllerCollection(false); //Get all controllers
                                     IDPerson person = _database.GetIDPerson(card.IDPerson);
-                                    // person is used without a null check. A key card with
-                                    // IDPerson 0, or one pointing to a missing person, relies on
-                                    // GetIDPerson and the key-data calls to cope with that.
-                                    IDFolder folder = _database.LoadIDStromItem(person.IdFolder);
+                                    // A key card with IDPerson 0, or one pointing to a missing
+                                    // person, has no folder.
+                                    IDFolder folder = person == null ? null : _database.LoadIDStromItem(person.IdFolder);
                                     int keyIndex = 0;
                                     if (folder != null)
                                     {
