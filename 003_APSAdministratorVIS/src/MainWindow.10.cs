@@ -589,11 +589,16 @@ namespace APSAdministrator.VIS
                             ExtendedMessageBox.Show(string.Format(rsSelectionContainsAPSKeyCardsForRelease, x), DiaText.INFORMATION, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, true, false, false, this);
                             // The main card handler is detached while the key card dialog uses the
                             // reader, so one read is not also handled by the main window. It is
-                            // attached again afterwards. If Edit throws, the handler stays
-                            // detached.
+                            // attached again afterwards, also when Edit throws.
                             _microReader.OnCard -= _alcorReader_OnCard;
-                            IssueAPSKeyCardDlg.Edit(_microReader, _database);
-                            _microReader.OnCard += _alcorReader_OnCard;
+                            try
+                            {
+                                IssueAPSKeyCardDlg.Edit(_microReader, _database);
+                            }
+                            finally
+                            {
+                                _microReader.OnCard += _alcorReader_OnCard;
+                            }
                         }
                     }
                 }
@@ -663,8 +668,14 @@ namespace APSAdministrator.VIS
                         if (checkAPSKey)
                         {
                             _microReader.OnCard -= _alcorReader_OnCard;
-                            IssueAPSKeyCardDlg.Edit(_microReader, _database);
-                            _microReader.OnCard += _alcorReader_OnCard;
+                            try
+                            {
+                                IssueAPSKeyCardDlg.Edit(_microReader, _database);
+                            }
+                            finally
+                            {
+                                _microReader.OnCard += _alcorReader_OnCard;
+                            }
                         }
                     }
                     // After the release the resident form is cleared, so the released card is no

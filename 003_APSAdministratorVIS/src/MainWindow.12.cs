@@ -223,8 +223,14 @@ namespace APSAdministrator.VIS
 						// so a card read there is not also handled by this form. It is reattached
 						// afterwards.
 						_microReader.OnCard -= _alcorReader_OnCard;
-						IssueAPSKeyCardDlg.Edit(_microReader, _database);
-						_microReader.OnCard += _alcorReader_OnCard;
+						try
+						{
+							IssueAPSKeyCardDlg.Edit(_microReader, _database);
+						}
+						finally
+						{
+							_microReader.OnCard += _alcorReader_OnCard;
+						}
 					}
 				}
 

@@ -438,8 +438,14 @@ namespace APSAdministrator.VIS
                         // reader, so a card placed on it is not handled twice, and is reattached
                         // afterwards.
                         _microReader.OnCard -= new MicroreaderClient.OnCardEventHandler(_alcorReader_OnCard);
-                        IssueAPSKeyCardDlg.Edit(_microReader, _database);
-                        _microReader.OnCard += new MicroreaderClient.OnCardEventHandler(_alcorReader_OnCard);
+                        try
+                        {
+                            IssueAPSKeyCardDlg.Edit(_microReader, _database);
+                        }
+                        finally
+                        {
+                            _microReader.OnCard += new MicroreaderClient.OnCardEventHandler(_alcorReader_OnCard);
+                        }
                     }
                 }
                 // Ulozeni navsteveni

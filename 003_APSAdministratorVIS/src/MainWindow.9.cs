@@ -500,8 +500,12 @@ namespace APSAdministrator.VIS {
                             if (cardIsValid) {
                                 // Disabling on card event handler to prevent adding new user because it could lead to unexpected results
                                 _microReader.OnCard -= _alcorReader_OnCard;
-                                APSAdministrator.Dialogs.IssueAPSKeyCardDlg.Edit(_microReader, _database);
-                                _microReader.OnCard += _alcorReader_OnCard;
+                                try {
+                                    APSAdministrator.Dialogs.IssueAPSKeyCardDlg.Edit(_microReader, _database);
+                                }
+                                finally {
+                                    _microReader.OnCard += _alcorReader_OnCard;
+                                }
                             }
                         }
                     }

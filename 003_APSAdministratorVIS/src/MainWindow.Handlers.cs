@@ -212,8 +212,14 @@ namespace APSAdministrator.VIS
 				if (releaseCard.APSKey && checkAPSKey)
 				{
 					_microReader.OnCard -= _alcorReader_OnCard;
-					IssueAPSKeyCardDlg.Edit(_microReader, _database);
-					_microReader.OnCard += _alcorReader_OnCard;
+					try
+					{
+						IssueAPSKeyCardDlg.Edit(_microReader, _database);
+					}
+					finally
+					{
+						_microReader.OnCard += _alcorReader_OnCard;
+					}
 				}
 				buttonRefresh_Click(sender, e);
 			}
