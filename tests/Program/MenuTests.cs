@@ -14,7 +14,7 @@ using static APS.Tests.Program.ProgramWindow;
 
 namespace APS.Tests.Program
 {
-	/// <summary>Parts E-G: the APS Key panel, EHS, printing, functional buttons and the settings (jobs 40, 42, 49-53, 27).</summary>
+	/// <summary>The APS Key panel, EHS, printing, functional buttons and the settings.</summary>
 	public class MenuTests : IClassFixture<SqlServerFixture>
 	{
 		readonly SqlServerFixture _sql;

@@ -11,7 +11,7 @@ using static APS.Tests.Program.ProgramWindow;
 
 namespace APS.Tests.Program
 {
-	/// <summary>Part C: the presence lists from visMonitor, the APS server status and the clock (jobs 20-25).</summary>
+	/// <summary>The presence lists from visMonitor, the APS server status and the clock.</summary>
 	public class PresenceTests : IClassFixture<SqlServerFixture>
 	{
 		readonly SqlServerFixture _sql;

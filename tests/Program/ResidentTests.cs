@@ -10,7 +10,7 @@ using static APS.Tests.Program.ProgramWindow;
 
 namespace APS.Tests.Program
 {
-	/// <summary>Part D, residents and spare cards (jobs 29, 30, 32, 34, 37, 39).</summary>
+	/// <summary>Residents and spare cards.</summary>
 	public class ResidentTests : IClassFixture<SqlServerFixture>
 	{
 		readonly SqlServerFixture _sql;

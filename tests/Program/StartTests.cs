@@ -13,7 +13,7 @@ using static APS.Tests.Program.ProgramWindow;
 
 namespace APS.Tests.Program
 {
-	/// <summary>Jobs 1-5 and 55: the start, the server choice, closing and translate mode.</summary>
+	/// <summary>The start, the server choice, closing and translate mode.</summary>
 	public class StartTests : IClassFixture<SqlServerFixture>
 	{
 		readonly SqlServerFixture _sql;
@@ -160,7 +160,7 @@ namespace APS.Tests.Program
 		}
 	}
 
-	/// <summary>Job 5, alone on its database: the message monitors of closed windows would take the request.</summary>
+	/// <summary>The exit request, alone on its database: the message monitors of closed windows would take the request.</summary>
 	public class ExitRequestTests : IClassFixture<SqlServerFixture>
 	{
 		readonly SqlServerFixture _sql;
@@ -202,7 +202,7 @@ namespace APS.Tests.Program
 		}
 	}
 
-	/// <summary>Job 25's error path, on a database of its own: the SQL server goes away.</summary>
+	/// <summary>The presence list's error path, on a database of its own: the SQL server goes away.</summary>
 	public class SqlServerLostTests
 	{
 		[Fact]

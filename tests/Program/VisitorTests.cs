@@ -16,7 +16,7 @@ using static APS.Tests.Program.ProgramWindow;
 
 namespace APS.Tests.Program
 {
-	/// <summary>Part B, the visitor desk (jobs 7, 8, 10, 15, 17, 18).</summary>
+	/// <summary>The visitor desk.</summary>
 	public class VisitorTests : IClassFixture<SqlServerFixture>
 	{
 		readonly SqlServerFixture _sql;
