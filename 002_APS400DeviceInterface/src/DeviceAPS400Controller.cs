@@ -865,12 +865,12 @@ namespace APS400.DeviceInterface
                         _lastReaderRequest = data;
                         _lastReaderRequestDateTime = DateTime.Now;
 
-                        string str9 = string.Empty;
+                        string txHex = string.Empty;
                         for (int i = 0; i < data.TxData.Length; i++)
                         {
-                            str9 = str9 + data.TxData[i].ToString("X2");
+                            txHex = txHex + data.TxData[i].ToString("X2");
                         }
-                        _logFile.Add(new APS400LogItem(EventLevel.DebugMessage, this, "TTX (" + data.Attempt.ToString() + "):" + data.RxType.ToString("X2") + " [" + str9 + "]"));
+                        _logFile.Add(new APS400LogItem(EventLevel.DebugMessage, this, "TTX (" + data.Attempt.ToString() + "):" + data.RxType.ToString("X2") + " [" + txHex + "]"));
                     }
                 }
             }

@@ -83,8 +83,8 @@ namespace APS400.DeviceInterface
                     return Status;
                 }
 
-                bool _135 = false;
-                bool _170 = false;
+                bool escaped = false;
+                bool inFrame = false;
 
                 System.Collections.Generic.List<byte> p = new System.Collections.Generic.List<byte>();
                 for (int i = 0; i < _rxBuf.Length; i++)
@@ -93,23 +93,23 @@ namespace APS400.DeviceInterface
                     // 0xAA are ignored, and a later 0xAA does not reset p.
                     if (_rxBuf[i] == 0xaa)
                     {
-                        _170 = true;
+                        inFrame = true;
                     }
-                    else if (_170)
+                    else if (inFrame)
                     {
                         if (_rxBuf[i] == 0x99)
                         {
-                            _135 = true;
+                            escaped = true;
                         }
                         else
                         {
                             // Reverses the transmit escaping: the byte after 0x99 gets 0x80 added
                             // back.
-                            if (_135)
+                            if (escaped)
                                 p.Add((byte)(_rxBuf[i] + 0x80));
                             else
-                                p.Add((byte)_rxBuf[i]);
-                            _135 = false;
+                                p.Add(_rxBuf[i]);
+                            escaped = false;
                         }
                     }
                 }
