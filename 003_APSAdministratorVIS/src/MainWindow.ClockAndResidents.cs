@@ -341,7 +341,7 @@ namespace APSAdministrator.VIS {
                         ? ""
                         : ((APS400nAdministrator.Core.PersonalDocumentIssuingState)
                             comboBoxResidentIssuingState.SelectedItem).StateCode,
-                    comboBoxResidentPersonalDocumentType.SelectedIndex == 32
+                    comboBoxResidentPersonalDocumentType.SelectedIndex == 0
                         ? ' '
                         : ((APS400nAdministrator.Core.PersonalDocumentType) comboBoxResidentPersonalDocumentType
                             .SelectedItem).DocumentType, false);

@@ -40,12 +40,21 @@ namespace APS.Tests.Program
 		public void FindResidentShowsHimInTheResidentPanel()
 		{
 			int id = Resident("Rezidentní");
+			// 32 document types: the last one stands at index 32, after the blank entry.
+			foreach (char c in "0123456789ABCDEFGHJKLMNOQRSTUV")
+				if (Convert.ToInt32(Scalar(_sql, "select count(*) from TypyDokladu where Typ = @p0", c.ToString())) == 0)
+					Scalar(_sql, "insert into TypyDokladu (Typ) values (@p0)", c.ToString());
 			MainWindow w = Found("Rezidentní");
 			try
 			{
 				Assert.True(w.Get<Panel>("panelResident").Visible);
 				Assert.Equal(id, w.Get<IDPerson>("_currentResident").Id);
 				Assert.Equal("Petr", w.Get<TextBox>("textBoxResidentFirstName").Text);
+				// That type filters too: the resident has no document of it.
+				w.Get<ComboBox>("comboBoxResidentPersonalDocumentType").SelectedIndex = 32;
+				string msg = null;
+				DialogDriver.Run(() => w.Fire("buttonResidentFind_Click"), DialogDriver.Message(t => msg = t));
+				Assert.Equal(Rs("rsNoPersonalCardsMatchingGivenCriteriaFound"), msg);
 			}
 			finally
 			{
