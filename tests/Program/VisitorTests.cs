@@ -127,6 +127,9 @@ namespace APS.Tests.Program
 				ComboBox cards = w.Get<ComboBox>("comboBoxCards");
 				Assert.True(Pump(() => cards.SelectedItem != null));
 				Assert.Equal("Návštěva 1", cards.Text);
+				// A key card with no holder yet is offered the same way.
+				Scalar(_sql, "insert into Karty (Kod, Text, Priznaky) values ('00000000A1B2C3D5', @p0, 10)", "Návštěva 2");
+				DialogDriver.Run(() => { reader.Send("CARD 00000000A1B2C3D5"); Assert.True(Pump(() => cards.Text == "Návštěva 2")); });
 			});
 		}
 
