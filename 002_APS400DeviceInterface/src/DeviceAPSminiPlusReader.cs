@@ -1639,8 +1639,7 @@ namespace APS400.DeviceInterface
                 byte[] data = packet.GetTxCommandAsBytes();
                 byte[] command = new byte[data.Length + 3];
                 // The packet is rebuilt into the 0x00 0xBB SystemID frame that SetCommand accepts;
-                // a retry goes to the front of the print queue, but other commands are appended to
-                // the end of the command queue.
+                // a retry goes to the front of its queue, ahead of the commands queued after it.
                 command[0] = 0x00; command[1] = 0xBB;  command[2] = _systemID;
                 for (int i = 0; i < data.Length; i++) command[i + 3] = data[i];
 
@@ -1817,17 +1816,18 @@ namespace APS400.DeviceInterface
                                 {
                                     CommDelay = 20;
                                     _idleCounter = 0;
-                                    // SendCommand with subcommand 2 or 5, and all
-                                    // online-authorization replies, jump to the front of the
-                                    // queue.
+                                    // SendCommand with subcommand 2 or 5, all
+                                    // online-authorization replies and every retry jump to the
+                                    // front of the queue.
                                     if (packet.TxType == 0x54)// SendCommand
                                     {
-                                        if ((packet.TxData[0] == 0x02) || (packet.TxData[0] == 0x05))
+                                        if ((packet.TxData[0] == 0x02) || (packet.TxData[0] == 0x05) || (attempt > 0))
                                             _commands.Insert(0, packet);
                                         else _commands.Add(packet);
                                     }
                                     else if (packet.TxType == 0x86) // Online autorization
                                         _commands.Insert(0, packet);
+                                    else if (attempt > 0) _commands.Insert(0, packet);
                                     else _commands.Add(packet);
                                 }
                             }

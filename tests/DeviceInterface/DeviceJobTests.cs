@@ -127,6 +127,21 @@ namespace APS.Tests.DeviceInterface
 			for (int i = 0; i < 3 && (p == null || p.TxType != (byte)DeviceAPSminiPlusReader.RequestTypes.SetDateTime); i++, Thread.Sleep(30))
 				p = r.GetPacket(PacketType.Advanced8Bits);
 			Assert.Equal((int)DateTime.Now.DayOfWeek == 0 ? 7 : (int)DateTime.Now.DayOfWeek, p.TxData[3]);
+
+			// A card write that timed out is sent again before the delete of that card queued after it.
+			byte set = (byte)DeviceAPSminiPlusReader.RequestTypes.SetCardSmart, delete = (byte)DeviceAPSminiPlusReader.RequestTypes.DeleteCardSmart;
+			r.SetCommand(new byte[] { 0, 0xBB, 20, 3, set, 1, 2, 3, 4 }, 0, 0, false);
+			r.SetCommand(new byte[] { 0, 0xBB, 20, 3, delete, 1, 2, 3, 4 }, 0, 0, false);
+			Func<Packet> nextCard = () =>
+			{
+				Packet q = null;
+				for (int i = 0; i < 5 && (q == null || (q.TxType != set && q.TxType != delete)); i++, Thread.Sleep(30))
+					q = r.GetPacket(PacketType.Advanced8Bits);
+				return q;
+			};
+			r.Timeout(nextCard());
+			Assert.Equal(set, nextCard().TxType);
+			Assert.Equal(delete, nextCard().TxType);
 		}
 
 		[Fact]
