@@ -1816,18 +1816,18 @@ namespace APS400.DeviceInterface
                                 {
                                     CommDelay = 20;
                                     _idleCounter = 0;
-                                    // SendCommand with subcommand 2 or 5, all
-                                    // online-authorization replies and every retry jump to the
-                                    // front of the queue.
-                                    if (packet.TxType == 0x54)// SendCommand
+                                    // Retries, SendCommand with subcommand 2 or 5, and all
+                                    // online-authorization replies jump to the front of the
+                                    // queue.
+                                    if (attempt > 0) _commands.Insert(0, packet);
+                                    else if (packet.TxType == 0x54)// SendCommand
                                     {
-                                        if ((packet.TxData[0] == 0x02) || (packet.TxData[0] == 0x05) || (attempt > 0))
+                                        if ((packet.TxData[0] == 0x02) || (packet.TxData[0] == 0x05))
                                             _commands.Insert(0, packet);
                                         else _commands.Add(packet);
                                     }
                                     else if (packet.TxType == 0x86) // Online autorization
                                         _commands.Insert(0, packet);
-                                    else if (attempt > 0) _commands.Insert(0, packet);
                                     else _commands.Add(packet);
                                 }
                             }
